@@ -1,0 +1,45 @@
+using System;
+using Config;
+using UnityEngine;
+
+public class SpinMgr
+{
+    public const int maxLuckDrawNum = 3;
+    public const int RESETHOUR = 8;
+
+    public static void RefreshTime()
+	{
+		long num = DateTime.Now.Ticks;
+		long nextSpinResetTime = Global.gPlayerData.NextSpinResetTime;
+		// Refills to the maximum only once a reset time is set, the allowance is below 3, and that
+		// time has passed. Clearing it to 0 lets UpdateNextResetTime schedule the next one.
+		if (nextSpinResetTime != 0L && Global.gPlayerData.SpinRewardNum < 3 && num >= nextSpinResetTime)
+		{
+			Global.gPlayerData.SpinRewardNum = 3;
+			Global.gPlayerData.NextSpinResetTime = 0L;
+			GameEvents.uiEvent.RefreshSpinDot.Invoke();
+		}
+		if (Global.gPlayerData.iOwnSpeedBuffTime5 > 0f)
+		{
+			GameEvents.uiEvent.GlodRinEffect.Invoke(true);
+		}
+	}
+
+	public static void UpdateNextResetTime()
+	{
+		// An already scheduled reset time is kept.
+		if (Global.gPlayerData.NextSpinResetTime == 0L)
+		{
+			DateTime dateTime = DateTime.Now;
+			// Picks the next 08:00 local time. At 07:59 that is today; from 08:00 on it is
+			// tomorrow.
+			if (dateTime.Hour >= 8)
+			{
+				dateTime = dateTime.AddDays(1.0);
+			}
+			DateTime dateTime2 = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, 8, 0, 0);
+			long ticks = dateTime2.Ticks;
+			Global.gPlayerData.NextSpinResetTime = ticks;
+		}
+	}
+}

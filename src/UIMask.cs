@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+
+/// <summary>
+/// Popup page that adds nothing beyond UIPage; it only sets its prefab path.
+/// </summary>
+public class UIMask : UIPage
+{
+
+    public UIMask() : base(UIType.PopUp, UIMode.DoNothing, UICollider.None)
+    {
+        uiPath = "UIPrefab/UIMask";
+    }
+
+    public override void Awake(GameObject go)
+    {
+        base.Awake(go);
+    }
+
+    public override void Refresh()
+    {
+        base.Refresh();
+    }
+
+    public override void Active()
+    {
+        base.Active();
+    }
+
+    public override void Hide()
+    {
+        base.Hide();
+    }
+}
