@@ -31,6 +31,7 @@ public class EditorMatrix : MonoBehaviour
     StageData stageData;
     List<StageIdiomItem> stageIdiomsList;
     List<CellUnit> _wordList;
+    int _focusIndex = -1;
 
     void Awake()
     {
@@ -44,6 +45,11 @@ public class EditorMatrix : MonoBehaviour
         // receives cell clicks.
         GameEvents.uiEvent.setWordCellFocus = setWordCellFocus;
         GameEvents.uiEvent.setWordCellFocusIndex = setWordCellFocusIndex;
+        GameEvents.uiEvent.initWordCells = initWordCells;
+        GameEvents.uiEvent.resetWordCells = resetrWordCells;
+        GameEvents.uiEvent.copyCurStageData = copyCurStageData;
+        GameEvents.uiEvent.getMatrixCurFocusIndex = () => _focusIndex;
+        GameEvents.uiEvent.autoMakeIdiomAnswer = autoMakeIdiomAnswer;
         initAllBaseCells();
     }
 
@@ -82,8 +88,10 @@ public class EditorMatrix : MonoBehaviour
     {
         // Out-of-range indexes are ignored rather than thrown.
         if (index < 0 || index >= _wordList.Count) return;
-        if (LayoutSrcType.Random == EditorlUtil.layoutSrcType)
+        // The game itself always moves the focus; only the editor's config layouts do not.
+        if (LayoutSrcType.Random == EditorlUtil.layoutSrcType || SceneMgr.Inst.CurAcitveSceneName != "editorScene")
         {
+            _focusIndex = index;
             for (int i = 0; i < _wordList.Count; i++)
             {
                 _wordList[i].setFocus(index == i);
@@ -97,12 +105,113 @@ public class EditorMatrix : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Returns null for every level, so initWordCells hands null on to loadOriginStage.
-    /// </summary>
     public StageData loadStageJson(int stageLevel)
     {
-        return null;
+        TextAsset stageText = Resources.Load("Stages/" + stageLevel, typeof(TextAsset)) as TextAsset;
+        return JsonUtility.FromJson<StageData>(stageText.text);
+    }
+
+    public StageData copyCurStageData()
+    {
+        return JsonUtility.FromJson<StageData>(JsonUtility.ToJson(stageData));
+    }
+
+    /// <summary>
+    /// Puts the focused cell's right word in place with the first unused tile that carries it.
+    /// </summary>
+    public void autoMakeIdiomAnswer()
+    {
+        GameEvents.uiEvent.doFakeClickItem(_wordList[_focusIndex].getData().word);
+    }
+
+    bool isInIdiom(StageIdiomItem item, int x, int y)
+    {
+        return item.posArr.Exists(pos => (int)pos.x == x && (int)pos.y == y);
+    }
+
+    /// <summary>
+    /// Focuses the empty blank that the most idioms cross (the first such one in the stage's
+    /// word order), or clears the focus when no blank is left.
+    /// </summary>
+    public void autoFocusCell()
+    {
+        AutoFocusItem focusItem = null;
+        List<WordData> wordDataArr = stageData.wordArr;
+        for (int i = 0; i < wordDataArr.Count; i++)
+        {
+            WordData wordData = wordDataArr[i];
+            if (wordData.state != (int)CellState.Blank || getCellUnit(wordData.x, wordData.y).getText().text != "")
+                continue;
+            int count = stageIdiomsList.FindAll(item => isInIdiom(item, wordData.x, wordData.y)).Count;
+            if (focusItem == null || count > focusItem.count)
+            {
+                focusItem = new AutoFocusItem();
+                focusItem.word = wordData;
+                focusItem.count = count;
+                focusItem.index = i;
+                focusItem.indexInGrid = wordData.y * 9 + wordData.x;
+            }
+        }
+        if (focusItem == null)
+        {
+            _focusIndex = -1;
+            _wordList.ForEach(item => item.setFocus(false));
+            return;
+        }
+        setWordCellFocusIndex(focusItem.indexInGrid);
+    }
+
+    /// <summary>
+    /// A tile's word went into the focused cell: the focus moves on, and the first placement of
+    /// the tutorial moves the guide to its second step.
+    /// </summary>
+    public void onAnswerPlaced()
+    {
+        autoFocusCell();
+        if (Global.gPlayerData.getIsGuideSetp(1))
+        {
+            GuideMgr.Inst.nextGuide(true, true);
+        }
+    }
+
+    /// <summary>
+    /// Checks every idiom through the cell whose four cells all hold words: a right one locks as
+    /// Correct, a wrong one marks its wrong words and shakes. When the last idiom turns right the
+    /// stage ends after the success animation.
+    /// </summary>
+    public void checkAnswerWithCell(CellUnit cell)
+    {
+        WordData cellData = cell.getData();
+        List<List<CellUnit>> rightList = new List<List<CellUnit>>();
+        foreach (StageIdiomItem item in stageIdiomsList)
+        {
+            if (!isInIdiom(item, cellData.x, cellData.y))
+                continue;
+            List<CellUnit> cells = item.posArr.ConvertAll(pos => getCellUnit(pos));
+            if (cells.Exists(unit => unit.getText().text == ""))
+                continue;
+            if (cells.TrueForAll(unit => unit.checkAnswer()))
+            {
+                cells.ForEach(unit => unit.getData().state = (int)CellState.Correct);
+                rightList.Add(cells);
+                continue;
+            }
+            cells.ForEach(unit =>
+            {
+                if (!unit.checkAnswer())
+                    unit.getData().state = (int)CellState.SetWordMiss;
+                unit.errorAnimation();
+            });
+        }
+        bool isPass = stageIdiomsList.TrueForAll(item => item.posArr.TrueForAll(pos => getCellUnit(pos).getState() == (int)CellState.Correct));
+        for (int i = 0; i < rightList.Count; i++)
+        {
+            for (int j = 0; j < rightList[i].Count; j++)
+            {
+                bool isLast = isPass && i == rightList.Count - 1 && j == rightList[i].Count - 1;
+                rightList[i][j].successAnimation(j, isLast ? GameEvents.common.NextStage : null);
+            }
+        }
     }
 
     public void initAllBaseCells()
@@ -192,7 +301,7 @@ public class EditorMatrix : MonoBehaviour
     /// </summary>
     public bool isIncludeIdiom(string idiom)
     {
-        string allIdiomStr = stageData.completeIdiom;
+        string allIdiomStr = string.Join("", stageData.completeIdiom);
         return allIdiomStr.IndexOf(idiom) >= 0;
     }
 
@@ -263,6 +372,8 @@ public class EditorMatrix : MonoBehaviour
         // load stage from json
         loadOriginStage(_stageJson);
         setStageWordData();
+        _focusIndex = -1;
+        autoFocusCell();
     }
 
     private void destoryAllCells()

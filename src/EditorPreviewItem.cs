@@ -91,6 +91,10 @@ public class EditorPreviewItem : ItemCell
 
     private void initAllWordItem(List<IdiomPosWord> posWordList)
     {        
+        foreach (Transform child in _baseNode.transform)
+        {
+            GameObject.Destroy(child.gameObject);
+        }
         // Offsets center the 9×9 preview on the node: with 28-unit blocks the first block sits at
         // -112, index 10 lands at (-84, -84).
         float offX = -imgWdith * 4;

@@ -1,4 +1,3 @@
-using Framework.Attributes;
 using UnityEngine;
 using UnityEngine.UI;
 

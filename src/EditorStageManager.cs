@@ -1,15 +1,17 @@
-using Framework.Attributes;
+using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 /// <summary>
-/// Lists stages in a scroll view; Edit opens the main editor in Stage mode with no layout data
-/// attached.
+/// Lists the saved stages in a scroll view; Edit opens the selected stage in the main editor in
+/// Stage mode.
 /// </summary>
 public class EditorStageManager : UIPage
 {
     private GameObject m_scrollView;
     private VerticalScrollMove _layoutList;
+    private List<int> _stageNums;
 
     public EditorStageManager()
         : base(UIType.Fixed, UIMode.DoNothing, UICollider.None)
@@ -31,11 +33,15 @@ public class EditorStageManager : UIPage
         RegistBtnAndClick("bgframe/btnEdit", onBtnEditStage);
         _layoutList = RegistCompent<VerticalScrollMove>("bgframe/previewBg/scrollview");
         m_scrollView = _layoutList.gameObject;
+
+        GameEvents.uiEvent.clickStagePreviewLayout = clickStagePreviewLayout;
     }    
     
     public override void Refresh()
     {
         base.Refresh();
+        _stageNums = EditorlUtil.getStageNums();
+        _layoutList.InitListData<EditorPreviewItem>(_stageNums.Count);
     }
 
     public override void Active()
@@ -50,7 +56,7 @@ public class EditorStageManager : UIPage
 
     private void clickStagePreviewLayout(EditorPreviewItem item)
     {
-        
+        _layoutList.setSelect(item);
     }
 
     private void onBtnClose(string btnName)
@@ -60,18 +66,32 @@ public class EditorStageManager : UIPage
 
     private void onBtnAddStage(string btnName)
     {
-        
+        PageMgr.ClosePage<EditorStageManager>();
+        PageMgr.ShowPage<EditorTplManager>();
     }
 
     private void onBtnDeleteStage(string btnName)
     {
-        
+        var index = _layoutList.getCurSelectedIndex();
+        if (index < 0)
+        {
+            return;
+        }
+        File.Delete(EditorlUtil.stageDir + _stageNums[index] + ".json");
+        Refresh();
     }
 
     private void onBtnEditStage(string btnName)
     {
+        var index = _layoutList.getCurSelectedIndex();
+        if (index < 0)
+        {
+            return;
+        }
         // This page closes before the editor opens, so returning needs to reopen it.
         PageMgr.ClosePage<EditorStageManager>();
-        PageMgr.ShowPage<EditorUIMain>(new EditorData() { mode = EditorMode.Stage });
+        var stageJson = Resources.Load("Stages/" + _stageNums[index], typeof(TextAsset)) as TextAsset;
+        var layout = EditorlUtil.getStageIdiomLayout(JsonUtility.FromJson<Game.StageData>(stageJson.text));
+        PageMgr.ShowPage<EditorUIMain>(new EditorData() { mode = EditorMode.Stage, data = layout, stageIndex = _stageNums[index] });
     }    
 }

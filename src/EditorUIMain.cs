@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Game;
@@ -98,6 +99,9 @@ public class EditorUIMain : UIPage
 
         // Any mode other than Stage is titled as template editing.
         _textTitle.text = (itemData.mode == EditorMode.Stage) ? "关卡编辑": "模板编辑";
+
+        resetMatrixGrid();
+        fillMatrixGridWithIdiomGroup(_layoutIdiomList);
     }
     ///将界面显示
     public override void Active()
@@ -640,6 +644,16 @@ public class EditorUIMain : UIPage
 
         _saveBtn.interactable = false;
 
+        // A layout from a template becomes the next stage; an edited stage is written over.
+        var stageNums = EditorlUtil.getStageNums();
+        int stageIndex = (stageNums.Count > 0) ? stageNums[stageNums.Count - 1] + 1 : 1;
+        if (_editorMode == EditorMode.Stage)
+        {
+            stageIndex = (m_data as EditorData).stageIndex;
+        }
+        StageData stageData = EditorlUtil.makeStageData(_layoutIdiomList, stageIndex);
+        File.WriteAllText(EditorlUtil.stageDir + stageIndex + ".json", JsonUtility.ToJson(stageData));
+
         UIRoot.CreatePromptText("UIPrefab/TitleText", "保存关卡成功！");
 
         _saveBtn.interactable = true;
@@ -911,6 +925,78 @@ public class EditorlUtil
         return existWordList;
     }
 
+    /// 关卡文件目录 - 游戏由 Resources.Load("Stages/" + n) 读取
+    public static string stageDir
+    {
+        get { return Application.dataPath + "/Resources/Stages/"; }
+    }
+
+    /// 已保存的关卡序号 - 升序
+    public static List<int> getStageNums()
+    {
+        List<int> stageNums = new List<int>();
+        foreach (string file in Directory.GetFiles(stageDir, "*.json"))
+        {
+            stageNums.Add(int.Parse(Path.GetFileNameWithoutExtension(file)));
+        }
+        stageNums.Sort();
+        return stageNums;
+    }
+
+    /// 由成语布局生成关卡数据 - 每个格子一次，挖空的格子 state 为 0，其余为 1
+    public static StageData makeStageData(List<LayoutIdiomItem> layoutIdiomList, int stageIndex)
+    {
+        StageData stageData = new StageData() { completeIdiom = new List<string>(), idiomNum = layoutIdiomList.Count, stageIndex = stageIndex, wordArr = new List<WordData>() };
+        layoutIdiomList.ForEach(item => stageData.completeIdiom.Add(item.idiom));
+        for (int index = 0; index < 81; index++)
+        {
+            Vector2 pos = new Vector2(index % 9, index / 9);
+            char word = getWordInGridPos(layoutIdiomList, pos);
+            if (word == '\0')
+            {
+                continue;
+            }
+            bool isBlank = getPassByIdioms(layoutIdiomList, pos).Exists(item => item.wordsZone.Contains(getIdiomIndexWithGridPos(item, pos)));
+            int state = isBlank ? (int)CellState.Blank : (int)CellState.Correct;
+            stageData.wordArr.Add(new WordData() { x = index % 9, y = index / 9, state = state, word = word.ToString(), fillWord = "" });
+        }
+        return stageData;
+    }
+
+    /// 由关卡数据还原成语布局 - completeIdiom 的每个成语在网格中查找，state 为 0 的格子为挖空
+    public static List<LayoutIdiomItem> getStageIdiomLayout(StageData stageData)
+    {
+        List<LayoutIdiomItem> layoutIdiomList = new List<LayoutIdiomItem>();
+        foreach (string idiom in stageData.completeIdiom)
+        {
+            for (int index = 0; index < 81 * 2; index++)
+            {
+                LayoutIdiomItem item = new LayoutIdiomItem() { idiom = idiom, startPos = new Vector2(index / 2 % 9, index / 2 / 9), orient = index % 2, wordsZone = new List<int>() };
+                int j = 0;
+                for (; j < 4; j++)
+                {
+                    float x = (item.orient == 0) ? (item.startPos.x + j) : item.startPos.x;
+                    float y = (item.orient == 1) ? (item.startPos.y - j) : item.startPos.y;
+                    WordData word = stageData.wordArr.Find(w => w.x == x && w.y == y);
+                    if (word == null || word.word != idiom[j].ToString())
+                    {
+                        break;
+                    }
+                    if (word.state == (int)CellState.Blank)
+                    {
+                        item.wordsZone.Add(j);
+                    }
+                }
+                if (j == 4)
+                {
+                    layoutIdiomList.Add(item);
+                    break;
+                }
+            }
+        }
+        return layoutIdiomList;
+    }
+
     /// 初始化 - layoutSrcType = 2
     /// 获取关卡设置的起始位置布局方式
     public static LayoutSrcType layoutSrcType;
@@ -925,6 +1011,8 @@ public class EditorData
     public EditorMode mode;
     /// 内容 - LayoutIdiomItem
     public List<LayoutIdiomItem> data;
+    /// 关卡模式下编辑的关卡序号
+    public int stageIndex;
 }
 
 /// 成语布局设置项
@@ -988,7 +1076,7 @@ public class LayoutTplItem
 {
     /// 关卡
     public string level;
-    /// 布局
-    /// 示例：[0,1,4,1,2,0],[1,0,1,0,0,1],[5,0,1,0,1,3]
+    /// 布局 - 每行一个成语：起始列 x，起始行 y，方向 (0:横 x+j, 1:竖 y-j)
+    /// 示例：[2,6,0],[2,6,1],[5,6,1]
     public int[,] tpl;
 };

@@ -73,7 +73,7 @@ public class GameRoot : MonoBehaviour
         {
             if (Global.gPlayerData.isNewPlayer())
             {
-                PageMgr.ShowPage<UIGameLayer>();
+                GameEvents.uiEvent.StartGame(Global.gPlayerData.iUnlockStage);
                 return;
             }
             PageMgr.ShowPage<UIMainMenu>();

@@ -17,6 +17,8 @@ public class IdiomCreateMgr
 
 	private void NextStage()
 	{
+		Global.gPlayerData.iPassStage = Global.gPlayerData.iUnlockStage;
+		PageMgr.ShowPage<UILevelClear>();
 	}
 
 	private void ReStartGame()

@@ -205,7 +205,8 @@ public struct MoneyData
     /// <summary>
     /// Fixed point with six decimals keeps the float out of the digit arithmetic. For 1500 * 0.5:
     /// "500000.0" is cut to "500000", 1500 * 500000 = 750000000, and dropping the last six digits
-    /// leaves "750". Digits beyond the sixth decimal are lost by truncation.
+    /// leaves "750". Digits beyond the sixth decimal are lost by truncation, so a product below 1
+    /// is 0.
     /// </summary>
     public static MoneyData operator *(MoneyData a, float b)//防止float转char[],丢失精确度
     {
@@ -216,8 +217,8 @@ public struct MoneyData
         MoneyData aa = f_f;
         MoneyData cc = a * aa;
         string t_s = cc.Value;
-        aa = t_s.Substring(0, t_s.Length - 6);
-        aa.isnegative = cc.isnegative;
+        aa = t_s.Length > 6 ? t_s.Substring(0, t_s.Length - 6) : "0";
+        aa.isnegative = cc.isnegative && aa.Value != "0";
         return aa;
     }
 
@@ -237,8 +238,8 @@ public struct MoneyData
         MoneyData aa = f_f;
         MoneyData cc = a * aa;
         string t_s = cc.Value;
-        aa = t_s.Substring(0, t_s.Length - 6);
-        aa.isnegative = cc.isnegative;
+        aa = t_s.Length > 6 ? t_s.Substring(0, t_s.Length - 6) : "0";
+        aa.isnegative = cc.isnegative && aa.Value != "0";
         return aa;
     }
     #endregion

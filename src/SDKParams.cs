@@ -1,7 +1,6 @@
 using UnityEngine;
 using UFrame.Common;
 using Config;
-using GameBase;
 
 /// <summary>
 /// SDK初始化参数

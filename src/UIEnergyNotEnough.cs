@@ -117,7 +117,7 @@ public class UIEnergyNotEnough : UIPage
     {
         // Stamina is granted only on a successful ad, and the header text is refreshed through the
         // event if anyone listens.
-        Global.gPlayerData.addPhysical(GameDefine.AddEnergyOnce);
+        Global.gPlayerData.addPhysical(GameDefine.AddEnergyOnce, false);
         if (GameEvents.uiEvent.RefreshPhysicalText != null)
         {
             GameEvents.uiEvent.RefreshPhysicalText();

@@ -113,7 +113,7 @@ public class UILevelClear : UIPage
         _bonusManId = bonusManId;
         _textBonusLevel.text = string.Format("{0}", bonusManId);
         _textNameNum.text = string.Format("{0}x{1}", gunCell.name, _bonusScale);
-        var fileName = String.Format("{0:S}{1:D2}", "UIAtlas/man/", bonusManId);
+        var fileName = string.Format("{0:S}{1:D2}", "UIAtlas/man/", bonusManId);
         _imgBonusMan.sprite = Game.ResourceMgr.LoadSprite(fileName);
         _imgBonusMan.SetNativeSize();
 

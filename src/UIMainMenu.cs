@@ -566,6 +566,7 @@ public class UIMainMenu : UIPage
 
     void RefreshMergeGunBuff()
     {
+        GameEvents.uiEvent.RefreshEarningsText(_mergeGunMgr.getEarnings());
     }
 
     void RefreshSpeedTime()
@@ -1023,7 +1024,7 @@ public class UIMainMenu : UIPage
         {
             if (Global.gPlayerData.getIsGuideSetp(8))
             {
-                GuideMgr.Inst.nextGuide();
+                GuideMgr.Inst.nextGuide(true, true);
                 ThirdPartEventTool.TD_NormalEvent(ThirdPartEventType.guide_step8);
             }
 

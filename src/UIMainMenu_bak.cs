@@ -1,9 +1,6 @@
 using Config;
 using DG.Tweening;
-using Facebook;
-using Facebook.Unity;
 using Game;
-using SDefine;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

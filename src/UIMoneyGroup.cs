@@ -204,7 +204,7 @@ public class UIMoneyGroup:MonoBehaviour
 
         //Updates cd text
         _PhysicCdText.gameObject.SetActive(!energyIsFull);
-        _PhysicCdText.text = cdOffset.ChageSecondsToMinutes();
+        _PhysicCdText.text = CSUtils.ChageSecondsToMinutes(cdOffset);
 
         //Updates energy value text
         _PhysicText.text = Global.gPlayerData.physical + "";

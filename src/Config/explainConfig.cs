@@ -8,7 +8,7 @@ namespace Config
 
 		public Dictionary<string, explainCell> AllData;
 
-		public readonly int RowNum = 3769;
+		public readonly int RowNum = 10;
 
 		/// <summary>
 		/// Lazily creates the single shared instance and fills it once; the check is not locked, so

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace Logger
+{
+    public static class LogWarp
+    {
+        public static void Log(object message)
+        {
+            Debug.Log(message);
+        }
+
+        public static void LogError(object message)
+        {
+            Debug.LogError(message);
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class MergeBoardTests
+{
+    const string Menu = "UIRoot/Fixed/UIMainMenu_new(Clone)/";
+    const string Board = Menu + "midNode/mergeBg/mansNode";
+    const string Bar = Menu + "UIMoneyGroup(Clone)";
+    const string Buy = "click " + Menu + "midNode/bottom_btns/btn_onekey_buy";
+
+    static string Slot(int i) => Board + "/gunItem" + i;
+
+    static string Play(int[] board, string money, params string[] commands)
+    {
+        string save = PlayerRun.Save(d =>
+        {
+            d.iPassStage = 1;
+            d.guideStep = 10000;
+            d.iMaxLockedGunId = 3;
+            d.nOwnMoney = money;
+            d.curItemGunId = board.Concat(Enumerable.Repeat(0, 12 - board.Length)).ToList();
+        });
+        return PlayerRun.Run("gameScene", save, commands.Concat(new[] { "tree " + Board, "tree " + Bar, "tree UIRoot", "quit" }).ToArray());
+    }
+
+    // Slot index -> icon number, as the tree prints the board.
+    static Dictionary<int, string> Units(string output)
+    {
+        return Regex.Matches(output, @"gunItem(\d+)\r?\n\s+icon sprite=UIAtlas/man/(\d+)")
+            .ToDictionary(m => int.Parse(m.Groups[1].Value), m => m.Groups[2].Value);
+    }
+
+    [Fact]
+    public void BuyPlacesTheUnitChargesAndRaisesThePrice()
+    {
+        string output = Play(new int[0], "20000", Buy, "wait 1");
+        Assert.Equal(new[] { "01" }, Units(output).Values);
+        Assert.Contains("moneyText text=\"19,900\"", output);
+        Assert.Contains("text_price text=\"107\"", output);
+        Assert.Contains("earningsText text=\"4/s\"", output);
+
+        Assert.Contains("titleText(Clone) text=\"合成区域已满\"", Play(Enumerable.Repeat(1, 12).ToArray(), "20000", Buy));
+        Assert.Contains("titleText(Clone) text=\"金币不足！\"", Play(new int[0], "50", Buy));
+    }
+
+    [Fact]
+    public void EqualUnitsMergeAndANewTopLevelOpensTheLevelUpPage()
+    {
+        string output = Play(new[] { 1, 1, 3, 3 }, "20000", "drag " + Slot(0) + " " + Slot(1), "drag " + Slot(2) + " " + Slot(3), "wait 1");
+        Assert.Equal(new Dictionary<int, string> { [1] = "02", [3] = "04" }, Units(output));
+        Assert.Contains("UiLevelup(Clone)", output);
+    }
+
+    [Fact]
+    public void UnequalUnitsSwapAndAUnitMovesIntoAnEmptySlot()
+    {
+        string output = Play(new[] { 2, 3 }, "20000", "drag " + Slot(0) + " " + Slot(1), "drag " + Slot(1) + " " + Slot(2), "wait 1");
+        Assert.Equal(new Dictionary<int, string> { [0] = "03", [2] = "02" }, Units(output));
+    }
+
+    [Fact]
+    public void TrashAsksAndEmptiesTheSlot()
+    {
+        string output = Play(new[] { 2, 1 }, "20000", "drag " + Slot(0) + " " + Menu + "midNode/bottom_btns/img_trash",
+            "tree UIRoot/Fixed/UIDelectGun(Clone)", "click UIRoot/Fixed/UIDelectGun(Clone)/Image/buttons/yesbutton", "wait 1");
+        Assert.Contains("gunlv text=\"LV 2\"", output);
+        Assert.Equal(new Dictionary<int, string> { [1] = "01" }, Units(output));
+    }
+
+    [Fact]
+    public void EachUnitPaysItsEarningOncePerCycle()
+    {
+        string output = Play(new[] { 1, 1 }, "20000", "wait 5.5", "tree " + Bar, "wait 0.8");
+        Assert.Contains("moneyText text=\"20,000\"", output);
+        Assert.Contains("moneyText text=\"20,008\"", output);
+        Assert.Equal(2, Regex.Matches(output, @"Text text=""\+\$4""").Count);
+    }
+
+    [Fact]
+    public void ASavedGameRestoresTheBoardAndTheMoneyBar()
+    {
+        string output = Play(new[] { 1, 0, 2 }, "12345");
+        Assert.Equal(new Dictionary<int, string> { [0] = "01", [2] = "02" }, Units(output));
+        Assert.Contains("moneyText text=\"12,345\"", output);
+        Assert.Contains("earningsText text=\"13/s\"", output);
+        Assert.Contains("gemText text=\"0\"", output);
+        Assert.Contains("physicText text=\"10\"", output);
+    }
+}
