@@ -31,7 +31,7 @@ public class CoinItem : ItemCell
         m_DescText = transform.Find("collectdescText").GetComponent<Text>();
         m_IconText = transform.Find("gun1/gunicon/Text").GetComponent<Text>();
         m_BuyBtn = transform.Find("BuyBtn").GetComponent<Button>();
-        m_BuyCostText = m_BuyBtn.GetComponentInChildren<Text>();
+        m_BuyCostText = m_BuyBtn.GetComponentInChildren<Text>(true);
         m_BuyObj = m_BuyBtn.gameObject;
         m_ActivatedObj = transform.Find("ActivatedBtn").gameObject;
         m_LockObj = transform.Find("LockBtn").gameObject;

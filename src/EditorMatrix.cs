@@ -372,7 +372,6 @@ public class EditorMatrix : MonoBehaviour
         // load stage from json
         loadOriginStage(_stageJson);
         setStageWordData();
-        _focusIndex = -1;
         autoFocusCell();
     }
 

@@ -211,9 +211,10 @@ public class ShopItem : ItemCell
 						// animation.
 						MoneyData cw = (MoneyData)("-" + moneyData.Value);
 						Global.gPlayerData.nOwnMoney -= moneyData;
-						_priceText.text = moneyData.getShowLabel();
 						// buyGunsNum is indexed from zero, so the gun id is shifted by one.
 						Global.gPlayerData.buyGunsNum[_gunId - 1]++;
+						curNeedBuyMoneyData = PowerUpMgr.getShopPirce(_gunId) * (1f - Global.gPlayerData.GetTotalBuffValue(1));
+						_priceText.text = curNeedBuyMoneyData.getShowLabel();
 						GameEvents.uiEvent.RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
 						GameEvents.uiEvent.RefreshOwnMoneyText(nOwnMoney, cw, true);
 						PowerUpMgr.CheckNeedShowBuyGunFreeLevelUp(item);

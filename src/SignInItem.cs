@@ -38,6 +38,10 @@ public class SignInItem : MonoBehaviour
         {
             Global.SetText(numTxt, "已领取");
         }
+        else
+        {
+            numTxt.text = string.Format("x{0}", Config.daysLoginConfig.getInstace().getCell(day).reward);
+        }
     }
 
     /// <summary>

@@ -257,6 +257,9 @@ public class UIMainMenu : UIPage
 
         UFOParObject.SetActive(false);
         UFOTween = UFOParObject.GetComponent<TweenPosition>();
+        UFOTween.from = ufoFrom;
+        UFOTween.to = ufoTo;
+        UFOTween.duration = 5;
 
         _earningTextUpAni = this.RegistCompent<Animator>("midNode/mergeBg/showLabel/earningsLabel");
 
@@ -673,7 +676,7 @@ public class UIMainMenu : UIPage
 
     private void DestoryGun(GunItem item)
     {
-       
+        RefreshMergeGunBuff();
         Vector3 vec = new Vector3(0,50,0);
         Game.PlayEffect.PlayGameEffect(ObjType.gun_drop, vec, Vector3.forward, _btnTrash.gameObject, 2);
         // Repeating timer whose handler, EndDragGun, destroys it, so it fires only once after 1 s.

@@ -78,6 +78,7 @@ public class UISlotLayer : UIPage
     /// </summary>
     private void updateSlotCoinNum()
     {
+        _textCoinNum.text = Global.gPlayerData.slotMoney.ToString();
     }
 
     /// <summary>

@@ -22,35 +22,36 @@ public class MergeBoardTests
             d.nOwnMoney = money;
             d.curItemGunId = board.Concat(Enumerable.Repeat(0, 12 - board.Length)).ToList();
         });
-        return PlayerRun.Run("gameScene", save, commands.Concat(new[] { "tree " + Board, "tree " + Bar, "tree UIRoot", "quit" }).ToArray());
+        return PlayerRun.Run("gameScene", save, commands.Concat(new[] { "tree " + Board, "tree " + Bar, "quit" }).ToArray());
     }
 
-    // Slot index -> icon number, as the tree prints the board.
+    // Slot index -> icon number, as the last tree of the board prints it.
     static Dictionary<int, string> Units(string output)
     {
-        return Regex.Matches(output, @"gunItem(\d+)\r?\n\s+icon sprite=UIAtlas/man/(\d+)")
+        string tree = output.Substring(output.LastIndexOf("> tree " + Board));
+        return Regex.Matches(tree.Substring(0, tree.IndexOf("> tree " + Bar)), @"gunItem(\d+)\r?\n\s+icon sprite=UIAtlas/man/(\d+)")
             .ToDictionary(m => int.Parse(m.Groups[1].Value), m => m.Groups[2].Value);
     }
 
     [Fact]
     public void BuyPlacesTheUnitChargesAndRaisesThePrice()
     {
-        string output = Play(new int[0], "20000", Buy, "wait 1");
+        string output = Play(new int[0], "20000", Buy, "wait 1", "tree " + Menu + "midNode/bottom_btns");
         Assert.Equal(new[] { "01" }, Units(output).Values);
         Assert.Contains("moneyText text=\"19,900\"", output);
         Assert.Contains("text_price text=\"107\"", output);
         Assert.Contains("earningsText text=\"4/s\"", output);
 
-        Assert.Contains("titleText(Clone) text=\"合成区域已满\"", Play(Enumerable.Repeat(1, 12).ToArray(), "20000", Buy));
-        Assert.Contains("titleText(Clone) text=\"金币不足！\"", Play(new int[0], "50", Buy));
+        Assert.Contains("titleText(Clone) text=\"合成区域已满\"", Play(Enumerable.Repeat(1, 12).ToArray(), "20000", Buy, "tree UIRoot/PopUp"));
+        Assert.Contains("titleText(Clone) text=\"金币不足！\"", Play(new int[0], "50", Buy, "tree UIRoot/PopUp"));
     }
 
     [Fact]
     public void EqualUnitsMergeAndANewTopLevelOpensTheLevelUpPage()
     {
-        string output = Play(new[] { 1, 1, 3, 3 }, "20000", "drag " + Slot(0) + " " + Slot(1), "drag " + Slot(2) + " " + Slot(3), "wait 1");
+        string output = Play(new[] { 1, 1, 3, 3 }, "20000", "drag " + Slot(0) + " " + Slot(1), "drag " + Slot(2) + " " + Slot(3), "wait 1", "tree UIRoot/Fixed/UiLevelup(Clone)");
         Assert.Equal(new Dictionary<int, string> { [1] = "02", [3] = "04" }, Units(output));
-        Assert.Contains("UiLevelup(Clone)", output);
+        Assert.Contains("\nUiLevelup(Clone)", output);
     }
 
     [Fact]
@@ -72,7 +73,7 @@ public class MergeBoardTests
     [Fact]
     public void EachUnitPaysItsEarningOncePerCycle()
     {
-        string output = Play(new[] { 1, 1 }, "20000", "wait 5.5", "tree " + Bar, "wait 0.8");
+        string output = Play(new[] { 1, 1 }, "20000", "wait 5.5", "tree " + Bar, "wait 0.7", "tree " + Menu + "midNode/mergeBg/showLabel");
         Assert.Contains("moneyText text=\"20,000\"", output);
         Assert.Contains("moneyText text=\"20,008\"", output);
         Assert.Equal(2, Regex.Matches(output, @"Text text=""\+\$4""").Count);

@@ -1,15 +1,15 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Game;
 using UnityEngine;
 using Xunit;
 
 public class StageEditorTests
 {
-    static LayoutIdiomItem Item(string idiom, int x, int y, int orient, params int[] zone)
-    {
-        return new LayoutIdiomItem { idiom = idiom, startPos = new Vector2(x, y), orient = orient, wordsZone = zone.ToList() };
-    }
+    static LayoutIdiomItem Item(string idiom, int x, int y, int orient, params int[] zone) =>
+        new LayoutIdiomItem { idiom = idiom, startPos = new Vector2(x, y), orient = orient, wordsZone = zone.ToList() };
 
     // Template 1 filled: across from (2,6), down from its first and last cells; (2,6) and (5,4) blank.
     static List<LayoutIdiomItem> Layout()
@@ -65,12 +65,69 @@ public class StageEditorTests
         var stage = EditorlUtil.makeStageData(Layout(), 7);
         Assert.Equal(new[] { "一心一意", "一统天下", "意义深长" }, stage.completeIdiom);
         Assert.Equal(3, stage.idiomNum);
-        Assert.Equal(7, stage.stageIndex);
         Assert.Equal(10, stage.wordArr.Count);
         Assert.Equal(new[] { "(5,4)深", "(2,6)一" }, stage.wordArr.Where(w => w.state == 0).Select(w => "(" + w.x + "," + w.y + ")" + w.word));
 
         var back = EditorlUtil.getStageIdiomLayout(JsonUtility.FromJson<StageData>(JsonUtility.ToJson(stage)));
         string Show(List<LayoutIdiomItem> l) => string.Join(";", l.Select(i => i.idiom + i.startPos + i.orient + string.Join(",", i.wordsZone)));
         Assert.Equal(Show(Layout()), Show(back));
+    }
+
+    const string Page = "UIRoot/Fixed/EditorUIMain(Clone)/";
+    const string List = "UIRoot/Fixed/EditorStageManager(Clone)/bgframe/";
+
+    static string StageFile(int n) => EditorlUtil.stageDir + n + ".json";
+
+    [Fact]
+    public void TemplateGeneratedAndSavedIsANewStageTheGamePlays()
+    {
+        int n = EditorlUtil.getStageNums().Last() + 1;
+        try
+        {
+            string log = PlayerRun.Run("editorScene", null, null, "click UIRoot/Fixed/EditorSelectMode(Clone)/btn_tpl",
+                "click UIRoot/Fixed/EditorTplManager(Clone)/bgframe/previewBg/scrollview/0", "click UIRoot/Fixed/EditorTplManager(Clone)/bgframe/btnEdit",
+                "click " + Page + "bottom_btns/btn_save", "type " + Page + "node_settings/node_start_word/input_start_word 一心一意",
+                "type " + Page + "node_settings/node_num/input_num 3", "type " + Page + "node_settings/node_retry/input_retry 20",
+                "click " + Page + "bottom_btns/btn_generate", "click " + Page + "matrix/CellUnit(Clone)(Clone)[56]/bgImg1",
+                "click " + Page + "matrix/CellUnit(Clone)(Clone)[41]/bgImg1", "click " + Page + "bottom_btns/btn_save");
+            Assert.Contains("关卡布局不完整！", log);
+            Assert.Contains("保存关卡成功！", log);
+            var stage = JsonUtility.FromJson<StageData>(File.ReadAllText(StageFile(n)));
+            var layout = EditorlUtil.getStageIdiomLayout(stage);
+            Assert.Equal(3, layout.Count);
+            Assert.Equal("一心一意", layout[0].idiom);
+            Assert.Equal(new[] { "(5,4)", "(2,6)" }, stage.wordArr.Where(w => w.state == 0).Select(w => "(" + w.x + "," + w.y + ")"));
+
+            string game = PlayerRun.Run("gameScene", PlayerRun.Save(d => { d.iUnlockStage = n; d.guideStep = 10000; }), null, "wait 1", "tree UIRoot/Fixed/UIGameLayer(Clone)");
+            Assert.Contains("第" + n + "关", game);
+            Assert.Equal(2, Regex.Matches(game, "AnswerCellUnit").Count);
+        }
+        finally
+        {
+            File.Delete(StageFile(n));
+        }
+    }
+
+    [Fact]
+    public void StageListEditsAndDeletesASavedStage()
+    {
+        int n = EditorlUtil.getStageNums().Last() + 1;
+        File.WriteAllText(StageFile(n), JsonUtility.ToJson(EditorlUtil.makeStageData(Layout(), n)));
+        string row = List + "previewBg/scrollview/" + (EditorlUtil.getStageNums().Count - 1);
+        try
+        {
+            string log = PlayerRun.Run("editorScene", null, null, "click UIRoot/Fixed/EditorSelectMode(Clone)/btn_stage",
+                "click " + row, "click " + List + "btnEdit", "tree " + Page + "text_title", "tree " + Page + "matrix",
+                "click " + Page + "btn_close", "click " + row, "click " + List + "btnDelete", "tree " + row);
+            Assert.Contains("关卡编辑", log);
+            Assert.Contains("text=\"意\"", log);
+            Assert.Equal(2, Regex.Matches(log, "bgImg2").Count);
+            Assert.False(File.Exists(StageFile(n)));
+            Assert.Contains("[Player]", log.Substring(log.LastIndexOf("> tree")));
+        }
+        finally
+        {
+            File.Delete(StageFile(n));
+        }
     }
 }

@@ -69,7 +69,7 @@ namespace UnityEngine
             return prefab;
         }
 
-        /// <summary>One line a node: &lt;path&gt; [size=W,H] [pos=X,Y] [tag=T] [inactive] [+Type]... [Type.field=&lt;path&gt;]...</summary>
+        /// <summary>One line a node: &lt;path&gt; [size=W,H] [pos=X,Y] [tag=T] [inactive] [+Type]... [Type.field=&lt;path or value&gt;]...</summary>
         static void ApplyView(GameObject root, string file)
         {
             var links = new List<(GameObject node, string type, string member, string target)>();
@@ -114,12 +114,18 @@ namespace UnityEngine
             return new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture));
         }
 
+        static object Literal(Type type, string text)
+        {
+            if (type != typeof(Vector2) && type != typeof(Vector3)) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+            float[] p = Array.ConvertAll(text.Split(','), v => float.Parse(v, CultureInfo.InvariantCulture));
+            return type == typeof(Vector2) ? (object)new Vector2(p[0], p[1]) : new Vector3(p[0], p[1], p.Length > 2 ? p[2] : 0);
+        }
+
         static void Link(GameObject root, string file, GameObject node, string typeName, string member, string targetPath)
         {
             Type t = StandIn.FindType(typeName);
             Component owner = t != null ? node.GetComponent(t) : null;
             if (owner == null) { Debug.LogWarning(file + ": no component " + typeName + " on " + node.name); return; }
-            GameObject target = Node(root, targetPath);
             const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (Type k = owner.GetType(); k != null; k = k.BaseType)
             {
@@ -127,7 +133,8 @@ namespace UnityEngine
                 PropertyInfo p = f == null ? k.GetProperty(member, all) : null;
                 Type mt = f?.FieldType ?? (p != null && p.CanWrite ? p.PropertyType : null);
                 if (mt == null) continue;
-                object value = mt == typeof(GameObject) ? target : typeof(Component).IsAssignableFrom(mt) ? target.GetComponent(mt) : null;
+                object value = mt == typeof(GameObject) ? Node(root, targetPath)
+                    : typeof(Component).IsAssignableFrom(mt) ? Node(root, targetPath).GetComponent(mt) : Literal(mt, targetPath);
                 if (f != null) f.SetValue(owner, value);
                 else p.SetValue(owner, value);
                 return;
