@@ -257,9 +257,6 @@ public class UIMainMenu : UIPage
 
         UFOParObject.SetActive(false);
         UFOTween = UFOParObject.GetComponent<TweenPosition>();
-        UFOTween.from = ufoFrom;
-        UFOTween.to = ufoTo;
-        UFOTween.duration = 5;
 
         _earningTextUpAni = this.RegistCompent<Animator>("midNode/mergeBg/showLabel/earningsLabel");
 
