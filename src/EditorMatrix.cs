@@ -105,7 +105,7 @@ public class EditorMatrix : MonoBehaviour
         }
     }
 
-    public StageData loadStageJson(int stageLevel)
+    public static StageData loadStageJson(int stageLevel)
     {
         TextAsset stageText = Resources.Load("Stages/" + stageLevel, typeof(TextAsset)) as TextAsset;
         return JsonUtility.FromJson<StageData>(stageText.text);

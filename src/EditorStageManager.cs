@@ -90,8 +90,7 @@ public class EditorStageManager : UIPage
         }
         // This page closes before the editor opens, so returning needs to reopen it.
         PageMgr.ClosePage<EditorStageManager>();
-        var stageJson = Resources.Load("Stages/" + _stageNums[index], typeof(TextAsset)) as TextAsset;
-        var layout = EditorlUtil.getStageIdiomLayout(JsonUtility.FromJson<Game.StageData>(stageJson.text));
+        var layout = EditorlUtil.getStageIdiomLayout(EditorMatrix.loadStageJson(_stageNums[index]));
         PageMgr.ShowPage<EditorUIMain>(new EditorData() { mode = EditorMode.Stage, data = layout, stageIndex = _stageNums[index] });
     }    
 }

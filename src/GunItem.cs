@@ -1,5 +1,4 @@
 using Config;
-using System;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -165,8 +164,7 @@ public class GunItem
         GunIconGameObject.SetActive(gunId > 0 && !IsBOXState);
         if (gunId > 0)
         {
-            string key = CSUtils.getFirstIdWithValue<string, gunCell>(gunConfig.getInstace().AllData, gunConfig.getInstace().getCell(gunId));
-            _icon.sprite = Game.ResourceMgr.LoadSprite(String.Format("{0:S}{1:D2}", "UIAtlas/man/", int.Parse(key)));
+            _icon.sprite = _drag.loadGunSprite(gunConfig.getInstace().getCell(gunId));
         }
     }
 

@@ -55,7 +55,7 @@ public class GunItemDrag
         };
     }
 
-    private Sprite loadGunSprite(gunCell cell)
+    public Sprite loadGunSprite(gunCell cell)
     {
         // The sprite name comes from the config key, not the gun id: key "7" loads
         // "UIAtlas/man/07". int.Parse throws if the key is not numeric.

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
+using UFrame.Util;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -120,42 +121,25 @@ public abstract class UIPage
 
     protected T RegistCompent<T>(string path) where T : Component
     {
-        Transform child = transform.Find(path);
-        if (child == null)
-        {
-            Debug.LogWarning(path);
-            return null;
-        }
-        return child.GetComponent<T>();
+        Transform child = FindChild(path);
+        return child == null ? null : child.GetComponent<T>();
     }
 
     /// <summary>
-    /// Wires the child's button: a click plays the button sound, punches the button's scale when
+    /// Wires the child's button: a click plays the button sound, plays the press animation when
     /// isScaleAni is set, then passes the child's name to onClick.
     /// </summary>
     protected Button RegistBtnAndClick(string path, Action<string> onClick, bool isScaleAni = false)
     {
-        Transform child = transform.Find(path);
-        if (child == null)
-        {
-            Debug.LogWarning(path);
-            return null;
-        }
-        Button button = child.GetComponent<Button>();
+        Transform child = FindChild(path);
+        Button button = child == null ? null : child.GetComponent<Button>();
         if (button != null)
         {
-            Vector3 originScale = child.localScale;
-            Tweener punchScale = null;
             button.onClick.AddListener(() => {
                 SoundMgr.Inst.PlaySound("button");
                 if (isScaleAni)
                 {
-                    if (punchScale != null)
-                    {
-                        punchScale.Kill();
-                    }
-                    child.localScale = originScale;
-                    punchScale = child.DOPunchScale(new Vector3(0.1f, 0.1f, 0), 0.2f, 10, 1);
+                    UGUIUtil.BtnScaleAnim(child.gameObject, 1.1f, 0.95f);
                 }
                 onClick(child.name);
             });
@@ -168,18 +152,18 @@ public abstract class UIPage
     /// </summary>
     protected T AddCompentInChildren<T>(string path) where T : Component
     {
+        Transform child = FindChild(path);
+        return child == null ? null : child.gameObject.AddMissingComponent<T>();
+    }
+
+    Transform FindChild(string path)
+    {
         Transform child = transform.Find(path);
         if (child == null)
         {
             Debug.LogWarning(path);
-            return null;
         }
-        T com = child.GetComponent<T>();
-        if (com == null)
-        {
-            com = child.gameObject.AddComponent<T>();
-        }
-        return com;
+        return child;
     }
 
     protected bool isInIponeX()
