@@ -118,9 +118,7 @@ static class Program
                 break;
             case "drag":
                 if (!Split(rest, true, out GameObject from, out string toPath)) break;
-                GameObject to = Resolve(toPath);
-                if (to == null) break;
-                Report(StandIn.Drag(from, to));
+                Report(StandIn.Drag(from, StandIn.Find(toPath)));
                 StandIn.Frame();
                 break;
             case "wait":

@@ -85,8 +85,8 @@ namespace UnityEngine
                     string tok = tokens[i];
                     int eq = tok.IndexOf('=');
                     string value = eq >= 0 ? tok.Substring(eq + 1) : null;
-                    if (tok.StartsWith("size=")) rt.sizeDelta = Pair(value);
-                    else if (tok.StartsWith("pos=")) rt.anchoredPosition = Pair(value);
+                    if (tok.StartsWith("size=")) rt.sizeDelta = (Vector2)Literal(typeof(Vector2), value);
+                    else if (tok.StartsWith("pos=")) rt.anchoredPosition = (Vector2)Literal(typeof(Vector2), value);
                     else if (tok.StartsWith("tag=")) node.tag = value;
                     else if (tok == "inactive") node.m_ActiveSelf = false;
                     else if (tok.StartsWith("+"))
@@ -107,12 +107,6 @@ namespace UnityEngine
         }
 
         static GameObject Node(GameObject root, string path) => path == "." ? root : root.transform.Find(path).gameObject;
-
-        static Vector2 Pair(string v)
-        {
-            string[] p = v.Split(',');
-            return new Vector2(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture));
-        }
 
         static object Literal(Type type, string text)
         {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
@@ -14,10 +13,7 @@ namespace UnityEngine
     {
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime => StandIn.FrameTime * timeScale;
-        public static float unscaledDeltaTime => StandIn.FrameTime;
         public static float time => (float)StandIn.s_Time;
-        public static float unscaledTime => (float)StandIn.s_UnscaledTime;
-        public static float realtimeSinceStartup => (float)StandIn.s_UnscaledTime;
         public static int frameCount => StandIn.s_FrameCount;
     }
 
@@ -108,43 +104,21 @@ namespace UnityEngine
     /// <summary>Kept as JSON in PlayerPrefs.json under persistentDataPath, written through on every change.</summary>
     public static class PlayerPrefs
     {
-        static Dictionary<string, object> s_Data;
+        static Dictionary<string, string> s_Data;
 
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
-        static Dictionary<string, object> Data
+        static Dictionary<string, string> Data => s_Data ?? (s_Data = File.Exists(FilePath)
+            ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(FilePath))
+            : new Dictionary<string, string>());
+
+        public static string GetString(string key) => Data.TryGetValue(key, out string v) ? v : "";
+
+        public static void SetString(string key, string value)
         {
-            get
-            {
-                if (s_Data != null) return s_Data;
-                s_Data = new Dictionary<string, object>();
-                if (File.Exists(FilePath))
-                {
-                    foreach (KeyValuePair<string, JToken> kv in JObject.Parse(File.ReadAllText(FilePath)))
-                    {
-                        JToken v = kv.Value;
-                        s_Data[kv.Key] = v.Type == JTokenType.Integer ? v.Value<int>() : v.Type == JTokenType.Float ? v.Value<float>() : (object)v.Value<string>();
-                    }
-                }
-                return s_Data;
-            }
+            Data[key] = value ?? "";
+            Save();
         }
-
-        static void Set(string key, object value) { Data[key] = value; Save(); }
-        static T Get<T>(string key, T defaultValue) => Data.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
-
-        public static string GetString(string key) => Get(key, "");
-        public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
-        public static int GetInt(string key) => Get(key, 0);
-        public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
-        public static float GetFloat(string key) => Get(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
-        public static void SetString(string key, string value) => Set(key, value ?? "");
-        public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
-        public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
-        public static void DeleteAll() { Data.Clear(); Save(); }
 
         public static void Save()
         {
@@ -217,7 +191,7 @@ namespace UnityEngine
         void IEnumerator.Reset() { }
     }
 
-    /// <summary>A device bridge with no device: records and logs each call, does nothing, returns defaults.</summary>
+    /// <summary>A device bridge with no device: logs each call, does nothing, returns defaults.</summary>
     public class AndroidJavaObject : IDisposable
     {
         readonly string m_ClassName;
@@ -225,10 +199,10 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args)
         {
             m_ClassName = className;
-            StandIn.RecordAndroidCall("new " + className + Args(args));
+            Record("new " + className + Args(args));
         }
 
-        public void Call(string methodName, params object[] args) => StandIn.RecordAndroidCall(m_ClassName + "." + methodName + Args(args));
+        public void Call(string methodName, params object[] args) => Record(m_ClassName + "." + methodName + Args(args));
 
         public T Call<T>(string methodName, params object[] args)
         {
@@ -237,6 +211,8 @@ namespace UnityEngine
         }
 
         public void Dispose() { }
+
+        static void Record(string call) => Console.WriteLine("[Android] " + call);
 
         static string Args(object[] args)
         {

@@ -39,7 +39,6 @@ namespace UnityEngine
     internal sealed class SceneData
     {
         public readonly string name;
-        public bool loaded = true;
         public SceneData(string name) { this.name = name; }
     }
 }
@@ -54,16 +53,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) { m_Data = data; }
 
         public string name => m_Data?.name;
-        public bool isLoaded => m_Data != null && m_Data.loaded;
-        public bool IsValid() => m_Data != null;
-
-        public GameObject[] GetRootGameObjects()
-        {
-            var roots = new List<GameObject>();
-            foreach (GameObject go in StandIn.s_Roots)
-                if (go.m_Scene == m_Data) roots.Add(go);
-            return roots.ToArray();
-        }
 
         public static bool operator ==(Scene a, Scene b) => a.m_Data == b.m_Data;
         public static bool operator !=(Scene a, Scene b) => a.m_Data != b.m_Data;

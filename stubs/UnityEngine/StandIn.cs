@@ -26,7 +26,7 @@ namespace UnityEngine
         public const float FrameTime = 1f / 30f;
         const double Eps = 1e-6;
 
-        internal static double s_Time, s_UnscaledTime;
+        internal static double s_Time;
         internal static int s_FrameCount;
         internal static readonly List<GameObject> s_Roots = new List<GameObject>();
         internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
@@ -48,9 +48,6 @@ namespace UnityEngine
             public string method;
             public double at;
         }
-
-        /// <summary>Every AndroidJavaObject construction and call, in order.</summary>
-        public static readonly List<string> AndroidCalls = new List<string>();
 
         // ---- driver API ----
 
@@ -78,7 +75,6 @@ namespace UnityEngine
         {
             s_FrameCount++;
             s_Time += Time.deltaTime;
-            s_UnscaledTime += FrameTime;
             s_Behaviours.RemoveAll(b => b.m_Destroyed);
             MonoBehaviour[] all = s_Behaviours.ToArray();
             foreach (MonoBehaviour mb in all)
@@ -94,16 +90,11 @@ namespace UnityEngine
             RunCoroutines();
             foreach (MonoBehaviour mb in all) if (Running(mb)) Send(mb, "LateUpdate");
             RunSceneLoads();
-            var due = s_Destroys.FindAll(d => d.at <= s_Time + Eps);
-            s_Destroys.RemoveAll(d => d.at <= s_Time + Eps);
-            foreach (var d in due) DestroyNow(d.obj);
+            foreach (var d in TakeDue(s_Destroys, d => d.at)) DestroyNow(d.obj);
         }
 
         public static void ApplicationPause(bool paused) => Broadcast("OnApplicationPause", paused);
         public static void ApplicationQuit() => Broadcast("OnApplicationQuit");
-
-        /// <summary>The roots of all loaded scenes and the DontDestroyOnLoad objects, in creation order.</summary>
-        public static GameObject[] Roots() => s_Roots.ToArray();
 
         /// <summary>Resolves "Root/child/name[k]" (k-th child of that name, from 0), inactive objects included.</summary>
         public static GameObject Find(string path)
@@ -183,30 +174,13 @@ namespace UnityEngine
         }
 
         /// <summary>Sets an InputField's text (firing onValueChanged), then ends the edit (onEndEdit).</summary>
-        public static string EnterText(GameObject go, string text)
-        {
-            var field = go.Existing(typeof(InputField)) as InputField;
-            string error = field == null ? "no InputField at " + PathOf(go) : Usable(go, field);
-            if (error == null) Guard(() => { field.text = text; field.onEndEdit.Invoke(field.text); });
-            return error;
-        }
+        public static string EnterText(GameObject go, string text) =>
+            Use<InputField>(go, field => { field.text = text; field.onEndEdit.Invoke(field.text); });
 
         /// <summary>Flips a Toggle, as a click on it does.</summary>
-        public static string FlipToggle(GameObject go)
-        {
-            var toggle = go.Existing(typeof(Toggle)) as Toggle;
-            string error = toggle == null ? "no Toggle at " + PathOf(go) : Usable(go, toggle);
-            if (error == null) Guard(() => toggle.isOn = !toggle.isOn);
-            return error;
-        }
+        public static string FlipToggle(GameObject go) => Use<Toggle>(go, toggle => toggle.isOn = !toggle.isOn);
 
-        public static string Slide(GameObject go, float value)
-        {
-            var slider = go.Existing(typeof(Slider)) as Slider;
-            string error = slider == null ? "no Slider at " + PathOf(go) : Usable(go, slider);
-            if (error == null) Guard(() => slider.value = value);
-            return error;
-        }
+        public static string Slide(GameObject go, float value) => Use<Slider>(go, slider => slider.value = value);
 
         /// <summary>
         /// The active hierarchy (all roots, or under go), two spaces a level: name, then text="..." for a
@@ -264,17 +238,18 @@ namespace UnityEngine
             return s_Methods[key] = found;
         }
 
-        /// <summary>Calls a message by name, as Unity does; an exception is logged and the frame goes on.</summary>
-        static void Send(MonoBehaviour mb, string message, params object[] args)
+        /// <summary>Calls a message by name, as Unity does; an exception is logged and the frame goes on. False if there is no such method.</summary>
+        static bool Send(MonoBehaviour mb, string message, params object[] args)
         {
             MethodInfo m = FindMethod(mb.GetType(), message, args.Length);
-            if (m == null) return;
+            if (m == null) return false;
             try
             {
                 object r = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
                 if (r is IEnumerator routine && message == "Start") mb.StartCoroutine(routine);
             }
             catch (Exception e) { Debug.LogException(e); }
+            return true;
         }
 
         static void Broadcast(string message, params object[] args)
@@ -343,14 +318,17 @@ namespace UnityEngine
 
         static void RunInvokes()
         {
-            List<PendingInvoke> due = s_Invokes.FindAll(i => i.at <= s_Time + Eps);
-            s_Invokes.RemoveAll(i => i.at <= s_Time + Eps);
-            foreach (PendingInvoke i in due)
-            {
-                if (i.owner == null) continue;
-                if (FindMethod(i.owner.GetType(), i.method, 0) == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
-                else Send(i.owner, i.method);
-            }
+            foreach (PendingInvoke i in TakeDue(s_Invokes, i => i.at))
+                if (i.owner != null && !Send(i.owner, i.method))
+                    Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
+        }
+
+        /// <summary>Removes from the list and returns the entries whose time has come.</summary>
+        static List<T> TakeDue<T>(List<T> list, Func<T, double> at)
+        {
+            List<T> due = list.FindAll(e => at(e) <= s_Time + Eps);
+            list.RemoveAll(e => at(e) <= s_Time + Eps);
+            return due;
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -442,7 +420,6 @@ namespace UnityEngine
         {
             foreach (GameObject go in s_Roots.ToArray())
                 if (go.m_Scene != s_DontDestroyScene) DestroyNow(go);
-            s_ActiveScene.loaded = false;
             s_ActiveScene = new SceneData(name);
             try { s_Scenes[name](); }
             catch (Exception e) { Debug.LogException(e); }
@@ -462,7 +439,11 @@ namespace UnityEngine
                 else if (obj is Transform) Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
                 else if (obj is Component c)
                 {
-                    if (c is MonoBehaviour mb) Retire(mb, true);
+                    if (c is MonoBehaviour mb)
+                    {
+                        Deactivate(mb, true);
+                        if (mb.m_Awoken) Send(mb, "OnDestroy");
+                    }
                     c.m_GameObject?.m_Components.Remove(c);
                     c.m_Destroyed = true;
                 }
@@ -471,18 +452,12 @@ namespace UnityEngine
             finally { s_Destroying.Remove(obj); }
         }
 
-        static void Retire(MonoBehaviour mb, bool destroy)
-        {
-            Deactivate(mb, true);
-            if (destroy && mb.m_Awoken) Send(mb, "OnDestroy");
-        }
-
         static void DestroyGameObject(GameObject go)
         {
             var all = Snapshot(go).Select(s => s.go).ToList();
             foreach (GameObject g in all)
                 foreach (Component c in g.m_Components.ToArray())
-                    if (c is MonoBehaviour mb) Retire(mb, false);
+                    if (c is MonoBehaviour mb) Deactivate(mb, true);
             foreach (GameObject g in all)
                 foreach (Component c in g.m_Components.ToArray())
                     if (c is MonoBehaviour mb && mb.m_Awoken) Send(mb, "OnDestroy");
@@ -511,7 +486,7 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             GameObject clone = CopyNode(src, map);
             foreach (var kv in map)
-                if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map, 0);
+                if (kv.Key is Component c) CopyFields(c, kv.Value, map, 0);
             clone.name = src.name + "(Clone)";
             var before = Snapshot(clone);
             Transform ct = clone.transform;
@@ -548,7 +523,6 @@ namespace UnityEngine
             dt.m_LocalPosition = st.m_LocalPosition;
             dt.m_LocalRotation = st.m_LocalRotation;
             dt.m_LocalScale = st.m_LocalScale;
-            CopyFields(st, dt, map, 0);
             map[src] = dst;
             map[st] = dt;
             foreach (Component c in src.m_Components)
@@ -673,8 +647,16 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); }
         }
 
-        static string Usable(GameObject go, Selectable s) =>
-            !go.activeInHierarchy ? "inactive: " + PathOf(go) : !s.IsInteractable() ? "not interactable: " + PathOf(go) : null;
+        /// <summary>Acts on the control of type T on go if it is there, active and interactable; returns an error text, or null.</summary>
+        static string Use<T>(GameObject go, Action<T> action) where T : Selectable
+        {
+            var control = go.Existing(typeof(T)) as T;
+            string error = control == null ? "no " + typeof(T).Name + " at " + PathOf(go)
+                : !go.activeInHierarchy ? "inactive: " + PathOf(go)
+                : !control.IsInteractable() ? "not interactable: " + PathOf(go) : null;
+            if (error == null) Guard(() => action(control));
+            return error;
+        }
 
         static string PathOf(GameObject go)
         {
@@ -707,11 +689,5 @@ namespace UnityEngine
         }
 
         static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "").Replace("\n", "\\n");
-
-        internal static void RecordAndroidCall(string call)
-        {
-            AndroidCalls.Add(call);
-            Console.WriteLine("[Android] " + call);
-        }
     }
 }

@@ -112,8 +112,6 @@ namespace UnityEngine
             return t;
         }
 
-        List<Transform> Siblings => m_Parent != null ? m_Parent.m_Children : null;
-
         public int GetSiblingIndex() => m_Parent != null ? m_Parent.m_Children.IndexOf(this) : StandIn.s_Roots.IndexOf(gameObject);
 
         public void SetSiblingIndex(int index)
@@ -124,7 +122,7 @@ namespace UnityEngine
                 StandIn.s_Roots.Insert(Mathf.Clamp(index, 0, StandIn.s_Roots.Count), gameObject);
                 return;
             }
-            List<Transform> list = Siblings;
+            List<Transform> list = m_Parent.m_Children;
             list.Remove(this);
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
