@@ -11,11 +11,9 @@ public class BonusPagesTests
 
     static string Play(int[] board, Action<PlayerData> edit, params string[] commands)
     {
-        string save = PlayerRun.Save(d =>
+        string save = PlayerRun.SavePastGuide(d =>
         {
-            d.iPassStage = 1;
-            d.guideStep = 10000;
-            d.curItemGunId = board.Concat(Enumerable.Repeat(0, 12 - board.Length)).ToList();
+            d.curItemGunId = PlayerRun.Board(board);
             edit(d);
         });
         return PlayerRun.Run("gameScene", save, commands.Append("quit").ToArray());
@@ -101,7 +99,7 @@ public class BonusPagesTests
                 .Concat(new[] { "tree " + Page, "click " + Page + "buttons/diamondbutton", "wait 1", "tree " + Board, "tree " + Bar }).ToArray());
         Assert.Equal(new[] { "Lv1", "Lv4" }, Texts(output, "gunlv"));
         Assert.Equal("7", Texts(output, "gemText").Last());
-        string board = output.Substring(output.LastIndexOf("> tree " + Board));
+        string board = PlayerRun.After(output, "tree " + Board);
         Assert.Single(Regex.Matches(board, "man/04"));
         Assert.Equal(7, Regex.Matches(board, "man/01").Count);
     }

@@ -17,14 +17,14 @@ public class IdiomStageTests
 
     static string Saved(int physical, params string[] commands)
     {
-        string save = PlayerRun.Save(d => { d.iPassStage = 1; d.guideStep = 10000; d.physical = physical; });
+        string save = PlayerRun.SavePastGuide(d => d.physical = physical);
         return PlayerRun.Run("gameScene", save, new[] { "wait 1" }.Concat(commands).Append("quit").ToArray());
     }
 
     // What the last "tree <path>" printed.
     static string Tree(string output, string path)
     {
-        string tree = output.Substring(output.LastIndexOf("> tree " + path + "\n") + 1);
+        string tree = PlayerRun.After(output, "tree " + path + "\n");
         return tree.Substring(0, (tree + "\n> ").IndexOf("\n> "));
     }
 

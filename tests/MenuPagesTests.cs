@@ -11,18 +11,14 @@ public class MenuPagesTests
 
     static string Play(Action<PlayerData> edit, params string[] commands)
     {
-        string save = PlayerRun.Save(d =>
+        string save = PlayerRun.SavePastGuide(d =>
         {
-            d.iPassStage = 1;
-            d.guideStep = 10000;
             d.iMaxLockedGunId = 3;
-            d.curItemGunId = new[] { 1, 1 }.Concat(Enumerable.Repeat(0, 10)).ToList();
+            d.curItemGunId = PlayerRun.Board(1, 1);
             edit(d);
         });
         return PlayerRun.Run("gameScene", save, commands.Concat(new[] { "quit" }).ToArray());
     }
-
-    static string After(string output, string command) => output.Substring(output.LastIndexOf("> " + command));
 
     [Fact]
     public void ShopBuysWithMoneyDiamondsAndCoinTokens()
@@ -38,7 +34,7 @@ public class MenuPagesTests
         Assert.Equal(2, output.Split("[Prompt] 购买角色成功").Length - 1);
         Assert.Contains("[Prompt] 钻石不足！", output);
         Assert.Contains("priceText text=\"107\"", output);
-        string last = After(output, "click " + Shop + "tabbg/GunsText");
+        string last = PlayerRun.After(output, "click " + Shop + "tabbg/GunsText");
         Assert.Contains("priceText text=\"101\"", last);
         Assert.Contains("moneyText text=\"29,900\"", last);
         Assert.Contains("gemText text=\"1\"", last);
@@ -73,8 +69,8 @@ public class MenuPagesTests
                 .Concat(new[] { "tree " + Page }).ToArray());
         Assert.Contains("gemText text=\"15\"", output);
         Assert.Contains("txt text=\"已签到\"", output);
-        Assert.Equal(3, After(output, "tree").Split("已领取").Length - 1);
-        Assert.Contains("num text=\"x10\"", After(output, "tree"));
+        Assert.Equal(3, PlayerRun.After(output, "tree").Split("已领取").Length - 1);
+        Assert.Contains("num text=\"x10\"", PlayerRun.After(output, "tree"));
 
         output = Play(d => d.iOwnDiamond = 5, open.Concat(new[] { "click " + Page + "baseNode/bottom_btns/doubleButton", "wait 1",
             "tree " + Menu + "UIMoneyGroup(Clone)/gembg" }).ToArray());
@@ -89,7 +85,7 @@ public class MenuPagesTests
         string output = Play(d => { }, Side, "click " + Menu + "SidePage/Image/btn_setting",
             "click " + Page + "PlaySoundBox/CtrlBg", "click " + Page + "ShakeBox/CtrlBg", "wait 1", "tree " + Page, merge, "wait 1");
         Assert.Equal(2, output.Split("settings_close").Length - 1);
-        Assert.DoesNotContain("[Audio]", After(output, "click " + Page + "ShakeBox"));
+        Assert.DoesNotContain("[Audio]", PlayerRun.After(output, "click " + Page + "ShakeBox"));
         Assert.DoesNotContain("[Device] vibrate", output);
 
         output = Play(d => { d.isPlaySound = false; d.isShake = false; }, Side, "click " + Menu + "SidePage/Image/btn_setting",

@@ -14,13 +14,11 @@ public class MergeBoardTests
 
     static string Play(int[] board, string money, params string[] commands)
     {
-        string save = PlayerRun.Save(d =>
+        string save = PlayerRun.SavePastGuide(d =>
         {
-            d.iPassStage = 1;
-            d.guideStep = 10000;
             d.iMaxLockedGunId = 3;
             d.nOwnMoney = money;
-            d.curItemGunId = board.Concat(Enumerable.Repeat(0, 12 - board.Length)).ToList();
+            d.curItemGunId = PlayerRun.Board(board);
         });
         return PlayerRun.Run("gameScene", save, commands.Concat(new[] { "tree " + Board, "tree " + Bar, "quit" }).ToArray());
     }
@@ -28,7 +26,7 @@ public class MergeBoardTests
     // Slot index -> icon number, as the last tree of the board prints it.
     static Dictionary<int, string> Units(string output)
     {
-        string tree = output.Substring(output.LastIndexOf("> tree " + Board));
+        string tree = PlayerRun.After(output, "tree " + Board);
         return Regex.Matches(tree.Substring(0, tree.IndexOf("> tree " + Bar)), @"gunItem(\d+)\r?\n\s+icon sprite=UIAtlas/man/(\d+)")
             .ToDictionary(m => int.Parse(m.Groups[1].Value), m => m.Groups[2].Value);
     }

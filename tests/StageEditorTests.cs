@@ -84,7 +84,7 @@ public class StageEditorTests
         int n = EditorlUtil.getStageNums().Last() + 1;
         try
         {
-            string log = PlayerRun.Run("editorScene", null, null, "click UIRoot/Fixed/EditorSelectMode(Clone)/btn_tpl",
+            string log = PlayerRun.Run("editorScene", null, "click UIRoot/Fixed/EditorSelectMode(Clone)/btn_tpl",
                 "click UIRoot/Fixed/EditorTplManager(Clone)/bgframe/previewBg/scrollview/0", "click UIRoot/Fixed/EditorTplManager(Clone)/bgframe/btnEdit",
                 "click " + Page + "bottom_btns/btn_save", "type " + Page + "node_settings/node_start_word/input_start_word 一心一意",
                 "type " + Page + "node_settings/node_num/input_num 3", "type " + Page + "node_settings/node_retry/input_retry 20",
@@ -98,7 +98,7 @@ public class StageEditorTests
             Assert.Equal("一心一意", layout[0].idiom);
             Assert.Equal(new[] { "(5,4)", "(2,6)" }, stage.wordArr.Where(w => w.state == 0).Select(w => "(" + w.x + "," + w.y + ")"));
 
-            string game = PlayerRun.Run("gameScene", PlayerRun.Save(d => { d.iUnlockStage = n; d.guideStep = 10000; }), null, "wait 1", "tree UIRoot/Fixed/UIGameLayer(Clone)");
+            string game = PlayerRun.Run("gameScene", PlayerRun.Save(d => { d.iUnlockStage = n; d.guideStep = 10000; }), "wait 1", "tree UIRoot/Fixed/UIGameLayer(Clone)");
             Assert.Contains("第" + n + "关", game);
             Assert.Equal(2, Regex.Matches(game, "AnswerCellUnit").Count);
         }
@@ -116,14 +116,14 @@ public class StageEditorTests
         string row = List + "previewBg/scrollview/" + (EditorlUtil.getStageNums().Count - 1);
         try
         {
-            string log = PlayerRun.Run("editorScene", null, null, "click UIRoot/Fixed/EditorSelectMode(Clone)/btn_stage",
+            string log = PlayerRun.Run("editorScene", null, "click UIRoot/Fixed/EditorSelectMode(Clone)/btn_stage",
                 "click " + row, "click " + List + "btnEdit", "tree " + Page + "text_title", "tree " + Page + "matrix",
                 "click " + Page + "btn_close", "click " + row, "click " + List + "btnDelete", "tree " + row);
             Assert.Contains("关卡编辑", log);
             Assert.Contains("text=\"意\"", log);
             Assert.Equal(2, Regex.Matches(log, "bgImg2").Count);
             Assert.False(File.Exists(StageFile(n)));
-            Assert.Contains("[Player]", log.Substring(log.LastIndexOf("> tree")));
+            Assert.Contains("[Player]", PlayerRun.After(log, "tree"));
         }
         finally
         {

@@ -1,14 +1,15 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 public class StartAndAdsTests
 {
     const string Speed = "UIRoot/Fixed/UiSpeedup(Clone)/Image/";
     const string Video = "click " + Speed + "buttons/videobutton";
-    static readonly string Saved = PlayerRun.Save(d => { d.iPassStage = 1; d.guideStep = 10000; });
+    static readonly string Saved = PlayerRun.SavePastGuide(null);
 
-    static string SpeedupAd(string platform, params string[] commands) =>
+    static string SpeedupAd(RuntimePlatform platform, params string[] commands) =>
         PlayerRun.Run("loginScene", Saved, platform, new[] { "wait 1", "click UIRoot/Fixed/UIMainMenu_new(Clone)/midNode/bottom_btns/btn_speed" }
             .Concat(commands).Concat(new[] { "tree " + Speed + "num", "quit" }).ToArray());
 
@@ -22,12 +23,12 @@ public class StartAndAdsTests
     [Fact]
     public void LoginLoadsTheGameToStageOneForANewPlayerAndToTheMainMenuForASavedGame()
     {
-        string fresh = PlayerRun.Run("loginScene", null, null, "wait 2", "tree");
+        string fresh = PlayerRun.Run("loginScene", null, "wait 2", "tree");
         InOrder(fresh, "TalkingData event: first_start_loading", "TalkingData event: first_enter_game", "UIGameLayer(Clone)", "textStageLevel text=\"第1关\"");
         Assert.Single(Regex.Matches(fresh, "^GameRoot\r?$", RegexOptions.Multiline));
         Assert.Contains("\nLogin", fresh);
 
-        string saved = PlayerRun.Run("loginScene", Saved, null, "wait 2", "tree UIRoot");
+        string saved = PlayerRun.Run("loginScene", Saved, "wait 2", "tree UIRoot");
         Assert.Contains("UIMainMenu_new(Clone)", saved);
         Assert.DoesNotContain("first_", saved);
         Assert.DoesNotContain("UIGameLayer", saved);
@@ -36,7 +37,7 @@ public class StartAndAdsTests
     [Fact]
     public void IPhoneAdGrantsAfterTheSdkEventsAndWaitsForAVideoStillLoading()
     {
-        string output = SpeedupAd("IPhonePlayer", Video, "wait 1", "tree " + Speed + "num",
+        string output = SpeedupAd(RuntimePlatform.IPhonePlayer, Video, "wait 1", "tree " + Speed + "num",
             Video, Video, "tree UIRoot/PopUp", "wait 2", "tree UIRoot/PopUp", Video, "wait 1");
         InOrder(output, "MiniSdk event: Initialized", "MiniSdk event: RewardedVideoLoadedsuccess", "> " + Video,
             "MiniSdk event: RewardedVideoShown", "MiniSdk event: RewardedVideoReward", "UISpeedUp.PlayComplete: True",
@@ -48,14 +49,14 @@ public class StartAndAdsTests
     [Fact]
     public void AndroidWithNoNetworkRefusesTheAdAtOnce()
     {
-        string output = SpeedupAd("Android", Video);
+        string output = SpeedupAd(RuntimePlatform.Android, Video);
         InOrder(output, "> " + Video, "没有网络 NotReachable", "UISpeedUp.PlayComplete: False", "加速广告播放失败", "num text=\"00:00\"");
     }
 
     [Fact]
     public void TestScreenRewardedButtonRequestsThenShowsAndRequestsAgainAfterClosing()
     {
-        string output = PlayerRun.Run("sdkScene", null, null, "click Canvas/Container/Button_3", "wait 0.2", "click Canvas/Container/Button_3", "wait 0.3");
+        string output = PlayerRun.Run("sdkScene", null, "click Canvas/Container/Button_3", "wait 0.2", "click Canvas/Container/Button_3", "wait 0.3");
         InOrder(output, "Button_RewardVideo", "小游戏SDK 回调:RewardedVideoLoadedsuccess", "Button_RewardVideo",
             "小游戏SDK 回调:RewardedVideoShown", "小游戏SDK 回调:RewardedVideoReward", "小游戏SDK 回调:RewardedVideoClosed",
             "小游戏SDK 回调:RewardedVideoLoadedsuccess");

@@ -10,37 +10,32 @@ namespace DG.Tweening
     {
         public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            return Add(new TweenerCore<float, float, FloatOptions>(duration, null, () =>
-            {
-                float start = getter();
-                return t => setter(start + (endValue - start) * t);
-            }));
+            return Lerp<float, FloatOptions>(getter, setter, duration, (start, t) => start + (endValue - start) * t);
         }
 
         public static TweenerCore<Vector2, Vector2, VectorOptions> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
         {
-            return Add(new TweenerCore<Vector2, Vector2, VectorOptions>(duration, null, () =>
-            {
-                Vector2 start = getter();
-                return t => setter(start + (endValue - start) * t);
-            }));
+            return Lerp<Vector2, VectorOptions>(getter, setter, duration, (start, t) => start + (endValue - start) * t);
         }
 
         public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
-            return Add(new TweenerCore<Vector3, Vector3, VectorOptions>(duration, null, () =>
-            {
-                Vector3 start = getter();
-                return t => setter(start + (endValue - start) * t);
-            }));
+            return Lerp<Vector3, VectorOptions>(getter, setter, duration, (start, t) => start + (endValue - start) * t);
         }
 
         public static TweenerCore<Color, Color, ColorOptions> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
         {
-            return Add(new TweenerCore<Color, Color, ColorOptions>(duration, null, () =>
+            return Lerp<Color, ColorOptions>(getter, setter, duration, (start, t) => start + (endValue - start) * t);
+        }
+
+        // at gives the value at an eased position from the start value read on the first update.
+        static TweenerCore<T, T, TOptions> Lerp<T, TOptions>(DOGetter<T> getter, DOSetter<T> setter, float duration, Func<T, float, T> at)
+            where TOptions : struct
+        {
+            return Add(new TweenerCore<T, T, TOptions>(duration, null, () =>
             {
-                Color start = getter();
-                return t => setter(start + (endValue - start) * t);
+                T start = getter();
+                return t => setter(at(start, t));
             }));
         }
 

@@ -8,7 +8,7 @@ namespace UnityEngine.Purchasing
     internal class PurchasingRunner : MonoBehaviour
     {
         static PurchasingRunner instance;
-        static readonly List<KeyValuePair<int, Action>> pending = new List<KeyValuePair<int, Action>>();
+        static readonly Queue<KeyValuePair<int, Action>> pending = new Queue<KeyValuePair<int, Action>>();
 
         internal static void Later(Action action)
         {
@@ -18,16 +18,14 @@ namespace UnityEngine.Purchasing
                 Object.DontDestroyOnLoad(go);
                 instance = go.AddComponent<PurchasingRunner>();
             }
-            pending.Add(new KeyValuePair<int, Action>(Time.frameCount, action));
+            pending.Enqueue(new KeyValuePair<int, Action>(Time.frameCount, action));
         }
 
         void Update()
         {
-            while (pending.Count > 0 && pending[0].Key < Time.frameCount)
+            while (pending.Count > 0 && pending.Peek().Key < Time.frameCount)
             {
-                Action action = pending[0].Value;
-                pending.RemoveAt(0);
-                action();
+                pending.Dequeue().Value();
             }
         }
     }

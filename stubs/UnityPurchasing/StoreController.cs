@@ -1,6 +1,5 @@
 // Stand-in for Unity IAP's store controller and its extensions (UnityEngine.Purchasing). Purchases
-// answer on a later frame: declined, or paid (with no receipt) when a test has switched
-// UnityPurchasing.testPaymentsSucceed on.
+// answer on a later frame, declined.
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
@@ -24,18 +23,7 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(Product product)
         {
-            bool pay = UnityPurchasing.testPaymentsSucceed;
-            PurchasingRunner.Later(() =>
-            {
-                if (pay)
-                {
-                    listener.ProcessPurchase(new PurchaseEventArgs(product));
-                }
-                else
-                {
-                    listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-                }
-            });
+            PurchasingRunner.Later(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
         }
 
         public T GetExtension<T>() where T : IStoreExtension

@@ -1,13 +1,9 @@
 // Stand-in for Unity IAP's UnityPurchasing (UnityEngine.Purchasing). There is no store here:
-// initialisation always succeeds with the defined products, and every purchase is declined
-// unless a test sets testPaymentsSucceed.
+// initialisation always succeeds with the defined products, and every purchase is declined.
 namespace UnityEngine.Purchasing
 {
     public static class UnityPurchasing
     {
-        // Set only by tests; nothing in the game or the player changes it.
-        public static bool testPaymentsSucceed = false;
-
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             Product[] all = new Product[builder.products.Count];
