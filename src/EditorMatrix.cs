@@ -118,10 +118,21 @@ public class EditorMatrix : MonoBehaviour
 
     /// <summary>
     /// Puts the focused cell's right word in place with the first unused tile that carries it.
+    /// When every such tile sits in a wrong cell, one is taken back from there first.
     /// </summary>
     public void autoMakeIdiomAnswer()
     {
-        GameEvents.uiEvent.doFakeClickItem(_wordList[_focusIndex].getData().word);
+        CellUnit focusCell = _wordList[_focusIndex];
+        string word = focusCell.getData().word;
+        GameEvents.uiEvent.doFakeClickItem(word);
+        if (focusCell.getText().text != "")
+            return;
+        CellUnit wrongCell = _wordList.Find(cell => cell.getData() != null && cell.getData().word != word && cell.getText().text == word);
+        wrongCell?.cancelAnswer(() =>
+        {
+            setWordCellFocus(focusCell);
+            GameEvents.uiEvent.doFakeClickItem(word);
+        }, false);
     }
 
     bool isInIdiom(StageIdiomItem item, int x, int y)

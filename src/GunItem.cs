@@ -184,7 +184,8 @@ public class GunItem
     }
 
     /// <summary>
-    /// Pays the unit's earning every circletime seconds, boosted like PowerUpMgr.getEarnings.
+    /// Pays the unit's earning every circletime seconds, raised by the Profit buffs and boosted
+    /// like PowerUpMgr.getEarnings.
     /// </summary>
     private void Update(float deltaTime)
     {
@@ -199,7 +200,7 @@ public class GunItem
             return;
         }
         _earnTime -= cell.circletime;
-        MoneyData money = PowerUpMgr.getGunEarings(GunId);
+        MoneyData money = PowerUpMgr.getGunEarings(GunId) * (1f + Global.gPlayerData.GetTotalBuffValue(2));
         int num = (Global.gPlayerData.isSpeedUpTime ? 2 : 0) + (Global.gPlayerData.isSpeedUpTime5 ? 5 : 0);
         if (num > 0)
         {

@@ -90,6 +90,7 @@ public class UIGunLevelUp : UIPage
     {
         //执行升级
         item.upgradeGuns(upLv);
+        GameEvents.uiEvent.RefreshEarningsText(PageMgr.GetPage<UIMainMenu>().mergeGunMgr.getEarnings());
         onBtnClose(null);
     }
 

@@ -49,6 +49,7 @@ public abstract class UIPage
         if (uiMoneyGroup != null)
         {
             uiMoneyGroup.Active();
+            uiMoneyGroup.Refresh();
         }
     }
 

@@ -99,6 +99,7 @@ public class BonusPagesTests
                 .Concat(new[] { "tree " + Page, "click " + Page + "buttons/diamondbutton", "wait 1", "tree " + Board, "tree " + Bar }).ToArray());
         Assert.Equal(new[] { "Lv1", "Lv4" }, Texts(output, "gunlv"));
         Assert.Equal("7", Texts(output, "gemText").Last());
+        Assert.Equal("68/s", Texts(output, "earningsText").Last());
         string board = PlayerRun.After(output, "tree " + Board);
         Assert.Single(Regex.Matches(board, "man/04"));
         Assert.Equal(7, Regex.Matches(board, "man/01").Count);

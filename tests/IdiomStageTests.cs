@@ -52,6 +52,15 @@ public class IdiomStageTests
     }
 
     [Fact]
+    public void HintTakesTheWordBackFromAWrongCellIntoTheFocusedOne()
+    {
+        // 海 goes into 山's focused cell; the focus moves on to 海's own cell.
+        string output = NewGame(Tile(0), "wait 1", Help, "wait 2", "tree " + Matrix, "tree " + Page + "btn_help");
+        Assert.Equal(new[] { "海", "人", "跋", "", "涉", "", "人" }, Regex.Matches(Tree(output, Matrix), "wordTxt text=\"(.*?)\"").Select(m => m.Groups[1].Value));
+        Assert.Contains("icon sprite=UIAtlas/buttons/cy_video3", output);
+    }
+
+    [Fact]
     public void SolvingStageOneEndsItAndTheNextStageCostsEnergy()
     {
         string output = NewGame(Tile(1), "wait 1", Cell(3, 4), "wait 1", Tile(1), "wait 1", Tile(0), "wait 1", Tile(2), "wait 3",
@@ -74,6 +83,17 @@ public class IdiomStageTests
         Assert.Equal(2, Regex.Matches(output, "PlayComplete: True").Count);
         Assert.Equal(7, Right(output));
         Assert.Contains("titleText(Clone) text=\"请选中一个字块！\"", output);
+    }
+
+    [Fact]
+    public void AcceptingAStageRewardShowsTheNewMoneyAtOnce()
+    {
+        const string Bar = "UIRoot/Fixed/UIMainMenu_new(Clone)/UIMoneyGroup(Clone)/moneybg";
+        string save = PlayerRun.SavePastGuide(d => d.curItemGunId = PlayerRun.Board(1, 1, 1));
+        string output = PlayerRun.Run("gameScene", save, "wait 1", Start, "wait 2", Help, "wait 1", Help, "wait 1", Help, "wait 3",
+            "click UIRoot/Fixed/UILevelClear(Clone)/base/buttons/acceptbtn", "tree " + Bar, "quit");
+        // 20,000, one payout of the three units during the stage, and the reward 720.
+        Assert.Contains("moneyText text=\"20,732\"", PlayerRun.After(output, "tree " + Bar));
     }
 
     [Fact]

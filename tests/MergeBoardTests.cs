@@ -78,6 +78,15 @@ public class MergeBoardTests
     }
 
     [Fact]
+    public void AProfitTokenRaisesEachPayout()
+    {
+        string save = PlayerRun.SavePastGuide(d => { d.curItemGunId = PlayerRun.Board(4); d.ActiveTokenBuffs.Add(1); });
+        string output = PlayerRun.Run("gameScene", save, "wait 10.2", "tree " + Bar, "quit");
+        // Unit 4 earns 40 a cycle; Profit lv.1 adds 5 %.
+        Assert.Contains("moneyText text=\"20,042\"", output);
+    }
+
+    [Fact]
     public void ASavedGameRestoresTheBoardAndTheMoneyBar()
     {
         string output = Play(new[] { 1, 0, 2 }, "12345");

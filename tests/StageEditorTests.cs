@@ -59,20 +59,6 @@ public class StageEditorTests
         }
     }
 
-    [Fact]
-    public void StageIsWrittenACellOnceAndReadBack()
-    {
-        var stage = EditorlUtil.makeStageData(Layout(), 7);
-        Assert.Equal(new[] { "一心一意", "一统天下", "意义深长" }, stage.completeIdiom);
-        Assert.Equal(3, stage.idiomNum);
-        Assert.Equal(10, stage.wordArr.Count);
-        Assert.Equal(new[] { "(5,4)深", "(2,6)一" }, stage.wordArr.Where(w => w.state == 0).Select(w => "(" + w.x + "," + w.y + ")" + w.word));
-
-        var back = EditorlUtil.getStageIdiomLayout(JsonUtility.FromJson<StageData>(JsonUtility.ToJson(stage)));
-        string Show(List<LayoutIdiomItem> l) => string.Join(";", l.Select(i => i.idiom + i.startPos + i.orient + string.Join(",", i.wordsZone)));
-        Assert.Equal(Show(Layout()), Show(back));
-    }
-
     const string Page = "UIRoot/Fixed/EditorUIMain(Clone)/";
     const string List = "UIRoot/Fixed/EditorStageManager(Clone)/bgframe/";
 

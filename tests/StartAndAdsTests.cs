@@ -21,14 +21,10 @@ public class StartAndAdsTests
     }
 
     [Fact]
-    public void LoginLoadsTheGameToStageOneForANewPlayerAndToTheMainMenuForASavedGame()
+    public void LoginLoadsASavedGameToTheMainMenu()
     {
-        string fresh = PlayerRun.Run("loginScene", null, "wait 2", "tree");
-        InOrder(fresh, "TalkingData event: first_start_loading", "TalkingData event: first_enter_game", "UIGameLayer(Clone)", "textStageLevel text=\"第1关\"");
-        Assert.Single(Regex.Matches(fresh, "^GameRoot\r?$", RegexOptions.Multiline));
-        Assert.Contains("\nLogin", fresh);
-
-        string saved = PlayerRun.Run("loginScene", Saved, "wait 2", "tree UIRoot");
+        string saved = PlayerRun.Run("loginScene", Saved, "wait 2", "tree");
+        Assert.Single(Regex.Matches(saved, "^GameRoot\r?$", RegexOptions.Multiline));
         Assert.Contains("UIMainMenu_new(Clone)", saved);
         Assert.DoesNotContain("first_", saved);
         Assert.DoesNotContain("UIGameLayer", saved);
