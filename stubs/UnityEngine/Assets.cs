@@ -152,7 +152,6 @@ namespace UnityEngine
     {
         readonly byte[] m_Bytes;
         internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
-        public byte[] bytes => m_Bytes;
         public string text => Encoding.UTF8.GetString(m_Bytes).TrimStart('\uFEFF');
         public override string ToString() => text;
     }
@@ -160,9 +159,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         [SerializeField] Material m_Material;
-        [SerializeField] bool m_Enabled = true;
-
-        public bool enabled { get => m_Enabled; set => m_Enabled = value; }
 
         /// <summary>Reading gives this renderer its own material instance.</summary>
         public Material material
@@ -175,9 +171,7 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         [SerializeField] Sprite m_Sprite;
-        [SerializeField] Color m_Color = Color.white;
         public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
-        public Color color { get => m_Color; set => m_Color = value; }
     }
 
     public class Camera : Behaviour { }
@@ -197,39 +191,17 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        bool m_Playing;
-        public bool isPlaying => m_Playing;
-        public void Play() { m_Playing = true; }
-        public void Stop() { m_Playing = false; }
+        public void Play() { }
+        public void Stop() { }
         public void Clear() { }
     }
 
     /// <summary>No speaker here: logs what it would play, e.g. "[Audio] play Sound/button".</summary>
     public class AudioSource : Behaviour
     {
-        [SerializeField] AudioClip m_Clip;
-        [SerializeField] float m_Volume = 1f;
-        bool m_Playing;
-
-        public AudioClip clip { get => m_Clip; set => m_Clip = value; }
-        public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool isPlaying => m_Playing;
-
-        public void Play()
+        public void PlayOneShot(AudioClip clip)
         {
-            m_Playing = m_Clip != null;
-            Emit(m_Clip);
-        }
-
-        public void Stop() { m_Playing = false; }
-        public void PlayOneShot(AudioClip clip) => Emit(clip);
-        public void PlayOneShot(AudioClip clip, float volumeScale) => Emit(clip);
-
-        void Emit(AudioClip c)
-        {
-            if (c != null && !mute) Console.WriteLine("[Audio] play " + c.name);
+            if (clip != null) Console.WriteLine("[Audio] play " + clip.name);
         }
     }
 }

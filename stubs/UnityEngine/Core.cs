@@ -31,7 +31,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) StandIn.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) => StandIn.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -47,9 +46,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => StandIn.Clone(original, null, false, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => StandIn.Clone(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => StandIn.Clone(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => StandIn.Clone(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => StandIn.Clone(original, parent, false, position, rotation);
 
         internal Object ShallowCopy()
         {
@@ -79,11 +75,6 @@ namespace UnityEngine
             StandIn.s_Roots.Add(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         internal GameObject(string name, bool rect)
         {
             this.name = name;
@@ -97,7 +88,6 @@ namespace UnityEngine
         public bool CompareTag(string tag) => m_Tag == tag;
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy => m_ActiveSelf && (transform.m_Parent == null || transform.m_Parent.gameObject.activeInHierarchy);
-        public SceneManagement.Scene scene => new SceneManagement.Scene(transform.root.gameObject.m_Scene);
         internal bool InScene => !transform.root.gameObject.m_Asset;
 
         public void SetActive(bool value)
@@ -230,13 +220,9 @@ namespace UnityEngine
 
         public GameObject gameObject => m_GameObject;
         public Transform transform => m_GameObject?.transform;
-        public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
         public override string name { get => m_GameObject != null ? m_GameObject.name : base.name; set { if (m_GameObject != null) m_GameObject.name = value; else base.name = value; } }
 
-        public bool CompareTag(string tag) => m_GameObject.CompareTag(tag);
-        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) => m_GameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
@@ -280,12 +266,6 @@ namespace UnityEngine
             return StandIn.StartCoroutine(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine) => StandIn.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => StandIn.StopCoroutines(this, c => c.m_Routine == routine);
-        public void StopAllCoroutines() => StandIn.StopCoroutines(this, c => true);
-
         public void Invoke(string methodName, float time) => StandIn.s_Invokes.Add(new StandIn.PendingInvoke { owner = this, method = methodName, at = StandIn.s_Time + time });
-        public void CancelInvoke() => StandIn.s_Invokes.RemoveAll(i => i.owner == this);
-        public void CancelInvoke(string methodName) => StandIn.s_Invokes.RemoveAll(i => i.owner == this && i.method == methodName);
     }
 }

@@ -22,8 +22,6 @@ namespace UnityEngine.EventSystems
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
     }
 
     public class PointerEventData : BaseEventData
@@ -40,7 +38,6 @@ namespace UnityEngine.EventSystems
         public bool dragging { get; set; }
         public int clickCount { get; set; }
         public Camera pressEventCamera => null;
-        public Camera enterEventCamera => null;
     }
 
     public struct RaycastResult
@@ -48,9 +45,7 @@ namespace UnityEngine.EventSystems
         public GameObject gameObject { get; set; }
         public int index;
         public int depth;
-        public float distance;
         public Vector2 screenPosition;
-        public bool isValid => gameObject != null;
     }
 
     public class EventSystem : UIBehaviour

@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime => StandIn.FrameTime * timeScale;
-        public static float time => (float)StandIn.s_Time;
         public static int frameCount => StandIn.s_FrameCount;
     }
 
@@ -79,12 +78,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(Text(message));
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Console.WriteLine("[Warning] " + Text(message));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.WriteLine("[Error] " + Text(message));
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception) => Console.WriteLine("[Exception] " + exception);
 
         static string Text(object message) => message?.ToString() ?? "Null";
@@ -166,24 +161,17 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint) =>
             obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, s_Settings);
         public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, s_Settings);
-        public static object FromJson(string json, Type type) => JsonConvert.DeserializeObject(json, type, s_Settings);
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) => JsonConvert.PopulateObject(json, objectToOverwrite, s_Settings);
     }
 
     /// <summary>There is no network here: every request ends at once with an error.</summary>
     public class WWW : IEnumerator, IDisposable
     {
         public WWW(string url) { this.url = url; }
-        public WWW(string url, byte[] postData) : this(url) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url) { }
 
         public string url { get; }
-        public bool isDone => true;
-        public float progress => 1f;
         public string error => "Cannot resolve destination host";
         public string text => "";
-        public byte[] bytes => new byte[0];
-        public Dictionary<string, string> responseHeaders => new Dictionary<string, string>();
 
         public void Dispose() { }
         object IEnumerator.Current => null;
@@ -203,12 +191,6 @@ namespace UnityEngine
         }
 
         public void Call(string methodName, params object[] args) => Record(m_ClassName + "." + methodName + Args(args));
-
-        public T Call<T>(string methodName, params object[] args)
-        {
-            Call(methodName, args);
-            return default;
-        }
 
         public void Dispose() { }
 
@@ -240,7 +222,6 @@ namespace UnityEngine
     {
         public readonly float height;
         public SpaceAttribute() { height = 8f; }
-        public SpaceAttribute(float height) { this.height = height; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]

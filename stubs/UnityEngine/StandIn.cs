@@ -311,7 +311,7 @@ namespace UnityEngine
                 mb.m_EnableSent = false;
                 Send(mb, "OnDisable");
             }
-            if (objectInactive) StopCoroutines(mb, c => true);
+            if (objectInactive) StopCoroutines(mb);
         }
 
         // ---- Invoke and coroutines ----
@@ -333,17 +333,17 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine { m_Owner = owner, m_Routine = routine };
+            var c = new Coroutine { m_Owner = owner };
             c.m_Stack.Push(routine);
             s_Coroutines.Add(c);
             Step(c);
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in s_Coroutines)
-                if (c.m_Owner == owner && which(c)) c.m_Done = true;
+                if (c.m_Owner == owner) c.m_Done = true;
         }
 
         static void RunCoroutines()

@@ -38,12 +38,8 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         [SerializeField] string m_Text = "";
-        [SerializeField] Font m_Font;
-        [SerializeField] int m_FontSize = 14;
 
         public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
-        public Font font { get => m_Font; set => m_Font = value; }
-        public int fontSize { get => m_FontSize; set => m_FontSize = value; }
     }
 
     public class Selectable : UIBehaviour
@@ -105,17 +101,6 @@ namespace UnityEngine.UI
         [SerializeField] ToggleGroup m_Group;
         [SerializeField] bool m_IsOn;
         public ToggleEvent onValueChanged = new ToggleEvent();
-
-        public ToggleGroup group
-        {
-            get => m_Group;
-            set
-            {
-                if (m_Group != null) m_Group.m_Toggles.Remove(this);
-                m_Group = value;
-                if (value != null && IsActive()) Register();
-            }
-        }
 
         public bool isOn { get => m_IsOn; set => Set(value, true); }
 

@@ -9,5 +9,5 @@ namespace UnityEngine.Purchasing
 
     public enum InitializationFailureReason { }
 
-    public enum Result { True, False }
+    public enum Result { False }
 }
