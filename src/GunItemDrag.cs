@@ -270,8 +270,8 @@ public class GunItemDrag
             {
                 this._cb(3);
             }
-            GameEvents.uiEvent.EndDragGun();
         }
+        GameEvents.uiEvent.EndDragGun();
 
     }
 

@@ -123,9 +123,9 @@ public class MergeGunMgr : MonoBehaviour
         }
         else if(Global.gPlayerData.getIsGuideSetp(4) || Global.gPlayerData.getIsGuideSetp(6) || Global.gPlayerData.getIsGuideSetp(7))
         {
-            // IsHaveSameGunIdItem returns null when no mergeable pair exists, and AddRange on that
-            // result would then throw.
-            List<GameObject> otherList = IsHaveSameGunIdItem();
+            // IsHaveSameGunIdItem returns null when no mergeable pair exists; the guide then shows
+            // the drag images alone.
+            List<GameObject> otherList = IsHaveSameGunIdItem() ?? new List<GameObject>();
             otherList.AddRange(GunItemDrag.AllListGame);
             PageMgr.ShowPage<UIGuide>(otherList);
         }
@@ -378,7 +378,7 @@ public class MergeGunMgr : MonoBehaviour
                 {
                     PageMgr.ClosePage<UIGuide>();
                 }
-                List<GameObject> mainList = IsHaveSameGunIdItem();
+                List<GameObject> mainList = IsHaveSameGunIdItem() ?? new List<GameObject>();
                 mainList.AddRange(GunItemDrag.AllListGame);
                 GuideMgr.Inst.nextGuide(true, true, mainList);
 

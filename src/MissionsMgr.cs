@@ -91,10 +91,9 @@ public class MissionsMgr
         DailyDataList = new List<MissionData>();
         AchieveDataList = new List<MissionData>();
 
-        // Compares only the day of month, so a save from the same day number in another month is
-        // treated as today.
+        // Days are counted from DateTime.MinValue, so the same date of another month is another day.
         int day = Global.gPlayerData.LastCompleteMissionTime;
-        int curday = System.DateTime.Now.Day;
+        int curday = (System.DateTime.Today - System.DateTime.MinValue).Days;
         int curTypeId = -1;
         for (int i = 1; i <= missionNum; i++)
         {

@@ -23,7 +23,7 @@ public struct MoneyData
 
     public string getShowLabel()
     {
-        return bigInteger2UnitFormat(Value);
+        return (isnegative ? "-" : "") + bigInteger2UnitFormat(Value);
     }
     /// <summary>
     /// A leading "-" sets isnegative and is stripped. Anything left that is not all digits logs an
@@ -32,7 +32,7 @@ public struct MoneyData
     public static implicit operator MoneyData(string str)
     {
         MoneyData dsStr;
-        if (str.Substring(0, 1) == "-")
+        if (str.StartsWith("-", StringComparison.Ordinal))
         {
 
             dsStr.isnegative = true;
@@ -210,7 +210,7 @@ public struct MoneyData
     /// </summary>
     public static MoneyData operator *(MoneyData a, float b)//防止float转char[],丢失精确度
     {
-        string f_f = (b * 1000000f).ToString("F1");
+        string f_f = (b * 1000000f).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
         int index = f_f.IndexOf(".");
         if (index != -1)
             f_f = f_f.Substring(0, index);
@@ -231,7 +231,7 @@ public struct MoneyData
 
     public static MoneyData operator *(float b, MoneyData a)//防止float转char[],丢失精确度
     {
-        string f_f = (b * 1000000f).ToString("F1");
+        string f_f = (b * 1000000f).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
         int index = f_f.IndexOf(".");
         if (index != -1)
             f_f = f_f.Substring(0, index);

@@ -50,7 +50,7 @@ public class PlayerData
     public int iCurUsedGunId = 1;
     public int iMaxLockedGunId = 1;
     public List<MissionsMgr.MissionData> CompleteMissions = new List<MissionsMgr.MissionData>();
-    public int LastCompleteMissionTime = DateTime.Now.Day;
+    public int LastCompleteMissionTime = (DateTime.Today - DateTime.MinValue).Days;
     /// <summary>
     /// Only a capacity is set; the list starts empty.
     /// </summary>
@@ -193,7 +193,7 @@ public class PlayerData
         {
             if (set_num == GameDefine.MaxEnergyValue)
             {
-                lastRecoverTime = (int)System.Math.Floor(CSUtils.GetTimestamp() / 1000f);
+                lastRecoverTime = (int)System.Math.Floor(CSUtils.GetTimestamp() / 1000d);
             }
 
             physical--;
@@ -249,7 +249,7 @@ public class PlayerData
             time_ = (int)System.Math.Ceiling(interval_t * 1f - (cur_t - lastRecoverTime) * 1f);
             if (time_ <= 0)
             {
-                lastRecoverTime = (int)System.Math.Floor(CSUtils.GetTimestamp() / 1000f);
+                lastRecoverTime = (int)System.Math.Floor(CSUtils.GetTimestamp() / 1000d);
                 physical++;
             }
         }

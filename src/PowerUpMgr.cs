@@ -286,7 +286,7 @@ public class PowerUpMgr
 			if (rand_Weight[i] > 0)
 			{
 				beginWeight += rand_Weight[i];
-				if (randNum <= beginWeight)
+				if (randNum < beginWeight)
 				{
 					resultIndex = i;
 					break;

@@ -81,13 +81,13 @@ public class SlotUtils
         int selId = -1;
 
         //select item through weight
-        int rndValue = CSUtils.randomInt(0, totalWeights);
+        int rndValue = (int)CSUtils.randomFloat(0, totalWeights);
 
         int weightSum = 0;
         for (int i = 0; i < itemWeightArray.Count; ++i)
         {
             weightSum += itemWeightArray[i];
-            if (rndValue <= weightSum)
+            if (rndValue < weightSum)
             {
                 selId = itemIdArray[i];
                 break;

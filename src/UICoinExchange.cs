@@ -70,8 +70,9 @@ public class UICoinExchange : UIPage
 
     void OnSubtractBtnClick(string obj)
     {
-        // int.Parse throws on an empty or non-numeric field.
-        int count = int.Parse(_InputField.text);
+        // An empty or non-numeric field counts as 0.
+        int count;
+        int.TryParse(_InputField.text, out count);
         // The count never goes below 0 with this button.
         if (count <= 0) { return ; }
 
@@ -82,7 +83,8 @@ public class UICoinExchange : UIPage
 
     void OnPlusBtnClick(string obj)
     {
-        int count = int.Parse(_InputField.text);
+        int count;
+        int.TryParse(_InputField.text, out count);
 
         count++;
 
@@ -91,8 +93,9 @@ public class UICoinExchange : UIPage
 
     void OnExchangeBtnClick(string obj)
     {
-        int count = int.Parse(_InputField.text);
-        MoneyData totalCost = count * CostMoney;
+        int count;
+        int.TryParse(_InputField.text, out count);
+        MoneyData totalCost = (MoneyData)count * CostMoney;
 
         if (count > 0)
         {
@@ -128,11 +131,12 @@ public class UICoinExchange : UIPage
         }
         if (inputCount < 0)
         {
-            // Setting the text calls this handler again with "0".
+            // Setting the text calls this handler again with "0", which sets the label and button.
             _InputField.text = "0";
+            return;
         }
 
-        MoneyData totalCost = inputCount * CostMoney;
+        MoneyData totalCost = (MoneyData)inputCount * CostMoney;
         if (totalCost > Global.gPlayerData.nOwnMoney)
         {
             _ExchangeBtn.interactable = false;

@@ -101,6 +101,12 @@ public class UIGuide : UIPage
         {
             EndLastGuide();
         }
+        // The looping finger tweens stop here; Refresh starts them again when the page shows.
+        KillMergeGuideTweens();
+        if (curTween != null)
+        {
+            curTween.Kill();
+        }
         isOnShow = false;
     }
 

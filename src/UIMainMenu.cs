@@ -512,7 +512,7 @@ public class UIMainMenu : UIPage
         // flown off-screen.
         if(Global.gPlayerData.UFOBonusTime == 0)
         {
-            Global.gPlayerData.ShowUFOBonusTime += GameDefine.ShowUFOBounsTime;
+            Global.gPlayerData.ShowUFOBonusTime = GameDefine.ShowUFOBounsTime;
             UFOParObject.SetActive(true);
         }
         else
@@ -1147,8 +1147,8 @@ public class UIMainMenu : UIPage
         Debug.Log("onBtnOneKeyBuy");
         
         MoneyData needMoney = PowerUpMgr.getShopPirce(_curGunId)* (1 - Global.gPlayerData.GetTotalBuffValue(1));
-        // Strictly greater than, so having exactly the price is not enough.
-        if (Global.gPlayerData.nOwnMoney  > needMoney)
+        // Having exactly the price is enough.
+        if (Global.gPlayerData.nOwnMoney  >= needMoney)
         {
 
             _mergeGunMgr.CreateItem(_curGunId, CreateGunType.OneKeyBuy, (item) =>
@@ -1182,7 +1182,7 @@ public class UIMainMenu : UIPage
                             PageMgr.ClosePage<UIGuide>();
                         }
 
-                        List<GameObject> haveSameLevelItem = _mergeGunMgr.IsHaveSameGunIdItem();
+                        List<GameObject> haveSameLevelItem = _mergeGunMgr.IsHaveSameGunIdItem() ?? new List<GameObject>();
                         haveSameLevelItem.AddRange(GunItemDrag.AllListGame);
                         GuideMgr.Inst.nextGuide(true, true ,haveSameLevelItem);
                         ThirdPartEventTool.TD_NormalEvent(ThirdPartEventType.guide_step5);

@@ -158,9 +158,8 @@ public class UISignIn : UIPage
     {
         //天数加一，签到时间更新为当天，刷新
         Global.gPlayerData.signInDays++;
-        // Only the day of the month is stored, so checking in on the same date of the next month
-        // counts as the same day.
-        Global.gPlayerData.signInTimeDay = DateTime.Now.Day;
+        // Days are counted from DateTime.MinValue, so the same date of the next month is another day.
+        Global.gPlayerData.signInTimeDay = (DateTime.Today - DateTime.MinValue).Days;
         RefreshUI();
     }
 
@@ -200,7 +199,7 @@ public class UISignIn : UIPage
     {
         // A stored day of 0 means the player has never checked in.
         if (Global.gPlayerData.signInTimeDay == 0) { return false; }
-        if (Global.gPlayerData.signInTimeDay == DateTime.Now.Day) { return true; }
+        if (Global.gPlayerData.signInTimeDay == (DateTime.Today - DateTime.MinValue).Days) { return true; }
         return false;
     }
 }

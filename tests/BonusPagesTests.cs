@@ -73,6 +73,10 @@ public class BonusPagesTests
             Assert.InRange(Number(Texts(output, "moneyText").Last()) - 20000 - times * revenue, -3, 3);
             Assert.Equal(gems, Texts(output, "gemText").Last());
         }
+
+        // 100 offline upgrades add 10 %.
+        string raised = Play(new[] { 1, 1 }, d => { d.PowerUpNum[5] = 100; d._LastOffLineTime = DateTime.Now.AddMinutes(-10).Ticks; }, "tree " + Offline + "num");
+        Assert.InRange(Number(Texts(raised, "num").Single()), 2640, 2695);
     }
 
     [Fact]

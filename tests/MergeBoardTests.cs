@@ -87,6 +87,23 @@ public class MergeBoardTests
     }
 
     [Fact]
+    public void GuideMergeStepsWithNoPairLeftStillShowTheGuide()
+    {
+        string Guide(int step, int[] board, params string[] commands) => PlayerRun.Run("gameScene",
+            PlayerRun.Save(d => { d.iPassStage = 1; d.guideStep = step; d.curItemGunId = PlayerRun.Board(board); }),
+            commands.Concat(new[] { "wait 1", "tree UIRoot/PopUp", "quit" }).ToArray());
+        const string Cells = "UIRoot/PopUp/UIGuide(Clone)/otherPar/gunItem";
+
+        string output = Guide(4, new[] { 1, 2 });
+        Assert.DoesNotContain("[Exception]", output);
+        Assert.Contains("mergeTxt text=\"拖动合成两名相同的角色\"", output);
+
+        output = Guide(6, new[] { 1, 1, 3 }, "drag " + Cells + "0 " + Cells + "1");
+        Assert.DoesNotContain("[Exception]", output);
+        Assert.Contains("mergeTxt text=\"保持这个节奏哦\"", output);
+    }
+
+    [Fact]
     public void ASavedGameRestoresTheBoardAndTheMoneyBar()
     {
         string output = Play(new[] { 1, 0, 2 }, "12345");

@@ -16,11 +16,10 @@ namespace Game
             {
                 str += "0";
             }
-            // The steps jump from 1E+24 to 1E+26, so "ad" covers two orders more than the
-            // thousand-step tiers below.
-            if (coin >= 1E+26m)
+            // Each suffix covers a thousand-step tier, like the tiers below.
+            if (coin >= 1E+27m)
             {
-                result = (coin / 1E+26m).ToString(str) + "ae";
+                result = (coin / 1E+27m).ToString(str) + "ae";
             }
             else if (coin >= 1E+24m)
             {

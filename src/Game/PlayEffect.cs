@@ -20,10 +20,9 @@ namespace Game
                 }
                 effect.localScale = Vector3.one;
                 effect.localPosition = vPos;
-                effect.forward = vDir;
-                // This overrides the rotation that vDir just set, so the final rotation is always
-                // identity.
+                // The rotation is cleared first, so vDir sets the final direction.
                 effect.localRotation = Quaternion.identity;
+                effect.forward = vDir;
                 PlayEffect playEffect = ExtendTool.AddMissingComponent<PlayEffect>(effect.gameObject);
                 playEffect.m_CallBack = action;
                 playEffect.Init(TotalTime);
