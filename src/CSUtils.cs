@@ -35,6 +35,9 @@ public class  CSUtils
         }
         transform.DetachChildren();
     }
+    // One generator for all calls, so calls within the same clock tick still differ.
+    static readonly System.Random random = new System.Random();
+
     /// <summary>
     /// rd is in [0,1) and the result is rounded, so both min and max can be returned, each at half
     /// weight. Example: randomInt(0,2) gives 0 when rd &lt; 0.5/2, 2 when rd ≥ 1.5/2, and 1
@@ -43,13 +46,13 @@ public class  CSUtils
     public static int randomInt(int min, int max)
     {
         int distance = max - min;
-        double rd = new System.Random().NextDouble();
+        double rd = random.NextDouble();
         return (int)(Math.Round(min + rd * distance));
     }
     public static double randomFloat(double min, double max)
     {
         double distance = max - min;
-        double rd = new System.Random().NextDouble();
+        double rd = random.NextDouble();
         return (min + rd * distance);
     }
     //随机不重复获取列表部分物品

@@ -121,9 +121,9 @@ public class EventManager
         if (FuncDict.TryGetValue(key, out list))
         {
             int count = objlist.Length;
-            // Adding or removing a handler under the same key from inside a handler changes this
-            // list mid-enumeration, which throws InvalidOperationException.
-            foreach (Events ev in list)
+            // A copy is walked, so a handler may add or remove handlers under the same key; the
+            // change takes effect from the next trigger.
+            foreach (Events ev in list.ToArray())
             {
                 // Only arity is checked here. Argument types are left to Invoke, which throws
                 // ArgumentException on a mismatch.

@@ -26,8 +26,7 @@ public class IData
 			// Blank lines come through as "\n" or "" and are skipped without a count.
 			if (array2[j][0] == "\n" || array2[j][0] == "")
 			{
-				num--;
-				DataRow = num - 1;
+				DataRow--;
 				continue;
 			}
 			// Trimming drops the '\n' left by the split, so keys match plain ids.

@@ -29,8 +29,11 @@ public class MemoryPoolSafe<T> where T : class
 
     public void Free(T t) {
         // Objects beyond m_MaxSize are not kept, so the pool never grows past that size.
-        if (m_Objs.Count < m_MaxSize) {
-            m_Objs.Enqueue(t);
+        // The lock makes the size check and the enqueue one step across threads.
+        lock (m_Objs) {
+            if (m_Objs.Count < m_MaxSize) {
+                m_Objs.Enqueue(t);
+            }
         }
     }
 

@@ -50,8 +50,9 @@ namespace GameEvents
                 // right count but other types throws inside Invoke, and Trigger catches and logs
                 // it.
                 int count = objlist.Length;
-                // The count is taken once, so handlers added during a dispatch are not called in
-                // that pass.
+                // A copy is walked, so handlers added or removed during a dispatch take effect from
+                // the next pass.
+                list = new List<TEvent>(list);
                 for (int i = 0,length =list.Count; i < length; i++)
                 {
                     

@@ -19,7 +19,8 @@ namespace Tools
                 obj = CreateNew(eType,BasePath);
                 CacheDict.Add(eType, obj);
             }
-            return PoolHelper.Inst.Spawn(obj);
+            // A missing prefab gives null, which the callers check.
+            return obj == null ? null : PoolHelper.Inst.Spawn(obj);
         }
 
         public void RecycleGameObj(string eType,Transform tran, float delayTime)
@@ -46,7 +47,7 @@ namespace Tools
                 // The template is kept inactive so it neither shows nor runs in the scene.
                 temp.SetActive(false);
             }
-            return temp.transform;
+            return temp == null ? null : temp.transform;
         }
     }
 }

@@ -55,11 +55,13 @@ namespace Tools
                 // The binder follows the assembly of the declared T, not of the runtime type.
                 bf.Binder = new LocalTypeBinder(typeof(T));
                 //二进制文件
-                FileStream ls_File = File.Open(path, FileMode.Open);
-                //反序列化
-                model = (T)bf.Deserialize(ls_File);
-                //关闭
-                ls_File.Close();
+                using (FileStream ls_File = File.Open(path, FileMode.Open))
+                {
+                    //反序列化
+                    model = (T)bf.Deserialize(ls_File);
+                    //关闭
+                    ls_File.Close();
+                }
             }
         }
 
@@ -72,14 +74,15 @@ namespace Tools
                 File.Delete(path);
             }
 
-            FileStream file = File.Create(path);
-
-            //二进制编码
-            BinaryFormatter bf = new BinaryFormatter();
-            //序列化 
-            bf.Serialize(file, model);
-            //关闭流
-            file.Close();
+            using (FileStream file = File.Create(path))
+            {
+                //二进制编码
+                BinaryFormatter bf = new BinaryFormatter();
+                //序列化 
+                bf.Serialize(file, model);
+                //关闭流
+                file.Close();
+            }
         }
         public static string g_Country = string.Empty;
         //返回国家代码
