@@ -92,7 +92,7 @@ public class BirthUtils
         // Keeps the last row whose level is reached and whose id is above the one already
         // triggered. It stops at the first row whose level is not yet reached. Levels 5, 10, 20
         // with iPassStage 12 give the level-10 row. The result is null when nothing qualifies.
-        for( int i = _startId; i < _endId; i++ )
+        for( int i = _startId; i <= _endId; i++ )
         {
             var _cell = _birthLevelCfg.getCell(i);
             if( Global.gPlayerData.iPassStage >= _cell.level && Global.gPlayerData.triggerBirthId < i )

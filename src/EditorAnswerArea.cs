@@ -48,7 +48,7 @@ public class EditorAnswerArea : MonoBehaviour
 
         foreach (var item in list)
         {
-            newList.Insert(random.Next(newList.Count), item);
+            newList.Insert(random.Next(newList.Count + 1), item);
         }
         return newList;
 

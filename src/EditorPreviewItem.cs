@@ -84,8 +84,8 @@ public class EditorPreviewItem : ItemCell
             }  
         }
         // Crossing idioms share cells; duplicates are removed so each cell gets one block. An
-        // empty layout leaves allList null and throws here.
-        var newWordList = allList.Distinct(new IdiomPosWordComparer()).ToList();
+        // empty layout leaves allList null and shows no blocks.
+        var newWordList = (allList ?? new List<IdiomPosWord>()).Distinct(new IdiomPosWordComparer()).ToList();
         initAllWordItem(newWordList);
     }
 

@@ -121,8 +121,8 @@ public class UIBirthLayer : UIPage
             _textQuestion.text = data.text;
         }
 
-        // Runs even when no question was found, so data can be null here.
-        for (int i = 0; i < 3; ++i)
+        // Skipped when no question was found, so the answers keep their text.
+        for (int i = 0; data != null && i < 3; ++i)
         {
             string answer = "";
             if (i == 0)

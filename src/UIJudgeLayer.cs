@@ -186,9 +186,6 @@ public class UIJudgeLayer : UIPage
         if (judgeUnlockData != null)
         {
             caseData = JudgeUtils.getJudgeTypeData(judgeUnlockData.caseId);
-            // The second assignment replaces the first, so the case type always comes from row
-            // 102.
-            caseData = JudgeUtils.getJudgeTypeData(102);
             var judgeType = caseData.type;
             initJudgeData(judgeType);
         }

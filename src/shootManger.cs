@@ -46,7 +46,11 @@ public class shootManger : MonoBehaviour
 
     void OnDestroy()
     {
-        _inst = null;
+        // Only the kept instance clears it, so a second manager's destroy leaves the first in place.
+        if (_inst == this)
+        {
+            _inst = null;
+        }
     }
 
     void StartGame(int stage)

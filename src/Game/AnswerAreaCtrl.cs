@@ -148,11 +148,11 @@ namespace Game{
 			//隐藏已经添进格子里的词语
 			for (int ii = 0; ii < filledLst.Count; ii++) {
 				string word1 = filledLst [ii];
-				// Only the first visible-or-hidden tile with the same word is hidden per filled
-				// entry, so duplicate words hide one tile each.
+				// Only the first still-visible tile with the same word is hidden per filled entry,
+				// so duplicate words hide one tile each.
 				for (int jj = 0; jj < _wordList.Count; jj++) {
 					AnswerCellUnit unit = _wordList [jj];
-					if (unit.getData().word == word1) {
+					if (unit.getData().word == word1 && unit.gameObject.activeSelf) {
 						unit.setVisible (false);
 						break;
 					}
