@@ -6,7 +6,7 @@ using Utils;
 
 /// <summary>
 /// Bridge from Unity to the Java class named in cfg_ClassName. Every Android call is skipped while
-/// m_JClass is null, and it stays null until InitAndroid runs.
+/// m_JClass is null, and it stays null until InitAndroid runs, which Init does.
 /// </summary>
 public class AppLog : MonoBehaviour
 {
@@ -28,6 +28,7 @@ public class AppLog : MonoBehaviour
             GameObject go = new GameObject(typeof(AppLog).Name);
             g_Instance = go.AddComponent<AppLog>();
             GameObject.DontDestroyOnLoad(go);
+            g_Instance.InitAndroid(cfg_AID, cfg_Name, cfg_ChannelID);
         }
     }
 
@@ -87,7 +88,7 @@ public class AppLog : MonoBehaviour
     public void OnResumeAndroid()
     {
         if(this.m_JClass != null)
-            this.m_JClass.Call("OnAppLogPause");
+            this.m_JClass.Call("OnAppLogResume");
     }
 
     //AppLog 事件统计   在手机生命周期里管理AppLog停止事件

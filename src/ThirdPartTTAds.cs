@@ -142,8 +142,9 @@ public class ThirdPartTTAds : MonoBehaviour
         m_OnInterstitialAdClose = onAdClose;
         if (m_FullScreenType == TTAdsLoadType.UnLoad)
         {
-            m_FullScreenType = TTAdsLoadType.StartLoad;
+            // The load runs while the state is still UnLoad, which is what it checks for.
             LoadFullScreenVideoAndroid();
+            m_FullScreenType = TTAdsLoadType.StartLoad;
         }
         else
         {

@@ -214,6 +214,8 @@ public class ThirdPartAds : MonoBehaviour {
         if (!isEnd)
         {
             PageMgr.GetPage<UIWaitAd>().HideAndShowText();
+            // No video loaded in time: the caller is told it failed.
+            cb?.Invoke(false);
         }
         else
         {
@@ -283,6 +285,12 @@ public class ThirdPartAds : MonoBehaviour {
             case MiniSdk.SdkEventType.RewardedVideoPlayFailed:
                 Utils.DebugLogger.GetInstance().Log("[广告加载失败，重新加载]");
                 m_miniSdk.RequestRewardedVideo();
+                // The waiting caller is told the video did not play.
+                if (rewardedAdFinish != null)
+                {
+                    rewardedAdFinish(false);
+                    rewardedAdFinish = null;
+                }
                 break;
             case MiniSdk.SdkEventType.RewardedVideoReward:
             // Both reward events are handled alike. The callback is cleared after reporting true,
@@ -358,7 +366,7 @@ public class ThirdPartEventTool
     }
     public static void UnitGunLevel(int Level)
     {
-        TalkingDataGA.OnEvent("GunLevel", dic2);
+        TalkingDataGA.OnEvent("GunLevel" + Level, dic2);
         SendEvent("GunLevel" + Level, dic);
     }
 

@@ -28,6 +28,7 @@ public class StartAndAdsTests
         Assert.Contains("UIMainMenu_new(Clone)", saved);
         Assert.DoesNotContain("first_", saved);
         Assert.DoesNotContain("UIGameLayer", saved);
+        InOrder(saved, "Unity2Android.AppLogInit(0, \"qmpy3d\", \"Main\")", "Unity2Android.OnAppLogEvent(\"EnterGame\", \"\")");
     }
 
     [Fact]
