@@ -95,6 +95,18 @@ public class StageEditorTests
     }
 
     [Fact]
+    public void TemplatePreviewShowsEachBlockOnceWhenTheListShowsAgain()
+    {
+        const string Open = "click UIRoot/Fixed/EditorSelectMode(Clone)/btn_tpl";
+        const string Preview = "tree UIRoot/Fixed/EditorTplManager(Clone)/bgframe/previewBg/scrollview/0";
+        string log = PlayerRun.Run("editorScene", null, Open, "wait 0.5", Preview, "click UIRoot/Fixed/EditorTplManager(Clone)/bgframe/btn_close",
+            Open, "wait 0.5", Preview);
+        // Template 1: three idioms of four, crossing in two cells.
+        Assert.Equal(10, Regex.Matches(PlayerRun.After(log, Preview), "img sprite").Count);
+        Assert.Equal(20, Regex.Matches(log, "img sprite").Count);
+    }
+
+    [Fact]
     public void StageListEditsAndDeletesASavedStage()
     {
         int n = EditorlUtil.getStageNums().Last() + 1;
