@@ -11,30 +11,30 @@ public class IData
 		DataTable = new Hashtable();
 		TextAsset textAsset = Resources.Load(fileName, typeof(TextAsset)) as TextAsset;
 		// Rows split on '\r', so each later row keeps a leading '\n' from CRLF line ends.
-		string[] array = textAsset.text.Split('\r');
-		string[][] array2 = new string[array.Length][];
-		for (int i = 0; i < array.Length; i++)
+		string[] rows = textAsset.text.Split('\r');
+		string[][] cells = new string[rows.Length][];
+		for (int i = 0; i < rows.Length; i++)
 		{
-			array2[i] = array[i].Split(',');
+			cells[i] = rows[i].Split(',');
 		}
 		// Row 0 is the header; its cells name the columns.
-		int num = array2.Length;
-		int num2 = array2[0].Length;
-		DataRow = num - 1;
-		for (int j = 1; j < num; j++)
+		int rowCount = cells.Length;
+		int columnCount = cells[0].Length;
+		DataRow = rowCount - 1;
+		for (int j = 1; j < rowCount; j++)
 		{
 			// Blank lines come through as "\n" or "" and are skipped without a count.
-			if (array2[j][0] == "\n" || array2[j][0] == "")
+			if (cells[j][0] == "\n" || cells[j][0] == "")
 			{
 				DataRow--;
 				continue;
 			}
 			// Trimming drops the '\n' left by the split, so keys match plain ids.
-			string text = array2[j][0].Trim();
-			for (int k = 1; k < num2; k++)
+			string id = cells[j][0].Trim();
+			for (int k = 1; k < columnCount; k++)
 			{
 				// The key is "<column>_<id>"; Hashtable.Add throws on a repeated id.
-				DataTable.Add(array2[0][k] + "_" + text, array2[j][k]);
+				DataTable.Add(cells[0][k] + "_" + id, cells[j][k]);
 			}
 		}
 	}
