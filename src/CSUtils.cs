@@ -65,18 +65,18 @@ public class  CSUtils
         }
 
         // Works on a copy, so the caller's list is left unchanged.
-        List<T> taked = new List<T>();
+        List<T> remaining = new List<T>();
         foreach(T a in list){
-            taked.Add(a);
+            remaining.Add(a);
         }
 
         // Count is capped at the list size. Zero or a negative count returns an empty list.
         // Removing each pick keeps the results free of repeats.
         count = Math.Min(list.Count, count);
         for(int i = 0; i < count; i ++){
-            int index = randomInt(0, taked.Count - 1);
-            result.Add(taked[index]);
-            taked.RemoveAt(index);
+            int index = randomInt(0, remaining.Count - 1);
+            result.Add(remaining[index]);
+            remaining.RemoveAt(index);
         }
 
         return result;
@@ -93,12 +93,12 @@ public class  CSUtils
     /// <summary>
     /// Minutes are not wrapped at 60. Example: 125 gives "02:05", and 3725 gives "62:05".
     /// </summary>
-    public static string ChageSecondsToMinutes(int Scened)
+    public static string ChageSecondsToMinutes(int seconds)
     {
         string _strMintue = string.Empty;
 
-        int _min = Scened/60;
-        int _second = Scened%60;
+        int _min = seconds/60;
+        int _second = seconds%60;
         return string.Format("{0:D2}:{1:D2}", _min, _second);
 
     }
@@ -106,13 +106,13 @@ public class  CSUtils
     /// <summary>
     /// Example: 3725 gives "01:02:05".
     /// </summary>
-    public static string ChageSecondsbyMinutes(int Scened)
+    public static string ChageSecondsbyMinutes(int seconds)
     {
         string _strMintue = string.Empty;
 
-        int _hour =  Scened/3600;
-        int _min = (Scened % 3600)/60;
-        int _second = Scened%60;
+        int _hour =  seconds/3600;
+        int _min = (seconds % 3600)/60;
+        int _second = seconds%60;
         
         return string.Format("{0:D2}:{1:D2}:{2:D2}", _hour, _min,_second);
     }
