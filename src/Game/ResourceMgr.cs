@@ -69,17 +69,17 @@ namespace Game
         public static SlotBonusTipsItem CreateSlotBonusTipsItem()
         {
             var temp = GetInstance().m_Pool.GetObject("SlotBonusTipsItem", cfg_WordCellBasePath);
-            SlotBonusTipsItem wordCell = null;
+            SlotBonusTipsItem tipsItem = null;
             if (temp != null)
             {
-                wordCell = temp.GetComponent<SlotBonusTipsItem>();
-                if (wordCell == null)
+                tipsItem = temp.GetComponent<SlotBonusTipsItem>();
+                if (tipsItem == null)
                 {
-                    wordCell = temp.gameObject.AddComponent<SlotBonusTipsItem>();
+                    tipsItem = temp.gameObject.AddComponent<SlotBonusTipsItem>();
                 }
             }
 
-            return wordCell;
+            return tipsItem;
         }
         /// <summary>
         /// 创建预览模型
@@ -87,17 +87,17 @@ namespace Game
         public static WifePreview CreateWifePreview()
         {
             var temp = GetInstance().m_Pool.GetObject("WifePreview", cfg_WordCellBasePath);
-            WifePreview wordCell = null;
+            WifePreview wifePreview = null;
             if (temp != null)
             {
-                wordCell = temp.GetComponent<WifePreview>();
-                if (wordCell == null)
+                wifePreview = temp.GetComponent<WifePreview>();
+                if (wifePreview == null)
                 {
-                    wordCell = temp.gameObject.AddComponent<WifePreview>();
+                    wifePreview = temp.gameObject.AddComponent<WifePreview>();
                 }
             }
 
-            return wordCell;
+            return wifePreview;
         }
         /// <summary>
         /// 创建预览模型
@@ -105,17 +105,17 @@ namespace Game
         public static ChildPreview CreateChildPreview()
         {
             var temp = GetInstance().m_Pool.GetObject("ChildPreview", cfg_WordCellBasePath);
-            ChildPreview wordCell = null;
+            ChildPreview childPreview = null;
             if (temp != null)
             {
-                wordCell = temp.GetComponent<ChildPreview>();
-                if (wordCell == null)
+                childPreview = temp.GetComponent<ChildPreview>();
+                if (childPreview == null)
                 {
-                    wordCell = temp.gameObject.AddComponent<ChildPreview>();
+                    childPreview = temp.gameObject.AddComponent<ChildPreview>();
                 }
             }
 
-            return wordCell;
+            return childPreview;
         }
 
         /// <summary>
