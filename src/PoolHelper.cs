@@ -44,17 +44,17 @@ public class PoolHelper : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The object stays out for Time seconds of scaled game time. If this component stops first,
+	/// The object stays out for delayTime seconds of scaled game time. If this component stops first,
 	/// the object is never handed back.
 	/// </summary>
-	public void Recycle<T>(T prefab, T obj, float Time) where T : Component
+	public void Recycle<T>(T prefab, T obj, float delayTime) where T : Component
 	{
-		StartCoroutine(_recycle(prefab, obj, Time));
+		StartCoroutine(_recycle(prefab, obj, delayTime));
 	}
 
-	private IEnumerator _recycle<T>(T prefab, T obj, float Time) where T : Component
+	private IEnumerator _recycle<T>(T prefab, T obj, float delayTime) where T : Component
 	{
-		yield return new WaitForSeconds(Time);
+		yield return new WaitForSeconds(delayTime);
 		PrefabPool.Inst.Recycle(prefab, obj);
 	}
 

@@ -13,14 +13,14 @@ namespace Tools
 
         public Transform GetObject(string eType,string BasePath)
         {
-            Transform obj = null;
-            if (!CacheDict.TryGetValue(eType,out obj))
+            Transform template = null;
+            if (!CacheDict.TryGetValue(eType,out template))
             {
-                obj = CreateNew(eType,BasePath);
-                CacheDict.Add(eType, obj);
+                template = CreateNew(eType,BasePath);
+                CacheDict.Add(eType, template);
             }
             // A missing prefab gives null, which the callers check.
-            return obj == null ? null : PoolHelper.Inst.Spawn(obj);
+            return template == null ? null : PoolHelper.Inst.Spawn(template);
         }
 
         public void RecycleGameObj(string eType,Transform tran, float delayTime)
