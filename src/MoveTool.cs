@@ -107,18 +107,18 @@ public class MoveTool : MonoBehaviour
     {
         if (m_bIsMoving)
         {
-            float _ft = m_fMoveSpeed * fDeltaTime;
+            float _fStep = m_fMoveSpeed * fDeltaTime;
             // Snaps when the step would reach the target, so it never overshoots. At speed 15 and
             // 0.02 s per frame the step is 0.3 units.
-            if (Vector3.Distance(m_Trans.localPosition, m_vMovePos) <= _ft)
+            if (Vector3.Distance(m_Trans.localPosition, m_vMovePos) <= _fStep)
             {
                 m_Trans.localPosition = m_vMovePos;
                 m_bIsMoving = false;
             }
             else
             {
-                Vector3 _v = (m_vMovePos - m_Trans.localPosition).normalized;
-                m_Trans.localPosition += _v * _ft;
+                Vector3 _vDir = (m_vMovePos - m_Trans.localPosition).normalized;
+                m_Trans.localPosition += _vDir * _fStep;
             }
         }
     }
@@ -128,50 +128,50 @@ public class MoveTool : MonoBehaviour
         if (m_bIsRotation)
         {
             // At 20 degrees per second and 0.02 s per frame, each axis turns up to 0.4 degrees.
-            float _ft = fDeltaTime * m_fRotationSpeed;
+            float _fStep = fDeltaTime * m_fRotationSpeed;
             // Each axis finishes on its own. Rotation ends only when all three are at their
             // targets in the same frame. A finished axis equals its target, so it counts again
             // every frame.
-            int endeRotation = 0;
+            int endedAxes = 0;
 
             vRotation.x = m_Trans.localEulerAngles.x;
             vRotation.y = m_Trans.localEulerAngles.y;
             vRotation.z = m_Trans.localEulerAngles.z;
             vRotation = MathTool.Do360To180(vRotation);
 
-            if (Mathf.Abs(m_vMoveAngle.x - vRotation.x) <= _ft)
+            if (Mathf.Abs(m_vMoveAngle.x - vRotation.x) <= _fStep)
             {
                 vRotation.x = m_vMoveAngle.x;
-                endeRotation++;
+                endedAxes++;
             }
             else
             {
-                vRotation.x += MathTool.CalcAngleDeltaAround180(vRotation.x, m_vMoveAngle.x, _ft);
+                vRotation.x += MathTool.CalcAngleDeltaAround180(vRotation.x, m_vMoveAngle.x, _fStep);
             }
 
-            if (Mathf.Abs(m_vMoveAngle.y - vRotation.y) <= _ft)
+            if (Mathf.Abs(m_vMoveAngle.y - vRotation.y) <= _fStep)
             {
                 vRotation.y = m_vMoveAngle.y;
-                endeRotation++;
+                endedAxes++;
             }
             else
             {
-                vRotation.y += MathTool.CalcAngleDeltaAround180(vRotation.y, m_vMoveAngle.y, _ft);
+                vRotation.y += MathTool.CalcAngleDeltaAround180(vRotation.y, m_vMoveAngle.y, _fStep);
             }
 
-            if (Mathf.Abs(m_vMoveAngle.z - vRotation.z) <= _ft)
+            if (Mathf.Abs(m_vMoveAngle.z - vRotation.z) <= _fStep)
             {
                 vRotation.z = m_vMoveAngle.z;
-                endeRotation++;
+                endedAxes++;
             }
             else
             {
-                vRotation.z += MathTool.CalcAngleDeltaAround180(vRotation.z, m_vMoveAngle.z, _ft);
+                vRotation.z += MathTool.CalcAngleDeltaAround180(vRotation.z, m_vMoveAngle.z, _fStep);
             }
 
             m_Trans.localEulerAngles = vRotation;
 
-            if (endeRotation >= 3)
+            if (endedAxes >= 3)
                 m_bIsRotation = false;
         }
     }

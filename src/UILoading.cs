@@ -34,11 +34,11 @@ public class UILoading : UIPage
         Object.Destroy(transform.gameObject);
     }
 
-    private void OnLoading(float pro)
+    private void OnLoading(float progress)
     {
         // Keeps the bar from moving backwards if a later progress value is smaller than one
         // already shown.
-        curfillAmout = Mathf.Max(curfillAmout, pro);
+        curfillAmout = Mathf.Max(curfillAmout, progress);
         sliderImg.fillAmount = curfillAmout;
     }
 

@@ -55,12 +55,12 @@ namespace Tools
                 // The binder follows the assembly of the declared T, not of the runtime type.
                 bf.Binder = new LocalTypeBinder(typeof(T));
                 //二进制文件
-                using (FileStream ls_File = File.Open(path, FileMode.Open))
+                using (FileStream file = File.Open(path, FileMode.Open))
                 {
                     //反序列化
-                    model = (T)bf.Deserialize(ls_File);
+                    model = (T)bf.Deserialize(file);
                     //关闭
-                    ls_File.Close();
+                    file.Close();
                 }
             }
         }
