@@ -36,8 +36,7 @@ namespace Tools
         {
             // This is a per-component difference of angles in [0, 360) and is not wrapped. A start
             // yaw of 350 and an end yaw of 10 give -340.
-            Vector3 res = ForwardToAngle(vEndDir) - ForwardToAngle(vStartDir);
-            return res;
+            return ForwardToAngle(vEndDir) - ForwardToAngle(vStartDir);
         }
         /// <summary>
         /// Maps [180, 360) to [-180, 0), so 270 becomes -90. Values below 180, including negatives,
@@ -46,11 +45,11 @@ namespace Tools
         public static Vector3 Do360To180(Vector3 vAngle)
         {
             if (vAngle.x >= 180)
-                vAngle.x -= 360; ;
+                vAngle.x -= 360;
             if (vAngle.y >= 180)
-                vAngle.y -= 360; ;
+                vAngle.y -= 360;
             if (vAngle.z >= 180)
-                vAngle.z -= 360; ;
+                vAngle.z -= 360;
             return vAngle;
         }
 
