@@ -353,8 +353,8 @@ public class ThirdPartEventTool
     /// Both dictionaries are shared by every event and nothing here adds entries, so events carry
     /// only their names.
     /// </summary>
-    static Dictionary<string, string> dic = new Dictionary<string, string>();
-    static Dictionary<string, object> dic2 = new Dictionary<string, object>();
+    static Dictionary<string, string> appLogParams = new Dictionary<string, string>();
+    static Dictionary<string, object> talkingDataParams = new Dictionary<string, object>();
    
     public static void Init(Transform trans = null)
     {
@@ -366,56 +366,56 @@ public class ThirdPartEventTool
     }
     public static void UnitGunLevel(int Level)
     {
-        TalkingDataGA.OnEvent("GunLevel" + Level, dic2);
-        SendEvent("GunLevel" + Level, dic);
+        TalkingDataGA.OnEvent("GunLevel" + Level, talkingDataParams);
+        SendEvent("GunLevel" + Level, appLogParams);
     }
 
     public static void UnitEvent(ThirdPartEventType eType)
     {
-        TalkingDataGA.OnEvent(eType.ToString(), dic2);
-        SendEvent(eType.ToString(), dic);
+        TalkingDataGA.OnEvent(eType.ToString(), talkingDataParams);
+        SendEvent(eType.ToString(), appLogParams);
     }
 
 
     public static void UnitLevel(int Level, int Stage)
     {
         // Level 3, Stage 2 gives "level_Start_3-2"; note the dash, unlike the end event.
-        TalkingDataGA.OnEvent("level_Start_" + Level + "-" + Stage, dic2);
-        SendEvent("level_Start_" + Level + "-" + Stage, dic);
+        TalkingDataGA.OnEvent("level_Start_" + Level + "-" + Stage, talkingDataParams);
+        SendEvent("level_Start_" + Level + "-" + Stage, appLogParams);
     }
     public static void UnitLevelEnd(int level, int stage, bool isVictory)
     {
         // Level 3, stage 2, victory gives "level_End_3_2_True", since bool.ToString yields "True"
         // or "False".
-        TalkingDataGA.OnEvent("level_End_" + level + "_" + stage + "_" + isVictory, dic2);
-        SendEvent("level_End_" + level + "_" + stage + "_" + isVictory, dic);
+        TalkingDataGA.OnEvent("level_End_" + level + "_" + stage + "_" + isVictory, talkingDataParams);
+        SendEvent("level_End_" + level + "_" + stage + "_" + isVictory, appLogParams);
     }
 
     public static void UnitUseGun(int id)
     {
-        TalkingDataGA.OnEvent("Gun" + id, dic2);
-        SendEvent("Gun" + id, dic);
+        TalkingDataGA.OnEvent("Gun" + id, talkingDataParams);
+        SendEvent("Gun" + id, appLogParams);
     }
     public static void UnitStartLoading()
     {
-        TalkingDataGA.OnEvent("StartLoading", dic2);
-        SendEvent("StartLoading", dic);
+        TalkingDataGA.OnEvent("StartLoading", talkingDataParams);
+        SendEvent("StartLoading", appLogParams);
     }
     public static void UnitEnterGame()
     {
-        TalkingDataGA.OnEvent("EnterGame", dic2);
-        SendEvent("EnterGame", dic);
+        TalkingDataGA.OnEvent("EnterGame", talkingDataParams);
+        SendEvent("EnterGame", appLogParams);
     }
 
     public static void UnitWatchAd(string point)
     {
-        TalkingDataGA.OnEvent("Ad_Start_" + point, dic2);
-        SendEvent("Ad_Start_" + point, dic);
+        TalkingDataGA.OnEvent("Ad_Start_" + point, talkingDataParams);
+        SendEvent("Ad_Start_" + point, appLogParams);
     }
     public static void UnitWatchAdEnd(string point)
     {
-        TalkingDataGA.OnEvent("Ad_End_" + point, dic2);
-        SendEvent("Ad_End_" + point, dic);
+        TalkingDataGA.OnEvent("Ad_End_" + point, talkingDataParams);
+        SendEvent("Ad_End_" + point, appLogParams);
     }
 
     #region 新数据统计改版
@@ -423,8 +423,8 @@ public class ThirdPartEventTool
     public static void TD_NormalEvent(ThirdPartEventType eventType)
     {
         string eventName = eventType.ToString();
-        TalkingDataGA.OnEvent(eventName, dic2);
-        SendEvent(eventName, dic);
+        TalkingDataGA.OnEvent(eventName, talkingDataParams);
+        SendEvent(eventName, appLogParams);
     }
 
 
@@ -432,8 +432,8 @@ public class ThirdPartEventTool
     {
         // Appends the number after an underscore, e.g. type name then "_5".
         string eventName = string.Format("{0}_{1}", eventType.ToString(), num);
-        TalkingDataGA.OnEvent(eventName, dic2);
-        SendEvent(eventName, dic);
+        TalkingDataGA.OnEvent(eventName, talkingDataParams);
+        SendEvent(eventName, appLogParams);
     }
     #endregion
 
