@@ -190,7 +190,7 @@ public class ThirdPartAds : MonoBehaviour {
         Utils.DebugLogger.GetInstance().Log("[广告等待界面Open]");
         LogWarp.LogError("ThirdPartAds WaittingAdUpdate [广告等待界面Open]");
         float time = 0;
-        bool isEnd = false;
+        bool isAdLoaded = false;
 
         // Polls for WaitingUITime plus two seconds by summing frame times; a WaitingUITime of 5
         // gives about 7 seconds.
@@ -202,7 +202,7 @@ public class ThirdPartAds : MonoBehaviour {
             if (m_miniSdk.isRewardedAdLoaded)
             {
                 LogWarp.LogError("ThirdPartAds WaittingAdUpdate [广告加载完成]");
-                isEnd = true;
+                isAdLoaded = true;
                 // A large time ends the loop at its next check; the yield below still runs once,
                 // so the video is shown on the following frame.
                 time = 9999999f;
@@ -211,7 +211,7 @@ public class ThirdPartAds : MonoBehaviour {
             yield return null;
         }
 
-        if (!isEnd)
+        if (!isAdLoaded)
         {
             PageMgr.GetPage<UIWaitAd>().HideAndShowText();
             // No video loaded in time: the caller is told it failed.
@@ -441,9 +441,9 @@ public class ThirdPartEventTool
     {
         AppLog.OnEvent(eType.ToString(), paramDict);
     }
-    private static void SendEvent(string eEvent, Dictionary<string, string> paramDict)
+    private static void SendEvent(string eventName, Dictionary<string, string> paramDict)
     {
-        AppLog.OnEvent(eEvent, paramDict);
+        AppLog.OnEvent(eventName, paramDict);
     }
 }
 
