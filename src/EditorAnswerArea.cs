@@ -73,7 +73,7 @@ public class EditorAnswerArea : MonoBehaviour
         for (int i = 0; i < baseWordList.Count; i++)
         {
             var wordInfo = baseWordList[i];
-            if (wordInfo.state != 1)
+            if (wordInfo.state != (int)CellState.Correct)
             {
                 Game.AnswerCellUnit unit = Game.ResourceMgr.CreateAnswerWordCell();
 
@@ -83,7 +83,7 @@ public class EditorAnswerArea : MonoBehaviour
                 unit.transform.localScale = Vector3.one;
                 _wordList.Add(unit);
                 //添加已标识的词（用户自定的字母集）
-                if (wordInfo.state != 0)
+                if (wordInfo.state != (int)CellState.Blank)
                 { userWords.Add(wordInfo.fillWord); }
             }
         }

@@ -65,19 +65,19 @@ namespace Game{
 		List<WordData> getFirstGuideAnswerCells(){
 			List<WordData> wordArr1 = new List<WordData>();
 			WordData data1 = new WordData(),data2 = new WordData(),data3 = new WordData();
-			data1.state = 0;
+			data1.state = (int)CellState.Blank;
 			data1.word = "海";
 			data1.x = 3;
 			data1.y = 2;
 			data1.fillWord = null;
 
-			data2.state = 0;
+			data2.state = (int)CellState.Blank;
 			data2.word = "山";
 			data2.x = 3;
 			data2.y = 4;
 			data2.fillWord = null;
 
-			data3.state = 0;
+			data3.state = (int)CellState.Blank;
 			data3.word = "水";
 			data3.x = 5;
 			data3.y = 4;
@@ -122,7 +122,7 @@ namespace Game{
 			for (int ii = 0; ii < wordArr1.Count; ii++) {
 				WordData data = wordArr1 [ii];
 				//选中的
-				if (data.state == 1) {
+				if (data.state == (int)CellState.Correct) {
 					continue;
 				}
 				AnswerCellUnit unit = ResourceMgr.CreateAnswerWordCell();
@@ -132,7 +132,7 @@ namespace Game{
 				_wordList.Add (unit);
 				// Any state other than 0 or 1 counts as filled, and its fillWord is collected so a
 				// matching tile is hidden.
-				if (data.state != 0) {
+				if (data.state != (int)CellState.Blank) {
 					filledLst.Add (data.fillWord);
 				}
 

@@ -146,7 +146,7 @@ namespace Game
         {
             _wordText.text = wordData.word;
             bool flag = wordData.state != (int)CellState.Correct;
-            if (wordData.state == 0)
+            if (wordData.state == (int)CellState.Blank)
             {
                 _wordText.text = "";
             }
