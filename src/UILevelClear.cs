@@ -104,8 +104,8 @@ public class UILevelClear : UIPage
     {
         var bonusData = GetRewardData();
 
-        int bonusManId = (int)bonusData.man_level;
-        int bonusMoney = (int)bonusData.money_mount;
+        int bonusManId = bonusData.man_level;
+        int bonusMoney = bonusData.money_mount;
 
 
         var gunCell = gunConfig.getInstace().getCell(bonusManId);
