@@ -54,8 +54,7 @@ public class EditorTplManager : UIPage {
         // Uses the current selection; the conversion result is what the editor receives as its
         // starting layout.
         var tplItem = LayoutTplUtil.getTplConfigInOrder(_layoutList.getCurSelectedIndex());        
-        var originGridPos = LayoutTplUtil.convertTplToStageIdiomLayout(tplItem);
-        return originGridPos;
+        return LayoutTplUtil.convertTplToStageIdiomLayout(tplItem);
     }
 
     private void onClickPreviewTpl(EditorPreviewItem item)

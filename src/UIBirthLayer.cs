@@ -98,8 +98,7 @@ public class UIBirthLayer : UIPage
             }
         }
 
-        int id = CSUtils.randomArrayItems(_wifeIdList, 1)[0];
-        return id;
+        return CSUtils.randomArrayItems(_wifeIdList, 1)[0];
     }
 
     public void updateRandomWife()

@@ -65,10 +65,9 @@ public class shootManger : MonoBehaviour
     void Update()
     {
         //子弹
-        float t = Time.deltaTime;
         if(BulletUpdate != null)
         {
-            BulletUpdate(t);
+            BulletUpdate(Time.deltaTime);
         }  
     }
    
