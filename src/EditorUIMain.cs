@@ -61,7 +61,7 @@ public class EditorUIMain : UIPage
     /// 编辑器模式 - 0:关卡编辑， 1:布局模板编辑
     private EditorMode _editorMode;
     /// 所有词库里的成语清单
-    private List<string> _allImdiomsList;
+    private List<string> _allIdiomsList;
     /// 布局的成语清单
     private List<LayoutIdiomItem> _layoutIdiomList;
 
@@ -198,12 +198,12 @@ public class EditorUIMain : UIPage
     /// 初始化成语词库组
     private void intAllIdiomsList()
     {
-        _allImdiomsList = new List<string>();
+        _allIdiomsList = new List<string>();
 
         for (int i = 0; i < _idiomDictCfg.RowNum; i++)
         {
             Config.idiomDictCell cfg = _idiomDictCfg.getCell(i + 1);
-            _allImdiomsList.Add(cfg.idiom);
+            _allIdiomsList.Add(cfg.idiom);
         }
     }
 
@@ -236,19 +236,19 @@ public class EditorUIMain : UIPage
     /// 通过指定文字获取符合的成语清单 - WordIndex 最小为 0 
     private List<string> GetRandIdiomsWithWordAndIndex(string word, int index, bool showWarning = false)
     {
-        List<string> widiomsList = new List<string>();
-        for (int i = 0; i < _allImdiomsList.Count; i++)
+        List<string> matchedIdioms = new List<string>();
+        for (int i = 0; i < _allIdiomsList.Count; i++)
         {
-            string item = _allImdiomsList[i];
+            string item = _allIdiomsList[i];
             // IndexOf finds only the first occurrence. An idiom that contains the word earlier as
             // well as at index does not match.
             if (item.IndexOf(word) == index)
             {
-                widiomsList.Add(item);
+                matchedIdioms.Add(item);
             }
         }
 
-        if (widiomsList.Count == 0 && showWarning)
+        if (matchedIdioms.Count == 0 && showWarning)
         {
             UIRoot.CreatePromptText("UIPrefab/TitleText", "没有找到指定字符" + word + "在第" + (index + 1) + "位的成语！");
             // Returns null only when showWarning is set. Without it an empty list comes back,
@@ -256,13 +256,13 @@ public class EditorUIMain : UIPage
             return null;
         }
 
-        return widiomsList;
+        return matchedIdioms;
     }
 
     /// 获取满足包含所有字符的成语清单
     private List<string> GetIdiomsWithPosWordList(List<string> idiomsList, List<IdiomPosWord> wordList)
     {
-        List<string> widiomsList = new List<string>();
+        List<string> matchedIdioms = new List<string>();
 
         for (int i = 0; i < idiomsList.Count; i++)
         {
@@ -288,20 +288,20 @@ public class EditorUIMain : UIPage
             }
             if (isPassWordsCheck)
             {
-                widiomsList.Add(item);
+                matchedIdioms.Add(item);
             }
         }
 
-        return widiomsList;
+        return matchedIdioms;
     }
 
     /// 内部调用：通过指定文字在成语清单中获取随机出来一个
     private string GetRandIdiomWithPosWord(List<string> idiomsList, List<IdiomPosWord> wordList)
     {
-        List<string> widiomsList = GetIdiomsWithPosWordList(idiomsList, wordList);
-        if (widiomsList.Count != 0)
+        List<string> matchedIdioms = GetIdiomsWithPosWordList(idiomsList, wordList);
+        if (matchedIdioms.Count != 0)
         {
-            return CSUtils.randomArrayItems(widiomsList, 1)[0];
+            return CSUtils.randomArrayItems(matchedIdioms, 1)[0];
         }
 
         return "";
@@ -324,7 +324,7 @@ public class EditorUIMain : UIPage
             return null;
         }
 
-        var wordsList = _allImdiomsList;
+        var wordsList = _allIdiomsList;
         if (startWord != "")
         {
             wordsList = GetRandIdiomsWithWordAndIndex(startWord, 0);
@@ -374,7 +374,7 @@ public class EditorUIMain : UIPage
                 // constraints. An empty result means any idiom not yet in the layout may be
                 // chosen.
                 List<IdiomPosWord> wordList = EditorlUtil.getExistWordsInIdiomPos(layoutIdiomList, layoutItem, false);
-                wordIdiom = GetRandIdiomWithPosWord(_allImdiomsList, wordList);
+                wordIdiom = GetRandIdiomWithPosWord(_allIdiomsList, wordList);
                 // No dictionary idiom satisfies every crossing and is also unused in the layout,
                 // so this attempt fails. The remaining items keep idiom "" for the retry loop to
                 // reset.
