@@ -66,11 +66,11 @@ public class EditorGameRoot : MonoBehaviour
     {
     }
 
-    void OnApplicationFocus(bool isFocus2)
+    void OnApplicationFocus(bool isFocus)
     {
     }
 
-    void OnApplicationPause(bool isPause2)
+    void OnApplicationPause(bool isPause)
     {
     }
 
