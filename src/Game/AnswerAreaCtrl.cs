@@ -63,7 +63,7 @@ namespace Game{
 		/// Fixed three-tile layout for guide step 1, with no shuffle.
 		/// </summary>
 		List<WordData> getFirstGuideAnswerCells(){
-			List<WordData> wordArr1 = new List<WordData>();
+			List<WordData> wordArr = new List<WordData>();
 			WordData data1 = new WordData(),data2 = new WordData(),data3 = new WordData();
 			data1.state = (int)CellState.Blank;
 			data1.word = "海";
@@ -83,10 +83,10 @@ namespace Game{
 			data3.y = 4;
 			data3.fillWord = null;
 
-			wordArr1.Add(data1);
-			wordArr1.Add(data2);
-			wordArr1.Add(data3);
-			return wordArr1;
+			wordArr.Add(data1);
+			wordArr.Add(data2);
+			wordArr.Add(data3);
+			return wordArr;
 		}
 
 		public void clearAnswerCells(){
@@ -101,26 +101,26 @@ namespace Game{
 		}
 
 		List<string> initAllBaseCells(){
-			List<WordData> wordArr1 = null;
+			List<WordData> wordArr = null;
 			if (Global.gPlayerData.getIsGuideSetp(1)) {
-				wordArr1 = getFirstGuideAnswerCells();
+				wordArr = getFirstGuideAnswerCells();
 
 			} else {
 				//取当前关卡数据
 				StageData stageData = GameEvents.uiEvent.copyCurStageData();
 				// GetRange copies the stage list so shuffling cannot reorder the stage data
 				// itself.
-				wordArr1 = stageData.wordArr.GetRange (0, stageData.wordArr.Count);
+				wordArr = stageData.wordArr.GetRange (0, stageData.wordArr.Count);
 				//取数组的拷贝
-				wordArr1 = RandomSort<WordData>(wordArr1);
+				wordArr = RandomSort<WordData>(wordArr);
 			}
 
 
 
 			//实例化所有预制物体
 			List<string> filledLst = new List<string> ();
-			for (int ii = 0; ii < wordArr1.Count; ii++) {
-				WordData data = wordArr1 [ii];
+			for (int ii = 0; ii < wordArr.Count; ii++) {
+				WordData data = wordArr [ii];
 				//选中的
 				if (data.state == (int)CellState.Correct) {
 					continue;
@@ -147,12 +147,12 @@ namespace Game{
 
 			//隐藏已经添进格子里的词语
 			for (int ii = 0; ii < filledLst.Count; ii++) {
-				string word1 = filledLst [ii];
+				string filledWord = filledLst [ii];
 				// Only the first still-visible tile with the same word is hidden per filled entry,
 				// so duplicate words hide one tile each.
 				for (int jj = 0; jj < _wordList.Count; jj++) {
 					AnswerCellUnit unit = _wordList [jj];
-					if (unit.getData().word == word1 && unit.gameObject.activeSelf) {
+					if (unit.getData().word == filledWord && unit.gameObject.activeSelf) {
 						unit.setVisible (false);
 						break;
 					}

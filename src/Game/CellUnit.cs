@@ -145,7 +145,7 @@ namespace Game
         public void Init(WordData wordData)
         {
             _wordText.text = wordData.word;
-            bool flag = wordData.state != (int)CellState.Correct;
+            bool notCorrect = wordData.state != (int)CellState.Correct;
             if (wordData.state == (int)CellState.Blank)
             {
                 _wordText.text = "";
@@ -154,8 +154,8 @@ namespace Game
             {
                 _wordText.text = wordData.fillWord;
             }
-            _bgImg0.gameObject.SetActive (!flag);
-            _bgImg1.gameObject.SetActive (flag);
+            _bgImg0.gameObject.SetActive (!notCorrect);
+            _bgImg1.gameObject.SetActive (notCorrect);
             _data = wordData;
         }
 
