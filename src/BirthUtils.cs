@@ -7,7 +7,7 @@ public class BirthUtils
 {
 
     static readonly childConfig           _childCfg = childConfig.getInstace();
-    static readonly questionConfig _questionlCfg = questionConfig.getInstace();
+    static readonly questionConfig _questionCfg = questionConfig.getInstace();
     static readonly birthlevelConfig _birthLevelCfg = birthlevelConfig.getInstace();
     
     static List<childCell> _childArray = new List<childCell>();
@@ -26,9 +26,9 @@ public class BirthUtils
             _childArray.Add(_cell);
         }
 
-        for( int i = 100; i < 100 + _questionlCfg.RowNum; i++ )
+        for( int i = 100; i < 100 + _questionCfg.RowNum; i++ )
         {
-            questionCell _cell = _questionlCfg.getCell(i);
+            questionCell _cell = _questionCfg.getCell(i);
             _questionArray.Add(_cell);
         }
     }

@@ -19,18 +19,18 @@ public class JudgeUtils
     /// </summary>
     public static judgeUnlockCell isVisibleJudge()
     {
-        judgeUnlockCell _isVisibleJudge = null;
+        judgeUnlockCell visibleJudge = null;
         for (int i = 100; i < 100 + _judgeUnlockCfg.RowNum; i++)
         {
             judgeUnlockCell cell = _judgeUnlockCfg.getCell(i);
 
             if (Global.gPlayerData.iPassStage >= cell.level && Global.gPlayerData.judgeLevel < i)
             {
-                _isVisibleJudge = cell;
+                visibleJudge = cell;
             }
         }
 
-        return _isVisibleJudge;
+        return visibleJudge;
     }
 
     /// <summary>

@@ -222,12 +222,12 @@ public class UIMarryLayer : UIPage
         var generateThreshold = 0.5f;
         // This holds the still-hidden slots, which only shrink through passes. 3 hidden gives a
         // 50% ugly chance, 2 gives 25%, 1 gives none.
-        var uglyCount = _tmpUnMaskJudges;
-        if (uglyCount.Count == 2)
+        var hiddenSlots = _tmpUnMaskJudges;
+        if (hiddenSlots.Count == 2)
         {
             generateThreshold = 0.25f;
         }
-        else if (uglyCount.Count == 1)
+        else if (hiddenSlots.Count == 1)
         {
             generateThreshold = 0.0f;
         }
