@@ -53,13 +53,13 @@ public class UIFail : UIPage
     {
         //观看广告复活
         ThirdPartEventTool.UnitWatchAd("Revive");
-        ThirdPartMgr.ShowRewardedAd(clickBack);
+        ThirdPartMgr.ShowRewardedAd(PlayComplete);
     }
-    void clickBack(bool isVideo)
+    void PlayComplete(bool isSuc)
     {
         // Only a completed ad closes the popup; a failed or skipped ad leaves the player on it to
         // choose again.
-        if (isVideo)
+        if (isSuc)
         {
             ThirdPartEventTool.UnitWatchAdEnd("Revive");
             PageMgr.ClosePage<UIFail>();

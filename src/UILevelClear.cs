@@ -160,7 +160,7 @@ public class UILevelClear : UIPage
         SoundMgr.Inst.PlaySound("ui_get_reward");
     }
 
-    void OnAcceptReward(string obj)
+    void OnAcceptReward(string btnName)
     {
         doGetReward();
         if (Global.gPlayerData.getIsGuide() && PageMgr.isPageVisible<UIGuide>())
@@ -174,7 +174,7 @@ public class UILevelClear : UIPage
         PageMgr.ShowPage<UIMainMenu>();
     }
 
-    void OnDiamondClick(string obj)
+    void OnDiamondClick(string btnName)
     {
         int diamondCount = Config.globalConfig.getInstace().GetOffLineConsumeDiamond;
         if (Global.gPlayerData.iOwnDiamond >= diamondCount)
@@ -197,7 +197,7 @@ public class UILevelClear : UIPage
         }
     }
 
-    void OnVideoClick(string obj)
+    void OnVideoClick(string btnName)
     {
         ThirdPartEventTool.UnitWatchAd("doublebonus_video");
         ThirdPartMgr.ShowRewardedAd(PlayComplete);
