@@ -66,8 +66,8 @@ public class EditorAnswerArea : MonoBehaviour
     {
         //生成全部的词
         List<Game.WordData> baseWordList = null;
-        var _wordCellDto = GameEvents.uiEvent.copyCurStageData.Invoke();
-        baseWordList = _wordCellDto.wordArr.GetRange(0, _wordCellDto.wordArr.Count);
+        var stageData = GameEvents.uiEvent.copyCurStageData.Invoke();
+        baseWordList = stageData.wordArr.GetRange(0, stageData.wordArr.Count);
         baseWordList = RandomSort(baseWordList);
         List<string> userWords = new List<string>();
         for (int i = 0; i < baseWordList.Count; i++)

@@ -73,8 +73,8 @@ public static class LayoutTplUtil
     }
 
     /// 指定关卡(level)模板的成语布局
-    public static List<LayoutIdiomItem> getTplStageIdiomLayout(int n)
+    public static List<LayoutIdiomItem> getTplStageIdiomLayout(int level)
     {
-        return convertTplToStageIdiomLayout(_tplList.Find(item => item.level == n.ToString()));
+        return convertTplToStageIdiomLayout(_tplList.Find(item => item.level == level.ToString()));
     }
 }
