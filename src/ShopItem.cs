@@ -98,15 +98,15 @@ public class ShopItem : ItemCell
 		_gunId = index + 1;
 		// Unlock state: 0 means buy with coins, 1 means buy with diamonds, 2 means unlocked but
 		// not for sale, anything else means still hidden.
-		int num = PowerUpMgr.isShopUnLock(_gunId);
+		int unlockState = PowerUpMgr.isShopUnLock(_gunId);
 		Config.gunCell cell = Config.gunConfig.getInstace().getCell(_gunId);
 		_Nametext.text = cell.name;
 		_Leveltext.text = "Lv." + _gunId;
-		_btnState = num;
+		_btnState = unlockState;
 		string firstIdWithValue = CSUtils.getFirstIdWithValue(Config.gunConfig.getInstace().AllData, cell);
-		string text = $"UIAtlas/man/{int.Parse(firstIdWithValue):D2}";
-		_gunsIcon.sprite = Game.ResourceMgr.LoadSprite(text);
-		if (num == 0)
+		string iconPath = $"UIAtlas/man/{int.Parse(firstIdWithValue):D2}";
+		_gunsIcon.sprite = Game.ResourceMgr.LoadSprite(iconPath);
+		if (unlockState == 0)
 		{
 			_gunsIcon.color = Color.white;
 			Global.SetText(_gunsNameText, cell.name);
@@ -119,7 +119,7 @@ public class ShopItem : ItemCell
 			_priceText.gameObject.SetActive(value: true);
 			_unlockShopBtn.SetActive(value: false);
 		}
-		else if (num == 1)
+		else if (unlockState == 1)
 		{
 			_gunsIcon.color = Color.white;
 			Global.SetText(_gunsNameText, cell.name);
@@ -129,7 +129,7 @@ public class ShopItem : ItemCell
 			_priceText.gameObject.SetActive(value: true);
 			_unlockShopBtn.SetActive(value: false);
 		}
-		else if (num == 2)
+		else if (unlockState == 2)
 		{
 			_gunsIcon.color = Color.white;
 			Global.SetText(_gunsNameText, cell.name);
@@ -147,7 +147,7 @@ public class ShopItem : ItemCell
 		}
 		// Only coin-priced rows listen for balance changes. Because updateItem runs again on each
 		// refresh, the same row can subscribe more than once unless the event ignores repeats.
-		if (num == 0)
+		if (unlockState == 0)
 		{
 			GameEvents.uiEvent.RefreshOwnMoneyText += refreshBuyClick;
 		}
@@ -159,10 +159,10 @@ public class ShopItem : ItemCell
 		// bonus level, and only while no free time is accrued; -1 means there is no offer.
 		if (Global.gPlayerData.fFreeGetGunTime == 0f)
 		{
-			Config.gunCell cell2 = Config.gunConfig.getInstace().getCell(Global.gPlayerData.iMaxLockedGunId);
-			if (cell2.bonusfish_level != -1)
+			Config.gunCell maxLockedCell = Config.gunConfig.getInstace().getCell(Global.gPlayerData.iMaxLockedGunId);
+			if (maxLockedCell.bonusfish_level != -1)
 			{
-				if (_gunId == cell2.bonusfish_level)
+				if (_gunId == maxLockedCell.bonusfish_level)
 				{
 					_shopbtn.gameObject.SetActive(value: false);
 					_VideoBtn.gameObject.SetActive(value: true);
@@ -196,9 +196,8 @@ public class ShopItem : ItemCell
 		{
 			// The discounted price is recomputed here rather than using curNeedBuyMoneyData, so
 			// any buff change since the last refresh is applied.
-			MoneyData shopPirce = PowerUpMgr.getShopPirce(_gunId);
-			MoneyData moneyData = shopPirce * (1f - Global.gPlayerData.GetTotalBuffValue(1));
-			if (Global.gPlayerData.nOwnMoney >= moneyData)
+			MoneyData needMoney = PowerUpMgr.getShopPirce(_gunId) * (1f - Global.gPlayerData.GetTotalBuffValue(1));
+			if (Global.gPlayerData.nOwnMoney >= needMoney)
 			{
 				// Money is deducted only after the gun is actually placed; a null item means the
 				// merge area is full, and nothing is charged.
@@ -206,17 +205,17 @@ public class ShopItem : ItemCell
 				{
 					if (item != null)
 					{
-						MoneyData nOwnMoney = Global.gPlayerData.nOwnMoney;
+						MoneyData lastMoney = Global.gPlayerData.nOwnMoney;
 						// A negative delta, built from the price string, is used for the balance
 						// animation.
-						MoneyData cw = (MoneyData)("-" + moneyData.Value);
-						Global.gPlayerData.nOwnMoney -= moneyData;
+						MoneyData changeMoney = (MoneyData)("-" + needMoney.Value);
+						Global.gPlayerData.nOwnMoney -= needMoney;
 						// buyGunsNum is indexed from zero, so the gun id is shifted by one.
 						Global.gPlayerData.buyGunsNum[_gunId - 1]++;
 						curNeedBuyMoneyData = PowerUpMgr.getShopPirce(_gunId) * (1f - Global.gPlayerData.GetTotalBuffValue(1));
 						_priceText.text = curNeedBuyMoneyData.getShowLabel();
 						GameEvents.uiEvent.RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
-						GameEvents.uiEvent.RefreshOwnMoneyText(nOwnMoney, cw, true);
+						GameEvents.uiEvent.RefreshOwnMoneyText(lastMoney, changeMoney, true);
 						PowerUpMgr.CheckNeedShowBuyGunFreeLevelUp(item);
 						SoundMgr.Inst.PlaySound("button");
 						SoundMgr.Inst.PlaySound("buygun");
@@ -275,7 +274,7 @@ public class ShopItem : ItemCell
 	/// <summary>
 	/// The arguments are ignored; only the current balance against the cached price matters.
 	/// </summary>
-	private void refreshBuyClick(MoneyData cw, MoneyData b, bool bb)
+	private void refreshBuyClick(MoneyData oldMoneyData, MoneyData changeMoneyData, bool isPlayAnim)
 	{
 		if (Global.gPlayerData.nOwnMoney >= curNeedBuyMoneyData)
 		{
