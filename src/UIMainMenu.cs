@@ -270,7 +270,7 @@ public class UIMainMenu : UIPage
         {
         };
 
-        GameEvents.uiEvent.RefreshOwnMoneyText += (oldMoneyData, changeMoneyData, b) =>
+        GameEvents.uiEvent.RefreshOwnMoneyText += (oldMoneyData, changeMoneyData, isPlayAnim) =>
          {
          };
 
@@ -370,7 +370,7 @@ public class UIMainMenu : UIPage
         int pastSeconds = (int)((nowSec - oldSec) / (float)TimeSpan.TicksPerSecond);
         // The free-gun cooldown is reduced by the time spent offline before the two-minute check,
         // so even short absences count against it.
-        UpdateFreeGetCarTime(pastSeconds);
+        UpdateFreeGetGunTime(pastSeconds);
 
 
         // Same interval as pastSeconds but in minutes as a float; 150 s gives 2.5, which passes
@@ -431,7 +431,7 @@ public class UIMainMenu : UIPage
         }
     }
 
-    public void UpdateFreeGetCarTime(int seconds)
+    public void UpdateFreeGetGunTime(int seconds)
     {
         if (Global.gPlayerData.fFreeGetGunTime > 0)
         {
@@ -454,8 +454,8 @@ public class UIMainMenu : UIPage
         if (curCell != null)
         {
             // The resource id is zero-padded to two digits, so 7 becomes "UIAtlas/buildings/07".
-            var _icon = string.Format("{0:S}{1:D2}", "UIAtlas/buildings/", curCell.resource);
-            _houseImg.sprite = Game.ResourceMgr.LoadSprite(_icon);
+            var iconPath = string.Format("{0:S}{1:D2}", "UIAtlas/buildings/", curCell.resource);
+            _houseImg.sprite = Game.ResourceMgr.LoadSprite(iconPath);
             _houseImg.SetNativeSize();
         }
     }
@@ -552,8 +552,8 @@ public class UIMainMenu : UIPage
         // int.Parse throws.
         var headId = CSUtils.getFirstIdWithValue<string, Config.gunCell>(Config.gunConfig.getInstace().AllData, curCell);
 
-        var _icon = string.Format("{0:S}{1:D2}", "UIAtlas/man/", int.Parse( headId));
-        _oneKeyBuyIcon.sprite = Game.ResourceMgr.LoadSprite(_icon);
+        var iconPath = string.Format("{0:S}{1:D2}", "UIAtlas/man/", int.Parse( headId));
+        _oneKeyBuyIcon.sprite = Game.ResourceMgr.LoadSprite(iconPath);
         // Price after the buff of type 1, taken as a discount fraction: a 0.1 buff gives 90% of
         // the shop price.
         _curNeedBuyMoneyData = PowerUpMgr.getShopPirce(gunid) * (1- Global.gPlayerData.GetTotalBuffValue(1));
@@ -715,7 +715,7 @@ public class UIMainMenu : UIPage
 
     }
 
-    void ChangeGuns(int obj)
+    void ChangeGuns(int gunId)
     {
         int maxGunId = Global.gPlayerData.iMaxLockedGunId;
         Global.gPlayerData.iCurUsedGunId = Global.gPlayerData.iMaxLockedGunId;
@@ -829,23 +829,23 @@ public class UIMainMenu : UIPage
         // Converts both world positions into anchored space by placing the finger at each target
         // and reading anchoredPosition back. The finger ends at the start point plus offset1.
         fingerImg.transform.position = item2.transform.position;
-        Vector2 vedtenA = fingerImg.rectTransform.anchoredPosition;
-        vedtenA = vedtenA + offset2;
-        fingerImg.rectTransform.anchoredPosition = vedtenA;
+        Vector2 targetPos = fingerImg.rectTransform.anchoredPosition;
+        targetPos = targetPos + offset2;
+        fingerImg.rectTransform.anchoredPosition = targetPos;
 
         fingerImg.transform.position = item1.transform.position;
-        Vector2 vedtenB = fingerImg.rectTransform.anchoredPosition;
-        vedtenB = vedtenB + offset1;
-        fingerImg.rectTransform.anchoredPosition = vedtenB;
+        Vector2 fingerPos = fingerImg.rectTransform.anchoredPosition;
+        fingerPos = fingerPos + offset1;
+        fingerImg.rectTransform.anchoredPosition = fingerPos;
 
         // Tweens a local copy and writes it back in OnUpdate, so killing the tween leaves the
         // finger wherever it was.
-        _curMoveTween = DOTween.To(() => vedtenB, (x) => vedtenB = x, vedtenA, 1);
+        _curMoveTween = DOTween.To(() => fingerPos, (x) => fingerPos = x, targetPos, 1);
         fingerImg.color = Color.white;
         _curMoveTween.SetEase(Ease.OutSine);
         _curMoveTween.OnUpdate(() =>
         {
-            fingerImg.rectTransform.anchoredPosition = vedtenB;
+            fingerImg.rectTransform.anchoredPosition = fingerPos;
         });
         _curMoveTween.OnComplete(()=> {
             cb?.Invoke();
@@ -937,18 +937,18 @@ public class UIMainMenu : UIPage
     {
         fingerImg.rectTransform.localEulerAngles = Vector3.zero;
         fingerImg.transform.position = item2.transform.position;
-        Vector2 vedtenA = fingerImg.rectTransform.anchoredPosition;
+        Vector2 targetPos = fingerImg.rectTransform.anchoredPosition;
 
         fingerImg.transform.position = item1.transform.position;
-        Vector2 vedtenB = fingerImg.rectTransform.anchoredPosition;
+        Vector2 fingerPos = fingerImg.rectTransform.anchoredPosition;
 
         // This loop is not stored, so KillMergeGuideTweens cannot stop it.
-        Tween _mergeFingerMoveTween = DOTween.To(() => vedtenB, (x) => vedtenB = x, vedtenA, 1);//正在合成
+        Tween _mergeFingerMoveTween = DOTween.To(() => fingerPos, (x) => fingerPos = x, targetPos, 1);//正在合成
         _mergeFingerMoveTween.SetEase(Ease.InSine);
         _mergeFingerMoveTween.SetLoops(-1, LoopType.Restart);
         _mergeFingerMoveTween.OnUpdate(() =>
         {
-            fingerImg.rectTransform.anchoredPosition = vedtenB;
+            fingerImg.rectTransform.anchoredPosition = fingerPos;
         });
     }
 
@@ -1160,9 +1160,9 @@ public class UIMainMenu : UIPage
                         item.GunIconGameObject.transform.localScale = item.originLocalScale;
                     };
 
-                    var moneyNum = Global.gPlayerData.nOwnMoney;
+                    var lastMoney = Global.gPlayerData.nOwnMoney;
                     // Builds a negative amount from its text form for the money-change display.
-                    var moneyNum1 = (MoneyData)( "-" + needMoney.Value);
+                    var changeMoney = (MoneyData)( "-" + needMoney.Value);
                     // Money is taken only after the unit was created, so a full board costs
                     // nothing.
                     Global.gPlayerData.nOwnMoney -= needMoney;
@@ -1171,7 +1171,7 @@ public class UIMainMenu : UIPage
                     // one.
                     Global.gPlayerData.buyGunsNum[_curGunId - 1] += 1;//买的一定为这个，不会为合成的
                     RefreshBuyGunBtn(PowerUpMgr.getMostCostEffectiveFish());
-                    GameEvents.uiEvent.RefreshOwnMoneyText(moneyNum, moneyNum1, true);
+                    GameEvents.uiEvent.RefreshOwnMoneyText(lastMoney, changeMoney, true);
 
                     SoundMgr.Inst.PlaySound("buygun");
 
@@ -1188,16 +1188,16 @@ public class UIMainMenu : UIPage
                         ThirdPartEventTool.TD_NormalEvent(ThirdPartEventType.guide_step5);
                     }
 
-                    float number = 0f;
+                    float scale = 0f;
                     // Pops the new icon from 0 to 0.9 scale over 0.2 s. The second tween's
                     // OnUpdate resets it to its original scale.
-                    Tween tween1 = DOTween.To(() => number, (x) => number = x, 0.9f, 0.2f);
+                    Tween tween1 = DOTween.To(() => scale, (x) => scale = x, 0.9f, 0.2f);
                     tween1.SetEase(Ease.OutSine);
                     tween1.OnUpdate(()=> {
-                        item.GunIconGameObject.transform.localScale = new Vector3(number, number, number);
+                        item.GunIconGameObject.transform.localScale = new Vector3(scale, scale, scale);
                         });
                     tween1.OnComplete(()=> {
-                        Tween tween = DOTween.To(() => number, (x) => number = x, 0.9f, 0.2f);
+                        Tween tween = DOTween.To(() => scale, (x) => scale = x, 0.9f, 0.2f);
                         tween.SetEase(Ease.InSine);
                         tween.OnUpdate(tweenCallback);
                     });
