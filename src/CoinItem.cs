@@ -52,12 +52,12 @@ public class CoinItem : ItemCell
         SoundMgr.Inst.PlaySound("button");
         // The price is resolved through the unit table and parsed as an int; a converted value
         // that is not a plain integer string makes int.Parse throw.
-        int _cost = int.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
+        int cost = int.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
         // The button is disabled in updateItem when coins are short, but coins can change after
         // that, so the balance is checked again here.
-        if (Global.gPlayerData.iOwnCoin >= _cost)
+        if (Global.gPlayerData.iOwnCoin >= cost)
         {
-            Global.gPlayerData.iOwnCoin -= _cost;
+            Global.gPlayerData.iOwnCoin -= cost;
             data.tokenCoinState = TokenCoinState.Activated;
             GameEvents.uiEvent.RefreshOwnCoinText(Global.gPlayerData.iOwnCoin.ToString());
             TokenCoinMgr.getInstance().UpdateTokenCoinData(data);
@@ -130,8 +130,8 @@ public class CoinItem : ItemCell
                 m_BuyObj.SetActive(true);
                 m_ActivatedObj.SetActive(false);
                 m_LockObj.SetActive(false);
-                int _cost = int.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
-                if (Global.gPlayerData.iOwnCoin < _cost)
+                int cost = int.Parse(PowerUpMgr.getMoneydata(data.cell.equip_price, data.cell.equip_price_unit).Value);
+                if (Global.gPlayerData.iOwnCoin < cost)
                 {
                     // The method returns here, but the three objects have already been set, so
                     // skipping the rest leaves nothing undone.

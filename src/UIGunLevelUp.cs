@@ -124,10 +124,10 @@ public class UIGunLevelUp : UIPage
     /// </summary>
     void RefreshUI()
     {
-        List<object> NewData = m_data as List<object>;
+        List<object> data = m_data as List<object>;
 
-        this.upLv = (int)NewData[0];
-        this.item = (GunItem)NewData[1];
+        this.upLv = (int)data[0];
+        this.item = (GunItem)data[1];
         Config.gunCell gunCell = Config.gunConfig.getInstace().getCell(item.GunId);
         // The sprite number comes from the config key of the unit's row, parsed as an int, not
         // from GunId directly; the key must therefore be numeric.
@@ -135,11 +135,11 @@ public class UIGunLevelUp : UIPage
 
         // D2 pads to two digits, so key 7 loads "UIAtlas/man/07", and with upLv 2 the preview
         // loads "UIAtlas/man/09".
-        string id = String.Format("{0:S}{1:D2}", "UIAtlas/man/", int.Parse(resultKey));
-        string id1 = String.Format("{0:S}{1:D2}", "UIAtlas/man/", int.Parse(resultKey) + upLv);
+        string curIconPath = String.Format("{0:S}{1:D2}", "UIAtlas/man/", int.Parse(resultKey));
+        string upIconPath = String.Format("{0:S}{1:D2}", "UIAtlas/man/", int.Parse(resultKey) + upLv);
 
-        _curImage.sprite = Game.ResourceMgr.LoadSprite(id);
-        _UpLevelImage.sprite = Game.ResourceMgr.LoadSprite(id1);
+        _curImage.sprite = Game.ResourceMgr.LoadSprite(curIconPath);
+        _UpLevelImage.sprite = Game.ResourceMgr.LoadSprite(upIconPath);
         _curImage.SetNativeSize();
         _UpLevelImage.SetNativeSize();
         Global.SetText(_gunText, Config.gunConfig.getInstace().getCell(item.GunId).name, null, true);

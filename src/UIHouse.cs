@@ -25,8 +25,8 @@ public class UIHouse : UIPage
 
         // The row count is read once in Awake, so config rows added later are not listed until the
         // page is rebuilt.
-        int lConut = houseConfig.getInstace().RowNum;
-        _housesList.InitListData<HouseItem>(lConut);
+        int rowCount = houseConfig.getInstace().RowNum;
+        _housesList.InitListData<HouseItem>(rowCount);
 
     }
 

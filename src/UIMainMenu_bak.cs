@@ -259,8 +259,8 @@ public class UIMainMenu_bak : UIPage
             WifePreview item = ResourceMgr.CreateWifePreview();
             item.Init(config_cell);
 
-            Vector2 tmp = item.transform.GetComponent<RectTransform>().rect.size;
-            contentWidth += tmp.x;
+            Vector2 itemSize = item.transform.GetComponent<RectTransform>().rect.size;
+            contentWidth += itemSize.x;
             tmpList.Add(item);
         }
 
@@ -330,8 +330,8 @@ public class UIMainMenu_bak : UIPage
             ChildPreview item = ResourceMgr.CreateChildPreview();
             item.Init(config_cell);
 
-            Vector2 tmp = item.transform.GetComponent<RectTransform>().rect.size;
-            contentWidth += tmp.x;
+            Vector2 itemSize = item.transform.GetComponent<RectTransform>().rect.size;
+            contentWidth += itemSize.x;
             tmpList.Add(item);
         }
 
@@ -379,10 +379,10 @@ public class UIMainMenu_bak : UIPage
         // isFull is read before physicalUpdate runs, so the tick that refills energy still shows
         // the countdown; the full state appears on the next tick.
         bool isFull = Global.gPlayerData.physical >= GameDefine.MaxEnergyValue;
-        int num = Global.gPlayerData.physicalUpdate();
+        int restTime = Global.gPlayerData.physicalUpdate();
         _imgTxtFullEnergy.gameObject.SetActive(isFull);
         _txtEnergyCd.gameObject.SetActive(!isFull);
-        _txtEnergyCd.text = CSUtils.ChageSecondsToMinutes(num);
+        _txtEnergyCd.text = CSUtils.ChageSecondsToMinutes(restTime);
         _txtEnergy.text = "" + Global.gPlayerData.physical;
         if (isFull)
         {
@@ -405,9 +405,9 @@ public class UIMainMenu_bak : UIPage
 
     private void RefreshExpandDot()
     {
-        int b = this.getIsShowRedDot();
-        this.mExpandDotObj.SetActive(b > 0);
-        this._expandText.text = b.ToString();
+        int redDotCount = this.getIsShowRedDot();
+        this.mExpandDotObj.SetActive(redDotCount > 0);
+        this._expandText.text = redDotCount.ToString();
     }
 
 

@@ -134,12 +134,12 @@ public class UIMoneyGroup:MonoBehaviour
         // animation.
         if(!changeMoneyData.isnegative&&isPlayAnim)
         {
-            var obj = GameObject.Find("UIMainMenu_new(Clone)/UIMoneyGroup(Clone)/moneybg/img_gold_icon");
-            if (obj != null)
+            var goldIcon = GameObject.Find("UIMainMenu_new(Clone)/UIMoneyGroup(Clone)/moneybg/img_gold_icon");
+            if (goldIcon != null)
             {
                 // The shared list is refilled each time: icon position first, then money type.
                 moneyEffectData.Clear();
-                moneyEffectData.Add((Vector2)obj.transform.position);
+                moneyEffectData.Add((Vector2)goldIcon.transform.position);
                 moneyEffectData.Add(MoneyType.Money);
                 PageMgr.ShowPage<UIMoneyEffect>(moneyEffectData);
             }
@@ -147,9 +147,9 @@ public class UIMoneyGroup:MonoBehaviour
     }
 
     //Updates earnings rate text only
-    private void UpdateEarninsRate(string str)
+    private void UpdateEarninsRate(string earnings)
 	{
-		_EarningsText.text = str + "/s";
+		_EarningsText.text = earnings + "/s";
     }
 
 	private void UpdateCoinText(string coinCount)
@@ -163,11 +163,11 @@ public class UIMoneyGroup:MonoBehaviour
         // as Int64 or this throws.
         if(Convert.ToInt64(_GemText.text) < Convert.ToInt64(gemCount))
         {
-            var obj = GameObject.Find("UIMainMenu_new(Clone)/UIMoneyGroup(Clone)/gembg/Image");
-            if (obj != null)
+            var gemIcon = GameObject.Find("UIMainMenu_new(Clone)/UIMoneyGroup(Clone)/gembg/Image");
+            if (gemIcon != null)
             {
                 moneyEffectData.Clear();
-                moneyEffectData.Add((Vector2)obj.transform.position);
+                moneyEffectData.Add((Vector2)gemIcon.transform.position);
                 moneyEffectData.Add(MoneyType.Diamond);
                 PageMgr.ShowPage<UIMoneyEffect>(moneyEffectData);
             }

@@ -56,10 +56,10 @@ public class UIOffline : UIPage
 		if (Global.gPlayerData.iOwnDiamond >= offLineConsumeDiamond)
 		{
 			Global.gPlayerData.ConsumeDiamond(offLineConsumeDiamond);
-			MoneyData nOwnMoney = Global.gPlayerData.nOwnMoney;
+			MoneyData lastMoney = Global.gPlayerData.nOwnMoney;
 			// The diamond bonus is 3x, and onBtnClose below adds the base 1x once more.
 			Global.gPlayerData.nOwnMoney += m_curMoneyData * 3f;
-			GameEvents.uiEvent.RefreshOwnMoneyText(nOwnMoney, m_curMoneyData * 3f, true);
+			GameEvents.uiEvent.RefreshOwnMoneyText(lastMoney, m_curMoneyData * 3f, true);
 			SoundMgr.Inst.PlaySound("ui_get_reward");
 			onBtnClose(null);
 		}
@@ -94,11 +94,11 @@ public class UIOffline : UIPage
 
 	private void UpdateReward()
 	{
-		MoneyData nOwnMoney = Global.gPlayerData.nOwnMoney;
+		MoneyData lastMoney = Global.gPlayerData.nOwnMoney;
 		// The ad bonus is 2x, and onBtnClose adds the base 1x on top.
 		Global.gPlayerData.nOwnMoney += m_curMoneyData * 2f;
 		SoundMgr.Inst.PlaySound("ui_get_reward");
-		GameEvents.uiEvent.RefreshOwnMoneyText(nOwnMoney, m_curMoneyData * 2f, true);
+		GameEvents.uiEvent.RefreshOwnMoneyText(lastMoney, m_curMoneyData * 2f, true);
 		onBtnClose(null);
 	}
 
@@ -106,9 +106,9 @@ public class UIOffline : UIPage
 	{
 		// Pays the base amount each time this runs, including when it is called from the diamond
 		// and ad paths.
-		MoneyData nOwnMoney = Global.gPlayerData.nOwnMoney;
+		MoneyData lastMoney = Global.gPlayerData.nOwnMoney;
 		Global.gPlayerData.nOwnMoney += m_curMoneyData;
-		GameEvents.uiEvent.RefreshOwnMoneyText(nOwnMoney, m_curMoneyData, true);
+		GameEvents.uiEvent.RefreshOwnMoneyText(lastMoney, m_curMoneyData, true);
 		SoundMgr.Inst.PlaySound("ui_get_reward");
 		PageMgr.ClosePage<UIOffline>();
 	}

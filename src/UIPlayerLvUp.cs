@@ -71,16 +71,16 @@ public class UIPlayerLvUp : UIPage
 			return;
 		}
 		_LvText.text = Global.gPlayerData.iPlayerLv.ToString();
-		Config.UserLevelDataCell cell = Config.UserLevelDataConfig.getInstace().getCell(Global.gPlayerData.iPlayerLv - 1);
-		Config.UserLevelDataCell cell2 = Config.UserLevelDataConfig.getInstace().getCell(Global.gPlayerData.iPlayerLv);
+		Config.UserLevelDataCell prevCell = Config.UserLevelDataConfig.getInstace().getCell(Global.gPlayerData.iPlayerLv - 1);
+		Config.UserLevelDataCell curCell = Config.UserLevelDataConfig.getInstace().getCell(Global.gPlayerData.iPlayerLv);
 		// Example: max_plane 8 at the previous level and 10 now gives "+2".
-		int num = cell2.max_plane - cell.max_plane;
-		MoneyData moneydata = PowerUpMgr.getMoneydata(cell2.level_up_reward, cell2.level_up_reward_units);
-		int reward_diamond = cell2.reward_diamond;
-		if (num != 0)
+		int planeGain = curCell.max_plane - prevCell.max_plane;
+		MoneyData moneydata = PowerUpMgr.getMoneydata(curCell.level_up_reward, curCell.level_up_reward_units);
+		int reward_diamond = curCell.reward_diamond;
+		if (planeGain != 0)
 		{
 			rewardImgs[0].SetActive(isShow: true);
-			rewardImgs[0].UpdateInfo("mergegun_gunbase", "+" + num, "Level_Up_Gun_Region");
+			rewardImgs[0].UpdateInfo("mergegun_gunbase", "+" + planeGain, "Level_Up_Gun_Region");
 		}
 		else
 		{
@@ -117,13 +117,13 @@ public class UIPlayerLvUp : UIPage
 		// shifts the fixed indices used in InitUI.
 		for (int i = 1; i <= _RewardGroup.childCount; i++)
 		{
-			Transform transform = RegistCompent<Transform>("Image/RewardGroup/RewardImg" + i);
-			if (transform != null)
+			Transform rewardTr = RegistCompent<Transform>("Image/RewardGroup/RewardImg" + i);
+			if (rewardTr != null)
 			{
 				Image img = RegistCompent<Image>("Image/RewardGroup/RewardImg" + i + "/Image");
 				Text numTxt = RegistCompent<Text>("Image/RewardGroup/RewardImg" + i + "/Num");
 				Text descTxt = RegistCompent<Text>("Image/RewardGroup/RewardImg" + i + "/Desc");
-				RewardImg item = new RewardImg(transform.gameObject, img, numTxt, descTxt);
+				RewardImg item = new RewardImg(rewardTr.gameObject, img, numTxt, descTxt);
 				rewardImgs.Add(item);
 			}
 		}

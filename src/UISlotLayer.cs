@@ -97,8 +97,8 @@ public class UISlotLayer : UIPage
         // Slot config rows are keyed by the strings "100" and up, one key per row.
         for (int i = 100; i < (100 + config.RowNum); i++)
         {
-            string index = string.Format("{0:D}", i);
-            Config.slotCell cell = config.getCell(index);
+            string key = string.Format("{0:D}", i);
+            Config.slotCell cell = config.getCell(key);
             if (cell != null && cell.type != (int)SlotRewardType.Empty)
             {
                 var rewardItem = ResourceMgr.CreateSlotBonusTipsItem();
@@ -224,20 +224,20 @@ public class UISlotLayer : UIPage
         {
             // Only the last reel's tween fires the callback, because all the reels take the same
             // time.
-            var callback_first = (index == _slotItemBgs.Length - 1) ? callback : null;
-            doSlotScroll(_slotItemBgs[index], callback_first);
+            var reelCallback = (index == _slotItemBgs.Length - 1) ? callback : null;
+            doSlotScroll(_slotItemBgs[index], reelCallback);
         }
     }
 
     /// <summary>
     /// 执行滚动动作
     /// </summary>
-    private void doSlotScroll(Transform transform, Action callback)
+    private void doSlotScroll(Transform reel, Action callback)
     {
         // Each icon is taken as 157 units tall, so sliding the column up by count-1 icons brings
         // the last, result icon into view.
         int up = 157 * (GameDefine.SlotActItemNum - 1);
-        if (transform != null)
+        if (reel != null)
         {
             var start = _originPos;
             var start_y = _originPos.y + up;
@@ -247,7 +247,7 @@ public class UISlotLayer : UIPage
             _tweener.SetEase(Ease.InOutSine);
             _tweener.OnUpdate(() =>
             {
-                transform.localPosition = start;
+                reel.localPosition = start;
             });
             _tweener.OnComplete(() =>
             {
