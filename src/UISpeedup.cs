@@ -16,7 +16,7 @@ public class UISpeedup : UIPage
     private Text m_ConsumeDiamondText;
     //加速次数12
     public const int bucketCount = 12;
-    private float m_CurSpeedTime;
+    private float m_MaxSpeedTime;
     private string speedTimeKey = "speedTimeKey";
     public UISpeedup() : base(UIType.Fixed, UIMode.DoTween, UICollider.None)
     {
@@ -29,7 +29,7 @@ public class UISpeedup : UIPage
         // One purchase adds SpeedAddTime scaled by the PowerUp07 buff. The cap is twelve of those
         // steps. For example, 60 s with a 0.5 buff gives 90 s per step and a 1080 s cap.
         float addtime = Config.globalConfig.getInstace().SpeedAddTime * (1 + PowerUpMgr.GetPowerUpBuff(PowerUpMgr.PowerUpEnum.PowerUp07));
-        m_CurSpeedTime = addtime * bucketCount;
+        m_MaxSpeedTime = addtime * bucketCount;
         base.Awake(go);
         registerCompents();
         InitUI();
@@ -97,7 +97,7 @@ public class UISpeedup : UIPage
             // A purchase is refused unless a whole step fits under the cap, so diamonds are never
             // spent on time that would be clipped. With a 1080 s cap, 1000 s owned and 90 s steps,
             // the 80 s left is too little and the purchase is refused.
-            if (m_CurSpeedTime - Global.gPlayerData.iOwnSpeedBuffTime < addtime)
+            if (m_MaxSpeedTime - Global.gPlayerData.iOwnSpeedBuffTime < addtime)
             {
                 UIRoot.CreatePromptText("UIPrefab/titleText", "已达最大加速时间上限！");
                 return;
@@ -127,11 +127,11 @@ public class UISpeedup : UIPage
         float addtime = Config.globalConfig.getInstace().SpeedAddTime * (1 + PowerUpMgr.GetPowerUpBuff(PowerUpMgr.PowerUpEnum.PowerUp07));
         // The cap is recomputed here because the PowerUp07 buff may have changed since Awake. The
         // ad path has no headroom check, so any excess is clamped instead.
-        m_CurSpeedTime = addtime * bucketCount;
+        m_MaxSpeedTime = addtime * bucketCount;
         Global.gPlayerData.iOwnSpeedBuffTime += addtime;
-        if (Global.gPlayerData.iOwnSpeedBuffTime > m_CurSpeedTime)
+        if (Global.gPlayerData.iOwnSpeedBuffTime > m_MaxSpeedTime)
         {
-            Global.gPlayerData.iOwnSpeedBuffTime = m_CurSpeedTime;
+            Global.gPlayerData.iOwnSpeedBuffTime = m_MaxSpeedTime;
         }
         GameEvents.uiEvent.RefreshSpeedTime();
 
@@ -146,8 +146,8 @@ public class UISpeedup : UIPage
 
         // Requires UIMainMenu to be registered in allPages under this key. Otherwise the cast
         // yields null and the next member access throws.
-        List<GunItem> carList = (PageMgr.allPages["UIMainMenu"] as UIMainMenu).mergeGunMgr._curItemList;
-        GameEvents.uiEvent.RefreshEarningsText(PowerUpMgr.getEarnings(carList));
+        List<GunItem> gunList = (PageMgr.allPages["UIMainMenu"] as UIMainMenu).mergeGunMgr._curItemList;
+        GameEvents.uiEvent.RefreshEarningsText(PowerUpMgr.getEarnings(gunList));
         SoundMgr.Inst.PlaySound("ui_get_reward");
     }
 
