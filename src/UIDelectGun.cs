@@ -30,8 +30,7 @@ public void InitUI(GunItem _gunItem)
         this.cell = gunConfig.getInstace().getCell(gunItem.GunId);
         string key = CSUtils.getFirstIdWithValue<string, Config.gunCell>(Config.gunConfig.getInstace().AllData, cell);
         string path = String.Format("{0:S}{1:D2}", "UIAtlas/man/",int.Parse(key));
-        Sprite sp = Game.ResourceMgr.LoadSprite(path);
-        this.m_GunImage.sprite = sp;
+        this.m_GunImage.sprite = Game.ResourceMgr.LoadSprite(path);
         m_GunImage.SetNativeSize();
         Global.SetText(m_GunName, cell.name, null, true);
         // The level shown is the gun id itself.
