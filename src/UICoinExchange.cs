@@ -51,24 +51,24 @@ public class UICoinExchange : UIPage
         OnInputFieldChanged(_InputField.text);
     }
 
-    void OnBtnClose(string obj)
+    void OnBtnClose(string btnName)
     {
         PageMgr.ClosePage<UICoinExchange>();
     }
 
-    void OnMinBtnClick(string obj)
+    void OnMinBtnClick(string btnName)
     {
         _InputField.text = "1";
     }
 
-    void OnMaxBtnClick(string obj)
+    void OnMaxBtnClick(string btnName)
     {
         // Integer division gives the most coins the player can afford: 25000 money gives 2.
         MoneyData count = Global.gPlayerData.nOwnMoney / CostMoney;
         _InputField.text = count.Value;
     }
 
-    void OnSubtractBtnClick(string obj)
+    void OnSubtractBtnClick(string btnName)
     {
         // An empty or non-numeric field counts as 0.
         int count;
@@ -81,7 +81,7 @@ public class UICoinExchange : UIPage
         _InputField.text = count.ToString();
     }
 
-    void OnPlusBtnClick(string obj)
+    void OnPlusBtnClick(string btnName)
     {
         int count;
         int.TryParse(_InputField.text, out count);
@@ -91,7 +91,7 @@ public class UICoinExchange : UIPage
         _InputField.text = count.ToString();
     }
 
-    void OnExchangeBtnClick(string obj)
+    void OnExchangeBtnClick(string btnName)
     {
         int count;
         int.TryParse(_InputField.text, out count);
@@ -121,10 +121,10 @@ public class UICoinExchange : UIPage
         }
     }
 
-    void OnInputFieldChanged(string str)
+    void OnInputFieldChanged(string text)
     {
         int inputCount;
-        if (!int.TryParse(str, out inputCount))
+        if (!int.TryParse(text, out inputCount))
         {
             // Text that does not parse counts as 0, so the cost shows as 0.
             inputCount = 0;

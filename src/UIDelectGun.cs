@@ -48,17 +48,17 @@ public void InitUI(GunItem _gunItem)
         m_NoBtn = RegistBtnAndClick("Image/buttons/nobutton", onBtnClose);
     }
 
-    private void onYesBtn(string obj)
+    private void onYesBtn(string btnName)
     {
         // The page closes first, then the gun is destroyed and the discard event is raised with
         // the same item.
-        onBtnClose(obj);
+        onBtnClose(btnName);
 
         gunItem.DestroyGun();
         GameEvents.uiEvent.DestoryGun(gunItem);
     }
 
-    void onBtnClose(string obj)
+    void onBtnClose(string btnName)
     {
         PageMgr.ClosePage<UIDelectGun>();
     }

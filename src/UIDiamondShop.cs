@@ -27,7 +27,7 @@ public class UIDiamondShop : UIPage
         _UiList.InitListData<DiamondShopItem>(count);
     }
 
-    void OnCloseBtn(string obj)
+    void OnCloseBtn(string btnName)
     {
         // Closes the shop together with the mask page so no blocking overlay stays behind.
         PageMgr.ClosePage<UIDiamondShop>();

@@ -58,12 +58,12 @@ public class UIGunLevelUp : UIPage
         _DiamondText = RegistCompent<Text>("Image/buttons/diamondbutton/Text");
     }
 
-    private void onBtnClose(string obj)
+    private void onBtnClose(string btnName)
     {
         PageMgr.ClosePage<UIGunLevelUp>();
     }
 
-    private void onBtnVideo(string obj)
+    private void onBtnVideo(string btnName)
     {
         ThirdPartEventTool.UnitWatchAd("freeupgrade_video");
         // PlayComplete runs once the ad ends, and only a successful result applies the upgrade.
@@ -94,7 +94,7 @@ public class UIGunLevelUp : UIPage
         onBtnClose(null);
     }
 
-    private void onBtnDiamond(string obj)
+    private void onBtnDiamond(string btnName)
     {
         Debug.Log("onBtnDiamond");
         int diamondCount = Config.globalConfig.getInstace().FreeUpGradeGunDiamond;

@@ -95,7 +95,7 @@ public class UILevelUp : UIPage {
 
     //按钮事件
     //视频按钮点击：
-    private void onBtnVideo(string obj)
+    private void onBtnVideo(string btnName)
     {
         ThirdPartEventTool.UnitWatchAd("getlevel_video");
         ThirdPartMgr.ShowRewardedAd(PlayComplete);
@@ -140,7 +140,7 @@ public class UILevelUp : UIPage {
         GameEvents.uiEvent.RefreshDiamondText(Global.gPlayerData.iOwnDiamond.ToString());
     }
 
-    private void onBtnClose(string obj)
+    private void onBtnClose(string btnName)
     {
         PageMgr.ClosePage<UILevelUp>();
     }

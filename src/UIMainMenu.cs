@@ -1017,7 +1017,7 @@ public class UIMainMenu : UIPage
     {
     }
 
-    private void onStartGameClick(string obj)
+    private void onStartGameClick(string btnName)
     {
         //#游戏开始消耗一个行动力
         if(Global.gPlayerData.iPassStage == Global.gPlayerData.iUnlockStage)
@@ -1052,7 +1052,7 @@ public class UIMainMenu : UIPage
     }
 
 //侧边栏功能显亲按钮逻辑
-    private void onBtnSettings(string obj)
+    private void onBtnSettings(string btnName)
     {
         SidePageObject.SetActive(false);
 
@@ -1060,20 +1060,20 @@ public class UIMainMenu : UIPage
 
     }
 
-    private void onBtnLogin(string obj)
+    private void onBtnLogin(string btnName)
     {
         SidePageObject.SetActive(false);
 
         PageMgr.ShowPage<UISignIn>();
     }
 
-    private void onBtnLottery(string obj)
+    private void onBtnLottery(string btnName)
     {
         Debug.Log("onBtnLottery");
         PageMgr.ShowPage<UISlotLayer>();
     }
 
-    private void onBtnJudge(string obj)
+    private void onBtnJudge(string btnName)
     {
         Debug.Log("onBtnJudge");
         PageMgr.ShowPage<UIJudgeLayer>();
@@ -1092,14 +1092,14 @@ public class UIMainMenu : UIPage
         PageMgr.ShowPage<UISpeedup>();
     }
 
-    void OnUFOClick(string obj)
+    void OnUFOClick(string btnName)
     {
         Global.gPlayerData.UFOBonusTime += GameDefine.GetUFOBonusTime;
         UFOParObject.SetActive(false);
         PageMgr.ShowPage<UIUFOBonus>();
     }
 
-    void OpenSidePanel(string str)
+    void OpenSidePanel(string btnName)
     {
         if (OpenOrCloseSideTween != null)
         {
@@ -1119,7 +1119,7 @@ public class UIMainMenu : UIPage
         });
     }
 
-    void CloseSidePanel(string str)
+    void CloseSidePanel(string btnName)
     {
         if(OpenOrCloseSideTween != null)
         {

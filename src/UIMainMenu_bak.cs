@@ -439,7 +439,7 @@ public class UIMainMenu_bak : UIPage
     }
 
     //开始游戏按钮点击：
-    private void onStartGameClick(string obj)
+    private void onStartGameClick(string btnName)
     {
         Debug.Log("iPassStage: " + Global.gPlayerData.iPassStage + "  iUnlockStage: " + Global.gPlayerData.iUnlockStage);
 
@@ -469,31 +469,31 @@ public class UIMainMenu_bak : UIPage
     }
 
     //设置按钮点击：
-    private void onBtnSettings(string obj)
+    private void onBtnSettings(string btnName)
     {
         PageMgr.ShowPage<UISettings>();
     }
 
     //拓展按钮点击：
-    private void onBtnExpand(string obj)
+    private void onBtnExpand(string btnName)
     {
         Debug.Log("onBtnExpand");
     }
 
     //登录按钮点击：
-    private void onBtnLogin(string obj)
+    private void onBtnLogin(string btnName)
     {
         PageMgr.ShowPage<UISignIn>();
     }
 
     //成就按钮点击：
-    private void onBtnAchive(string obj)
+    private void onBtnAchive(string btnName)
     {
         Debug.Log("onBtnAchive");
     }
 
     //抽奖按钮点击：
-    private void onBtnLottery(string obj)
+    private void onBtnLottery(string btnName)
     {
         Debug.Log("onBtnLottery");
 
@@ -501,47 +501,47 @@ public class UIMainMenu_bak : UIPage
     }
 
     //审判按钮点击：
-    private void onBtnJudge(string obj)
+    private void onBtnJudge(string btnName)
     {
         Debug.Log("onBtnJudge");
         PageMgr.ShowPage<UIJudgeLayer>();
     }
 
     //结婚按钮点击：
-    private void onBtnMarry(string obj)
+    private void onBtnMarry(string btnName)
     {
         Debug.Log("onBtnMarry");
         PageMgr.ShowPage<UIMarryLayer>();
     }
 
     //购房按钮点击：
-    private void onBtnHouse(string obj)
+    private void onBtnHouse(string btnName)
     {
         Debug.Log("onBtnHouse");
     }
 
     //怀孕按钮点击：
-    private void onBtnBirth(string obj)
+    private void onBtnBirth(string btnName)
     {
         Debug.Log("onBtnBirth");
         PageMgr.ShowPage<UIBirthLayer>();
     }
 
     //升职按钮点击：
-    private void onBtnPromotion(string obj)
+    private void onBtnPromotion(string btnName)
     {
         Debug.Log("onBtnPromotion");
     }
 
     //房子图片点击：
-    private void onClickHouseImg(string obj)
+    private void onClickHouseImg(string btnName)
     {
         Debug.Log("onClickHouseImg");
         PageMgr.ShowPage<UIHouse>();
     }
 
     //人物图片点击：
-    private void onClickOfficerImg(string obj)
+    private void onClickOfficerImg(string btnName)
     {
         Debug.Log("onClickOfficerImg");
         PageMgr.ShowPage<UIOfficer>();

@@ -50,7 +50,7 @@ public class UIOffline : UIPage
 		m_ConsumeDiamondText.text = offLineConsumeDiamond.ToString();
 	}
 
-	private void onBtnDiamond(string obj)
+	private void onBtnDiamond(string btnName)
 	{
 		int offLineConsumeDiamond = Config.globalConfig.getInstace().GetOffLineConsumeDiamond;
 		if (Global.gPlayerData.iOwnDiamond >= offLineConsumeDiamond)
@@ -73,7 +73,7 @@ public class UIOffline : UIPage
 		}
 	}
 
-	private void onBtnVideo(string obj)
+	private void onBtnVideo(string btnName)
 	{
 		ThirdPartEventTool.UnitWatchAd("offline_video");
 		ThirdPartMgr.ShowRewardedAd(PlayComplete);
@@ -102,7 +102,7 @@ public class UIOffline : UIPage
 		onBtnClose(null);
 	}
 
-	private void onBtnClose(string obj)
+	private void onBtnClose(string btnName)
 	{
 		// Pays the base amount each time this runs, including when it is called from the diamond
 		// and ad paths.

@@ -131,7 +131,7 @@ public class UIPlayerLvUp : UIPage
 		base.RegistBtnAndClick("shaderbase", onBtnClose);
 	}
 
-	private void onBtnClose(string obj)
+	private void onBtnClose(string btnName)
 	{
 		PageMgr.ClosePage<UIPlayerLvUp>();
 	}

@@ -82,8 +82,8 @@ public class UISettings : UIPage {
     /// <summary>
     /// 改变声音按钮状态
     /// </summary>
-    /// <param name="obj"></param>
-    private void OnChangeSound(string obj) {
+    /// <param name="btnName"></param>
+    private void OnChangeSound(string btnName) {
         // The flag flips before the tween starts, so saved state changes at once; the sprite only
         // follows after the 0.2 s slide completes.
         Global.gPlayerData.isPlaySound = !Global.gPlayerData.isPlaySound;
@@ -131,8 +131,8 @@ public class UISettings : UIPage {
     /// <summary>
     /// 改变震动按钮状态
     /// </summary>
-    /// <param name="obj"></param>
-    private void OnChangeShake(string obj) {
+    /// <param name="btnName"></param>
+    private void OnChangeShake(string btnName) {
         // Same order as the sound switch: the flag flips first and the sprite changes only when
         // the slide ends.
         Global.gPlayerData.isShake = !Global.gPlayerData.isShake;

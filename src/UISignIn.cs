@@ -52,8 +52,8 @@ public class UISignIn : UIPage
     /// <summary>
     /// 签到事件
     /// </summary>
-    /// <param name="obj"></param>
-    private void OnSigninClick(string obj)
+    /// <param name="btnName"></param>
+    private void OnSigninClick(string btnName)
     {
         // The day counter advances before the reward is read, but curDayData was loaded in
         // CheckState, so the reward used is still the one for the day being claimed.
@@ -87,8 +87,8 @@ public class UISignIn : UIPage
     /// <summary>
     /// 观看视频获取双倍奖励
     /// </summary>
-    /// <param name="obj"></param>
-    private void OnVideoClick(string obj)
+    /// <param name="btnName"></param>
+    private void OnVideoClick(string btnName)
     {
         // The ad result arrives later through RewardResut, and only a success updates the counter
         // and grants the reward.
@@ -123,7 +123,7 @@ public class UISignIn : UIPage
         }
     }
 
-    private void OnCloseClick(string obj)
+    private void OnCloseClick(string btnName)
     {
         PageMgr.ClosePage<UISignIn>();
     }

@@ -66,7 +66,7 @@ public class UISpeedup : UIPage
         }
     }
 
-    private void onBtnVideo(string obj)
+    private void onBtnVideo(string btnName)
     {
         ThirdPartEventTool.UnitWatchAd("speedup_video");
         ThirdPartMgr.ShowRewardedAd(PlayComplete);
@@ -86,7 +86,7 @@ public class UISpeedup : UIPage
         }
     }
 
-    private void onBtnDiamond(string obj)
+    private void onBtnDiamond(string btnName)
     {
         Debug.Log("onBtnDiamond");
         int iDiamond = Config.globalConfig.getInstace().SpeedConsumeDiamond;
@@ -154,8 +154,8 @@ public class UISpeedup : UIPage
     /// <summary>
     /// 关闭按钮
     /// </summary>
-    /// <param name="obj"></param>
-    private void onBtnClose(string obj)
+    /// <param name="btnName"></param>
+    private void onBtnClose(string btnName)
     {
         PageMgr.ClosePage<UISpeedup>();
         PageMgr.ShowPage<UIMainMenu>();

@@ -85,12 +85,12 @@ public class UIUFOBonus : UIPage
         return -1;
     }
 
-    private void OnCloseClick(string obj)
+    private void OnCloseClick(string btnName)
     {
         PageMgr.ClosePage<UIUFOBonus>();
     }
 
-    private void OnDiamondClick(string obj)
+    private void OnDiamondClick(string btnName)
     {
         if (Global.gPlayerData.iOwnDiamond >= GameDefine.UFODiamond)
         {
@@ -114,7 +114,7 @@ public class UIUFOBonus : UIPage
         }
     }
 
-    private void OnVideoClick(string obj)
+    private void OnVideoClick(string btnName)
     {
         ThirdPartEventTool.UnitWatchAd("ufo_video");
         ThirdPartMgr.ShowRewardedAd(PlayComplete);
