@@ -208,7 +208,7 @@ public class ShopItem : ItemCell
 						MoneyData lastMoney = Global.gPlayerData.nOwnMoney;
 						// A negative delta, built from the price string, is used for the balance
 						// animation.
-						MoneyData changeMoney = (MoneyData)("-" + needMoney.Value);
+						MoneyData changeMoney = "-" + needMoney.Value;
 						Global.gPlayerData.nOwnMoney -= needMoney;
 						// buyGunsNum is indexed from zero, so the gun id is shifted by one.
 						Global.gPlayerData.buyGunsNum[_gunId - 1]++;
