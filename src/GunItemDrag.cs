@@ -156,7 +156,7 @@ public class GunItemDrag
             {
                 var gunitem = this._getItemFuns(this.gunallItem[i].gameObject);
                 var state = gunitem.OnDragEndHit(curDragItem);
-                this._cb((int)state);
+                this._cb(state);
                 GameEvents.uiEvent.EndDragGun();
                 isFind = true;
             }

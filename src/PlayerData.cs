@@ -46,7 +46,7 @@ public class PlayerData
     /// be loaded before a PlayerData is created or deserialized.
     /// </summary>
     public int[] buyGunsNum = new int[Config.gunConfig.getInstace().RowNum];
-    public MoneyData nOwnMoney = (MoneyData)20000;
+    public MoneyData nOwnMoney = 20000;
     public int iCurUsedGunId = 1;
     public int iMaxLockedGunId = 1;
     public List<MissionsMgr.MissionData> CompleteMissions = new List<MissionsMgr.MissionData>();
