@@ -365,8 +365,7 @@ public class MergeGunMgr : MonoBehaviour
               
                 List<GameObject> mainList = new List<GameObject>();
                 mainList.Add(UIMainMenu.BuyBtn.gameObject);
-                List<GameObject> otherList = mainList;
-                GuideMgr.Inst.nextGuide(true, true, otherList);
+                GuideMgr.Inst.nextGuide(true, true, mainList);
                 
                 ThirdPartEventTool.TD_NormalEvent( ThirdPartEventType.guide_step4);
 
@@ -393,8 +392,7 @@ public class MergeGunMgr : MonoBehaviour
                 }
                 List<GameObject> mainList = new List<GameObject>();
                 mainList.Add(UIMainMenu.startGameBtn.gameObject);
-                List<GameObject> otherList = mainList;
-                GuideMgr.Inst.nextGuide(true, true, otherList);
+                GuideMgr.Inst.nextGuide(true, true, mainList);
                 ThirdPartEventTool.TD_NormalEvent( ThirdPartEventType.guide_step7);
             }
             else if(Global.gPlayerData.iUFOFreeGuns>0)

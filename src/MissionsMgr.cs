@@ -160,8 +160,7 @@ public class MissionsMgr
                             data.state = MissionsState.State01;
                             // Progress carries over from saved tasks of the same subtype instead
                             // of starting from zero.
-                            int num = GetMissionSubTypeCompleteNum(data);
-                            data.CurCompleteNum = num;
+                            data.CurCompleteNum = GetMissionSubTypeCompleteNum(data);
                             AchieveDataList.Add(data);
                         }
                         else if (cell.task_subtype != curSubtype)
@@ -171,8 +170,7 @@ public class MissionsMgr
                             data.id = cell.task_id;
                             data.task_type = (MissionType)cell.task_type;    // 日常或者成就任务
                             data.state = MissionsState.State01;
-                            int num = GetMissionSubTypeCompleteNum(data);
-                            data.CurCompleteNum = num;
+                            data.CurCompleteNum = GetMissionSubTypeCompleteNum(data);
                             AchieveDataList.Add(data);
 
                         }

@@ -225,8 +225,7 @@ public struct MoneyData
     public static MoneyData operator *(MoneyData a, int b)
     {
         MoneyData aa = b.ToString();
-        MoneyData cc = a * aa;
-        return cc;
+        return a * aa;
     }
 
     public static MoneyData operator *(float b, MoneyData a)//防止float转char[],丢失精确度

@@ -338,14 +338,13 @@ public class PlayerData
             return;
         }
 
-        List<WifeChildInfo> wife_ = wife;
         WifeChildInfo info = getMarryWifeInfo(id);
         if (info == null) {
             info = new WifeChildInfo();
             info.id = id;
             info.count = 0;
             info.addTimes = new List<Int64>();
-            wife_.Add(info);
+            wife.Add(info);
         }
 
         info.count += 1;
@@ -376,7 +375,6 @@ public class PlayerData
             return;
         }
 
-        List<WifeChildInfo> child_ = children;
         WifeChildInfo info = getChildInfo(id);
         if (info == null)
         {
@@ -384,7 +382,7 @@ public class PlayerData
             info.id = id;
             info.count = 0;
             info.addTimes = new List<Int64>();
-            child_.Add(info);
+            children.Add(info);
         }
 
         info.count += 1;

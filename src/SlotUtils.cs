@@ -59,8 +59,7 @@ public class SlotUtils
             slotCell item = _slotCfg.getCell(id);
             if (item.type != -1)
             {
-                Sprite img = getSlotSpriteFrame(item);
-                _slotImgArray.Add(img);
+                _slotImgArray.Add(getSlotSpriteFrame(item));
             }
         }
     }

@@ -38,8 +38,7 @@ public class SpinMgr
 				dateTime = dateTime.AddDays(1.0);
 			}
 			DateTime dateTime2 = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, 8, 0, 0);
-			long ticks = dateTime2.Ticks;
-			Global.gPlayerData.NextSpinResetTime = ticks;
+			Global.gPlayerData.NextSpinResetTime = dateTime2.Ticks;
 		}
 	}
 }
