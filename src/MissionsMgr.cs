@@ -265,7 +265,7 @@ public class MissionsMgr
             Config.missionsCell cell = Config.missionsConfig.getInstace().getCell(data.index);
             // Subtypes 3 to 19 count guns reaching a minimum id, given before the '|' in
             // complete_condition. Example: "5|3" needs three guns of id 5 or more.
-            if (cell.task_subtype >= 3 && cell.task_subtype <=19)
+            if (cell.task_subtype >= (int)MissionsSubType.SubType03 && cell.task_subtype <= (int)MissionsSubType.SubType19)
             {
                 int id = int.Parse(cell.complete_condition.Split('|')[0]);
                 int num = int.Parse(cell.complete_condition.Split('|')[1]);
@@ -296,7 +296,7 @@ public class MissionsMgr
         {
             MissionData data = AchieveDataList[a];
             Config.missionsCell cell = Config.missionsConfig.getInstace().getCell(data.index);
-            if (cell.task_subtype >= 3 && cell.task_subtype <= 19)
+            if (cell.task_subtype >= (int)MissionsSubType.SubType03 && cell.task_subtype <= (int)MissionsSubType.SubType19)
             {
                 int id = int.Parse(cell.complete_condition.Split('|')[0]);
                 int num = int.Parse(cell.complete_condition.Split('|')[1]);

@@ -277,7 +277,7 @@ public class PlayerData
     {
         if (curItemGunId.Count==0)
         {
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < GameDefine.Merge_Total_Num; i++)
             {
                 curItemGunId.Add(0);
             }

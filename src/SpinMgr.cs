@@ -13,9 +13,9 @@ public class SpinMgr
 		long nextSpinResetTime = Global.gPlayerData.NextSpinResetTime;
 		// Refills to the maximum only once a reset time is set, the allowance is below 3, and that
 		// time has passed. Clearing it to 0 lets UpdateNextResetTime schedule the next one.
-		if (nextSpinResetTime != 0L && Global.gPlayerData.SpinRewardNum < 3 && num >= nextSpinResetTime)
+		if (nextSpinResetTime != 0L && Global.gPlayerData.SpinRewardNum < maxLuckDrawNum && num >= nextSpinResetTime)
 		{
-			Global.gPlayerData.SpinRewardNum = 3;
+			Global.gPlayerData.SpinRewardNum = maxLuckDrawNum;
 			Global.gPlayerData.NextSpinResetTime = 0L;
 			GameEvents.uiEvent.RefreshSpinDot.Invoke();
 		}
@@ -33,11 +33,11 @@ public class SpinMgr
 			DateTime dateTime = DateTime.Now;
 			// Picks the next 08:00 local time. At 07:59 that is today; from 08:00 on it is
 			// tomorrow.
-			if (dateTime.Hour >= 8)
+			if (dateTime.Hour >= RESETHOUR)
 			{
 				dateTime = dateTime.AddDays(1.0);
 			}
-			DateTime dateTime2 = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, 8, 0, 0);
+			DateTime dateTime2 = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, RESETHOUR, 0, 0);
 			Global.gPlayerData.NextSpinResetTime = dateTime2.Ticks;
 		}
 	}
