@@ -62,37 +62,37 @@ public class CollectMgr
 			CollectData collectData = new CollectData();
 			// State 2 by default. When every gun in needFish is unlocked, the state is 1 if the
 			// collect is in ActiveCollects, else 3. An empty needFish counts as all unlocked.
-			int num = 2;
-			List<int> list = CSUtils.Str2IntList(cell.needFish, ',');
-			int num2 = 0;
-			for (int j = 0; j < list.Count; j++)
+			int state = 2;
+			List<int> needGunIds = CSUtils.Str2IntList(cell.needFish, ',');
+			int unlockedNum = 0;
+			for (int j = 0; j < needGunIds.Count; j++)
 			{
-				gunCell cell2 = gunConfig.getInstace().getCell(list[j]);
-				if (list[j] <= iMaxLockedGunId)
+				gunCell cell2 = gunConfig.getInstace().getCell(needGunIds[j]);
+				if (needGunIds[j] <= iMaxLockedGunId)
 				{
-					num2++;
+					unlockedNum++;
 				}
 			}
-			if (num2 == list.Count)
+			if (unlockedNum == needGunIds.Count)
 			{
-				bool flag = false;
+				bool isActive = false;
 				for (int k = 0; k < activeCollects.Count; k++)
 				{
 					if (activeCollects[k] == i)
 					{
-						flag = true;
+						isActive = true;
 					}
 				}
-				if (flag)
+				if (isActive)
 				{
-					num = 1;
+					state = 1;
 				}
 				else
 				{
-					num = 3;
+					state = 3;
 				}
 			}
-			collectData.InitData(i, cell, num);
+			collectData.InitData(i, cell, state);
 			m_CollectDataList.Add(collectData);
 		}
 		// Higher states come first; ties go by ascending id.
