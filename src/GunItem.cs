@@ -201,10 +201,10 @@ public class GunItem
         }
         _earnTime -= cell.circletime;
         MoneyData money = PowerUpMgr.getGunEarings(GunId) * (1f + Global.gPlayerData.GetTotalBuffValue(2));
-        int num = (Global.gPlayerData.isSpeedUpTime ? 2 : 0) + (Global.gPlayerData.isSpeedUpTime5 ? 5 : 0);
-        if (num > 0)
+        int speedMultiple = (Global.gPlayerData.isSpeedUpTime ? 2 : 0) + (Global.gPlayerData.isSpeedUpTime5 ? 5 : 0);
+        if (speedMultiple > 0)
         {
-            money *= num;
+            money *= speedMultiple;
         }
         Global.gPlayerData.ChangeMoney2(money);
         GameEvents.uiEvent.PlayEarningsTextUp(money.getShowLabel(), _centerPos);

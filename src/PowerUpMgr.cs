@@ -68,25 +68,25 @@ public class PowerUpMgr
 	{
 		char[] carray = f.ToString().ToCharArray();
 		StringBuilder stringBuilder = new StringBuilder();
-		int num = n * 3;
-		bool flag = false;
+		int fractionDigits = n * 3;
+		bool afterPoint = false;
 		for (int i = 0; i < carray.Length; i++)
 		{
 			if (carray[i] == '.')
 			{
-				flag = true;
+				afterPoint = true;
 			}
-			else if (flag && num > 0)
+			else if (afterPoint && fractionDigits > 0)
 			{
 				stringBuilder.Append(carray[i]);
-				num--;
+				fractionDigits--;
 			}
-			else if (!flag)
+			else if (!afterPoint)
 			{
 				stringBuilder.Append(carray[i]);
 			}
 		}
-		for (; num > 0; num--)
+		for (; fractionDigits > 0; fractionDigits--)
 		{
 			stringBuilder.Append(0);
 		}
@@ -103,13 +103,13 @@ public class PowerUpMgr
 		{
 			return Mathf.FloorToInt(a).ToString();
 		}
-		MoneyData moneyData = Mathf.FloorToInt(a * 1000f);
-		MoneyData moneyData2 = Mathf.FloorToInt(a * 1000f);
+		MoneyData baseValue = Mathf.FloorToInt(a * 1000f);
+		MoneyData power = Mathf.FloorToInt(a * 1000f);
 		for (int i = 1; i < n; i++)
 		{
-			moneyData2 *= moneyData;
+			power *= baseValue;
 		}
-		string text = moneyData2.ToString();
+		string text = power.ToString();
 		return text.Substring(0, text.Length - 3 * n);
 	}
 
@@ -142,18 +142,18 @@ public class PowerUpMgr
 		}
 		// Speed-ups add rather than multiply. Both active gives x7, one gives x2 or x5, none
 		// leaves the total unchanged.
-		int num = 0;
+		int speedMultiple = 0;
 		if (Global.gPlayerData.isSpeedUpTime)
 		{
-			num += 2;
+			speedMultiple += 2;
 		}
 		if (Global.gPlayerData.isSpeedUpTime5)
 		{
-			num += 5;
+			speedMultiple += 5;
 		}
-		if (num > 0)
+		if (speedMultiple > 0)
 		{
-			moneyData *= num;
+			moneyData *= speedMultiple;
 		}
 		return moneyData.getShowLabel();
 	}
@@ -164,19 +164,19 @@ public class PowerUpMgr
 	/// </summary>
 	public static int getMostCostEffectiveFish()
 	{
-		int num = getShopLockgunid();
-		int num2 = Mathf.Max(num - 4, 1);
-		int result = num2;
-		MoneyData moneyData = 9999999;
-		for (int i = num2; i <= num; i++)
+		int lockId = getShopLockgunid();
+		int firstId = Mathf.Max(lockId - 4, 1);
+		int result = firstId;
+		MoneyData minRatio = 9999999;
+		for (int i = firstId; i <= lockId; i++)
 		{
 			MoneyData shopPirce = getShopPirce(i);
 			MoneyData gunEarings = getGunEarings(i);
-			MoneyData moneyData2 = shopPirce / gunEarings;
-			Debug.Log("商店：" + shopPirce.ToString() + "收益：" + gunEarings.ToString() + "性价比：" + moneyData2.ToString());
-			if (moneyData2 < moneyData)
+			MoneyData ratio = shopPirce / gunEarings;
+			Debug.Log("商店：" + shopPirce.ToString() + "收益：" + gunEarings.ToString() + "性价比：" + ratio.ToString());
+			if (ratio < minRatio)
 			{
-				moneyData = moneyData2;
+				minRatio = ratio;
 				result = i;
 			}
 		}
@@ -226,15 +226,15 @@ public class PowerUpMgr
 		long lastFreeUpgrade = Global.gPlayerData.LastFreeUpgrade;
 		// A tick is 100 ns, so dividing by 10,000,000 gives seconds. A zero LastFreeUpgrade skips
 		// the cooldown.
-		long num = (DateTime.Now.Ticks - lastFreeUpgrade) / 10000000;
-		if (lastFreeUpgrade > 0 && num < Config.globalConfig.getInstace().FreeUpGradeGunTime)
+		long elapsedSeconds = (DateTime.Now.Ticks - lastFreeUpgrade) / 10000000;
+		if (lastFreeUpgrade > 0 && elapsedSeconds < Config.globalConfig.getInstace().FreeUpGradeGunTime)
 		{
 			return;
 		}
 		// The config row is keyed by how far the item's id sits below the lock id. With no row
 		// there is no offer.
-		int num2 = getShopLockgunid() - item.GunId;
-		Config.FreeGunsLevelUpCell cell = Config.FreeGunsLevelUpConfig.getInstace().getCell(num2);
+		int levelGap = getShopLockgunid() - item.GunId;
+		Config.FreeGunsLevelUpCell cell = Config.FreeGunsLevelUpConfig.getInstace().getCell(levelGap);
 		if (cell == null)
 		{
 			return;
