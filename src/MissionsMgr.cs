@@ -92,7 +92,7 @@ public class MissionsMgr
         AchieveDataList = new List<MissionData>();
 
         // Days are counted from DateTime.MinValue, so the same date of another month is another day.
-        int day = Global.gPlayerData.LastCompleteMissionTime;
+        int lastDay = Global.gPlayerData.LastCompleteMissionTime;
         int curday = (System.DateTime.Today - System.DateTime.MinValue).Days;
         int curTypeId = -1;
         for (int i = 1; i <= missionNum; i++)
@@ -103,7 +103,7 @@ public class MissionsMgr
             {
                 // On a new day every daily task restarts at zero and is recorded, replacing saved
                 // progress.
-                if (day != curday)
+                if (lastDay != curday)
                 {
                     MissionData newData = new MissionData();
                     newData.id = cell.task_id;
@@ -190,13 +190,13 @@ public class MissionsMgr
         // Field after the first '|' in complete_condition is the target count; a zero target
         // yields an infinite or NaN ratio. Higher progress ratio sorts first, ties by id
         // ascending.
-        float valueX = float.Parse(Config.missionsConfig.getInstace().getCell(x.index).complete_condition.Split('|')[1]);
-        float valueY = float.Parse(Config.missionsConfig.getInstace().getCell(y.index).complete_condition.Split('|')[1]);
-        float floatX = x.CurCompleteNum / valueX;
-        float floatY = y.CurCompleteNum / valueY;
-        if (floatX != floatY)
+        float targetX = float.Parse(Config.missionsConfig.getInstace().getCell(x.index).complete_condition.Split('|')[1]);
+        float targetY = float.Parse(Config.missionsConfig.getInstace().getCell(y.index).complete_condition.Split('|')[1]);
+        float ratioX = x.CurCompleteNum / targetX;
+        float ratioY = y.CurCompleteNum / targetY;
+        if (ratioX != ratioY)
         {
-            if (floatX > floatY)
+            if (ratioX > ratioY)
                 return -1;
             else
                 return 1;
@@ -267,19 +267,19 @@ public class MissionsMgr
             // complete_condition. Example: "5|3" needs three guns of id 5 or more.
             if (cell.task_subtype >= (int)MissionsSubType.SubType03 && cell.task_subtype <= (int)MissionsSubType.SubType19)
             {
-                int id = int.Parse(cell.complete_condition.Split('|')[0]);
-                int num = int.Parse(cell.complete_condition.Split('|')[1]);
+                int minGunId = int.Parse(cell.complete_condition.Split('|')[0]);
+                int targetNum = int.Parse(cell.complete_condition.Split('|')[1]);
                 
-                if (gunId >= id)
+                if (gunId >= minGunId)
                 {
                     // Progress is capped at the target, and claimed tasks never become claimable
                     // again.
                     data.CurCompleteNum++;
-                    if (data.CurCompleteNum >= num)
+                    if (data.CurCompleteNum >= targetNum)
                     {
                         if (data.state != MissionsState.State03)
                         {
-                            data.CurCompleteNum = num;
+                            data.CurCompleteNum = targetNum;
                             data.state = MissionsState.State02;   // 可领取
                             GameEvents.uiEvent.RefreshMissionRedDot();
                         }
@@ -298,17 +298,17 @@ public class MissionsMgr
             Config.missionsCell cell = Config.missionsConfig.getInstace().getCell(data.index);
             if (cell.task_subtype >= (int)MissionsSubType.SubType03 && cell.task_subtype <= (int)MissionsSubType.SubType19)
             {
-                int id = int.Parse(cell.complete_condition.Split('|')[0]);
-                int num = int.Parse(cell.complete_condition.Split('|')[1]);
+                int minGunId = int.Parse(cell.complete_condition.Split('|')[0]);
+                int targetNum = int.Parse(cell.complete_condition.Split('|')[1]);
                
-                if (gunId >= id)
+                if (gunId >= minGunId)
                 {
                     data.CurCompleteNum++;
-                    if (data.CurCompleteNum >= num)
+                    if (data.CurCompleteNum >= targetNum)
                     {
                         if (data.state != MissionsState.State03)
                         {
-                            data.CurCompleteNum = num;
+                            data.CurCompleteNum = targetNum;
                             data.state = MissionsState.State02;   // 可领取
                             GameEvents.uiEvent.RefreshMissionRedDot();
                         }
@@ -339,13 +339,13 @@ public class MissionsMgr
                 if (cell.task_subtype == (int)MissionsSubType.SubType01 || cell.task_subtype == (int)MissionsSubType.SubType02)
                 {
                     data.CurCompleteNum++;
-                    int num = int.Parse(cell.complete_condition.Split('|')[1]);
+                    int targetNum = int.Parse(cell.complete_condition.Split('|')[1]);
                  
-                    if (data.CurCompleteNum >= num)
+                    if (data.CurCompleteNum >= targetNum)
                     {
                         if (data.state != MissionsState.State03)
                         {
-                            data.CurCompleteNum = num;
+                            data.CurCompleteNum = targetNum;
                             data.state = MissionsState.State02;   // 可领取
                             GameEvents.uiEvent.RefreshMissionRedDot();
                         }
@@ -366,13 +366,13 @@ public class MissionsMgr
                 if (cell.task_subtype == (int)MissionsSubType.SubType01 || cell.task_subtype == (int)MissionsSubType.SubType02)
                 {
                     data.CurCompleteNum++;
-                    int num = int.Parse(cell.complete_condition.Split('|')[1]);
+                    int targetNum = int.Parse(cell.complete_condition.Split('|')[1]);
                     
-                    if (data.CurCompleteNum >= num)
+                    if (data.CurCompleteNum >= targetNum)
                     {
                         if (data.state != MissionsState.State03)
                         {
-                            data.CurCompleteNum = num;
+                            data.CurCompleteNum = targetNum;
                             data.state = MissionsState.State02;   // 可领取
                             GameEvents.uiEvent.RefreshMissionRedDot();
                         }
@@ -421,7 +421,7 @@ public class MissionsMgr
             completeMissions.Add(data);
             return;
         }
-        bool addMissions = false;
+        bool replaced = false;
         Config.missionsCell curCell = Config.missionsConfig.getInstace().getCell(data.index);
         for (int i = 0; i < completeMissions.Count; i++)
         {
@@ -430,10 +430,10 @@ public class MissionsMgr
             if (completeMissions[i].id == data.id )
             {
                 completeMissions[i] = data;
-                addMissions = true;
+                replaced = true;
             }
         }
-        if (addMissions == false)
+        if (replaced == false)
         {            
             completeMissions.Add(data);
         }
