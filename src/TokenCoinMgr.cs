@@ -36,8 +36,8 @@ public class TokenCoinMgr
     {
         //拿到代币全部数量
         int tokenCoinCount = Config.EquipmentInfoConfig.getInstace().RowNum;
-        List<TokenCoinData> tokenCoinDataList = new List<TokenCoinData>();
-        List<TokenCoinData> tokenCoinDatas = new List<TokenCoinData>();
+        List<TokenCoinData> activatedTokenCoinDatas = new List<TokenCoinData>();
+        List<TokenCoinData> currentTokenCoinDatas = new List<TokenCoinData>();
         List<TokenCoinData> lockTokenCoinDatas = new List<TokenCoinData>();
 
         // Config rows are read by 1-based index, from 1 through RowNum.
@@ -70,11 +70,11 @@ public class TokenCoinMgr
                 switch (tokenCoinState)
                 {
                     case TokenCoinState.Activated:
-                        tokenCoinDataList.Add(data);
+                        activatedTokenCoinDatas.Add(data);
 
                         break;
                     case TokenCoinState.Current:
-                        tokenCoinDatas.Add(data);
+                        currentTokenCoinDatas.Add(data);
 
                         break;
                     case TokenCoinState.Lock:
@@ -87,8 +87,8 @@ public class TokenCoinMgr
 
         // Final order is current tokens first, then activated, then locked. Within each group,
         // tokens keep type order and then level order.
-        m_TokenCoinDataList.AddRange(tokenCoinDatas);
-        m_TokenCoinDataList.AddRange(tokenCoinDataList);
+        m_TokenCoinDataList.AddRange(currentTokenCoinDatas);
+        m_TokenCoinDataList.AddRange(activatedTokenCoinDatas);
         m_TokenCoinDataList.AddRange(lockTokenCoinDatas);
     }
     /// <summary>
