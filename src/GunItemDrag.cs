@@ -28,17 +28,17 @@ public class GunItemDrag
 
         // Two extra clones of the dragged image are used only for the merge animation, so they
         // share its parent and scale.
-        GameObject gameObject = GameObject.Instantiate<GameObject>(trans.gameObject);
-        gameObject.transform.parent = trans.parent;
-        gameObject.transform.localScale = _img.transform.localScale;
-        gameObject.transform.rotation = Quaternion.identity;
-        this._img2 = gameObject.GetComponent<Image>();
+        GameObject clone = GameObject.Instantiate<GameObject>(trans.gameObject);
+        clone.transform.parent = trans.parent;
+        clone.transform.localScale = _img.transform.localScale;
+        clone.transform.rotation = Quaternion.identity;
+        this._img2 = clone.GetComponent<Image>();
 
-        gameObject = GameObject.Instantiate<GameObject>(trans.gameObject);
-        gameObject.transform.parent = trans.parent;
-        gameObject.transform.localScale = _img.transform.localScale;
-        gameObject.transform.rotation = Quaternion.identity;
-        this._img3 = gameObject.GetComponent<Image>();
+        clone = GameObject.Instantiate<GameObject>(trans.gameObject);
+        clone.transform.parent = trans.parent;
+        clone.transform.localScale = _img.transform.localScale;
+        clone.transform.rotation = Quaternion.identity;
+        this._img3 = clone.GetComponent<Image>();
 
         this.gunallItem = _list;
 
