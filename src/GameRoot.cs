@@ -201,8 +201,8 @@ public class GameRoot : MonoBehaviour
         isRegisted = true;
         DateTime now = DateTime.Now;
         DateTime tomorrow = now.AddDays(1.0);
-        DateTime time2 = ((now.Hour < 8) ? new DateTime(now.Year, now.Month, now.Day, 8, 0, 0) : new DateTime(tomorrow.Year, tomorrow.Month, tomorrow.Day, 8, 0, 0));
-        DateTime dateTime = ((now.Hour >= 9 || UISignIn.IsSameDay()) ? new DateTime(tomorrow.Year, tomorrow.Month, tomorrow.Day, 9, 0, 0) : new DateTime(now.Year, now.Month, now.Day, 9, 0, 0));
+        DateTime eightOClock = ((now.Hour < 8) ? new DateTime(now.Year, now.Month, now.Day, 8, 0, 0) : new DateTime(tomorrow.Year, tomorrow.Month, tomorrow.Day, 8, 0, 0));
+        DateTime nineOClock = ((now.Hour >= 9 || UISignIn.IsSameDay()) ? new DateTime(tomorrow.Year, tomorrow.Month, tomorrow.Day, 9, 0, 0) : new DateTime(now.Year, now.Month, now.Day, 9, 0, 0));
     }
 
     void GetProduct(Dictionary<PayItemType, Product> ShopItems)

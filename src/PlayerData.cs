@@ -162,14 +162,14 @@ public class PlayerData
 
     /// <summary>
     /// No balance check, so the money can go negative. The UI receives the amount as a negative
-    /// delta; c2 is always negative because Value has no sign.
+    /// delta; delta is always negative because Value has no sign.
     /// </summary>
     public void ConsumeMoney(MoneyData c)
     {
         MoneyData oldMoney = nOwnMoney;
-        MoneyData c2 = "-" + c.Value;
+        MoneyData delta = "-" + c.Value;
         nOwnMoney -= c;
-        GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, c2, true);
+        GameEvents.uiEvent.RefreshOwnMoneyText(oldMoney, delta, true);
     }
 
     public void addPhysical(int num_, bool isLimit_)

@@ -9,11 +9,11 @@ public class SpinMgr
 
     public static void RefreshTime()
 	{
-		long num = DateTime.Now.Ticks;
+		long now = DateTime.Now.Ticks;
 		long nextSpinResetTime = Global.gPlayerData.NextSpinResetTime;
 		// Refills to the maximum only once a reset time is set, the allowance is below 3, and that
 		// time has passed. Clearing it to 0 lets UpdateNextResetTime schedule the next one.
-		if (nextSpinResetTime != 0L && Global.gPlayerData.SpinRewardNum < maxLuckDrawNum && num >= nextSpinResetTime)
+		if (nextSpinResetTime != 0L && Global.gPlayerData.SpinRewardNum < maxLuckDrawNum && now >= nextSpinResetTime)
 		{
 			Global.gPlayerData.SpinRewardNum = maxLuckDrawNum;
 			Global.gPlayerData.NextSpinResetTime = 0L;
@@ -37,8 +37,8 @@ public class SpinMgr
 			{
 				dateTime = dateTime.AddDays(1.0);
 			}
-			DateTime dateTime2 = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, RESETHOUR, 0, 0);
-			Global.gPlayerData.NextSpinResetTime = dateTime2.Ticks;
+			DateTime resetTime = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, RESETHOUR, 0, 0);
+			Global.gPlayerData.NextSpinResetTime = resetTime.Ticks;
 		}
 	}
 }
