@@ -31,40 +31,40 @@ public struct MoneyData
     /// </summary>
     public static implicit operator MoneyData(string str)
     {
-        MoneyData dsStr;
+        MoneyData money;
         if (str.StartsWith("-", StringComparison.Ordinal))
         {
 
-            dsStr.isnegative = true;
+            money.isnegative = true;
             str = str.Substring(1);
             if (!System.Text.RegularExpressions.Regex.IsMatch(str, @"^\d+$"))
             {
                 Debug.LogError("Error,数字不合法"+str);
-                dsStr.Value = "0";
-                return dsStr;
+                money.Value = "0";
+                return money;
             }
-            dsStr.Value = str;
-            return dsStr;
+            money.Value = str;
+            return money;
             
         }
-        dsStr.isnegative = false;
+        money.isnegative = false;
         if (!System.Text.RegularExpressions.Regex.IsMatch(str, @"^\d+$"))
         {
             Debug.LogError("Error,数字不合法" + str);
-            dsStr.Value = "0";
-            return dsStr;
+            money.Value = "0";
+            return money;
         }
-        dsStr.Value = str;
-        return dsStr;
+        money.Value = str;
+        return money;
     }
 
 
     public static implicit operator MoneyData(int n)
     {
-        MoneyData dsStr;
-        dsStr.Value = Mathf.Abs(n).ToString();
-        dsStr.isnegative = n < 0;
-        return dsStr;
+        MoneyData money;
+        money.Value = Mathf.Abs(n).ToString();
+        money.isnegative = n < 0;
+        return money;
     }
 
     /// <summary>
@@ -103,31 +103,31 @@ public struct MoneyData
     /// </summary>
     public static MoneyData operator +(MoneyData a, MoneyData b)
     {
-        MoneyData cc;
+        MoneyData result;
         if (a.isnegative && b.isnegative)
         {
-            cc = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
-            cc.isnegative = true;
+            result = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
+            result.isnegative = true;
         }
         else if (!a.isnegative && !b.isnegative)
         {
-            cc = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
-            cc.isnegative = false;
+            result = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
+            result.isnegative = false;
         }
         else if (a.isnegative && !b.isnegative)
         {
             bool state = false;
-            cc = BigInt.Sub(b.Value.ToCharArray(), a.Value.ToCharArray(), ref state);
-            cc.isnegative = state;
+            result = BigInt.Sub(b.Value.ToCharArray(), a.Value.ToCharArray(), ref state);
+            result.isnegative = state;
         }
         else
         {
             bool state = false;
-            cc = BigInt.Sub(a.Value.ToCharArray(), b.Value.ToCharArray(), ref state);
-            cc.isnegative = state;
+            result = BigInt.Sub(a.Value.ToCharArray(), b.Value.ToCharArray(), ref state);
+            result.isnegative = state;
         }
 
-        return cc;
+        return result;
     }
 
     /// <summary>
@@ -135,30 +135,30 @@ public struct MoneyData
     /// </summary>
     public static MoneyData operator -(MoneyData a, MoneyData b)
     {
-        MoneyData cc;
+        MoneyData result;
         if (!a.isnegative && b.isnegative)
         {
-            cc = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
-            cc.isnegative = false;
+            result = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
+            result.isnegative = false;
         }
         else if (!a.isnegative && !b.isnegative)
         {
             bool state = false;
-            cc = BigInt.Sub(a.Value.ToCharArray(), b.Value.ToCharArray(), ref state);
-            cc.isnegative = state;
+            result = BigInt.Sub(a.Value.ToCharArray(), b.Value.ToCharArray(), ref state);
+            result.isnegative = state;
         }
         else if (a.isnegative && b.isnegative)
         {
             bool state = false;
-            cc = BigInt.Sub(b.Value.ToCharArray(), a.Value.ToCharArray(), ref state);
-            cc.isnegative = state;
+            result = BigInt.Sub(b.Value.ToCharArray(), a.Value.ToCharArray(), ref state);
+            result.isnegative = state;
         }
         else
         {
-            cc = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
-            cc.isnegative = true;
+            result = BigInt.Add(a.Value.ToCharArray(), b.Value.ToCharArray());
+            result.isnegative = true;
         }
-        return cc;
+        return result;
     }
 
     /// <summary>
@@ -167,18 +167,18 @@ public struct MoneyData
     /// </summary>
     public static MoneyData operator *(MoneyData a, MoneyData b)
     {
-        MoneyData cc = BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
+        MoneyData result = BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
         if (a.isnegative && b.isnegative || !(a.isnegative) && !(b.isnegative))
         {
-            cc = BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
-            cc.isnegative = false;
+            result = BigInt.Mut(a.Value.ToCharArray(), b.Value.ToCharArray());
+            result.isnegative = false;
         }
         else
         {
-            cc.isnegative = true;
+            result.isnegative = true;
         }
                
-        return cc;
+        return result;
     }
 
     /// <summary>
@@ -186,20 +186,20 @@ public struct MoneyData
     /// </summary>
     public static MoneyData operator /(MoneyData a, MoneyData b)
     {
-        MoneyData cc = BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
+        MoneyData result = BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
 
         if (a.isnegative && b.isnegative || !(a.isnegative) && !(b.isnegative))
         {
-            cc = BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
-            cc.isnegative = false;
+            result = BigInt.Div(a.Value.ToCharArray(), b.Value.ToCharArray());
+            result.isnegative = false;
         }
         else
         {
-            cc.isnegative = true;
+            result.isnegative = true;
         }
 
 
-        return cc;
+        return result;
     }
 
     /// <summary>
@@ -210,15 +210,15 @@ public struct MoneyData
     /// </summary>
     public static MoneyData operator *(MoneyData a, float b)//防止float转char[],丢失精确度
     {
-        string f_f = (b * 1000000f).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
-        int index = f_f.IndexOf(".");
+        string scaledText = (b * 1000000f).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
+        int index = scaledText.IndexOf(".");
         if (index != -1)
-            f_f = f_f.Substring(0, index);
-        MoneyData aa = f_f;
-        MoneyData cc = a * aa;
-        string t_s = cc.Value;
-        aa = t_s.Length > 6 ? t_s.Substring(0, t_s.Length - 6) : "0";
-        aa.isnegative = cc.isnegative && aa.Value != "0";
+            scaledText = scaledText.Substring(0, index);
+        MoneyData aa = scaledText;
+        MoneyData product = a * aa;
+        string digits = product.Value;
+        aa = digits.Length > 6 ? digits.Substring(0, digits.Length - 6) : "0";
+        aa.isnegative = product.isnegative && aa.Value != "0";
         return aa;
     }
 
@@ -230,15 +230,15 @@ public struct MoneyData
 
     public static MoneyData operator *(float b, MoneyData a)//防止float转char[],丢失精确度
     {
-        string f_f = (b * 1000000f).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
-        int index = f_f.IndexOf(".");
+        string scaledText = (b * 1000000f).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
+        int index = scaledText.IndexOf(".");
         if (index != -1)
-            f_f = f_f.Substring(0, index);
-        MoneyData aa = f_f;
-        MoneyData cc = a * aa;
-        string t_s = cc.Value;
-        aa = t_s.Length > 6 ? t_s.Substring(0, t_s.Length - 6) : "0";
-        aa.isnegative = cc.isnegative && aa.Value != "0";
+            scaledText = scaledText.Substring(0, index);
+        MoneyData aa = scaledText;
+        MoneyData product = a * aa;
+        string digits = product.Value;
+        aa = digits.Length > 6 ? digits.Substring(0, digits.Length - 6) : "0";
+        aa.isnegative = product.isnegative && aa.Value != "0";
         return aa;
     }
     #endregion
