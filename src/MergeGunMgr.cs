@@ -190,14 +190,14 @@ public class MergeGunMgr : MonoBehaviour
         for (int i = 0; i < row; i++)  //列数
         {
             //计算本排有几个
-            int lastCount = remainCount > ColRow ? ColRow : remainCount;
+            int countInRow = remainCount > ColRow ? ColRow : remainCount;
             // Never goes below zero, so a short last row keeps its leftover count and later rows
             // stop on the itemIndex check.
             remainCount = remainCount - ColRow < 0 ? remainCount : remainCount - ColRow;
             float scal = 1.5f;
             // Row width is scaled by slot count so short rows center correctly; counts above 5
             // keep the 1.5 default.
-            switch (lastCount)
+            switch (countInRow)
             {
                 case 1:
                     scal = 2f;
@@ -215,7 +215,7 @@ public class MergeGunMgr : MonoBehaviour
                     scal = 1.2f;
                     break;
             }
-            float XW = itemGridRect.rect.width * scal * lastCount + offsetX * (lastCount + 1);  //本行各个单位的宽度
+            float XW = itemGridRect.rect.width * scal * countInRow + offsetX * (countInRow + 1);  //本行各个单位的宽度
             // Starts half a row left of center; each slot then steps right by gap + width before
             // being placed.
             nPos.x = -(XW / 2f);
