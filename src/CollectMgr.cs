@@ -22,32 +22,32 @@ public class CollectMgr
 	public static float GetCollectAddBuffValue(int type)
 	{
 		List<int> activeCollects = Global.gPlayerData.ActiveCollects;
-		float num = 0f;
+		float total = 0f;
 		for (int i = 0; i < activeCollects.Count; i++)
 		{
 			// The total is 0 when no active collect matches the type.
 			collectCell cell = collectConfig.getInstace().getCell(activeCollects[i]);
 			if (cell.bonus_type == type)
 			{
-				num += cell.bonus_value;
+				total += cell.bonus_value;
 			}
 		}
-		return num;
+		return total;
 	}
 
 	public static int GetActiveNum()
 	{
-		int num = 0;
+		int activeNum = 0;
 		// Rebuilds first, so the count reflects current progress.
 		UpdateCollectList();
 		for (int i = 0; i < m_CollectDataList.Count; i++)
 		{
 			if (m_CollectDataList[i].state == 3)
 			{
-				num++;
+				activeNum++;
 			}
 		}
-		return num;
+		return activeNum;
 	}
 
 	public static void UpdateCollectList()

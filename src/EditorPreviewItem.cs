@@ -129,7 +129,7 @@ public class EditorPreviewItem : ItemCell
         _selectImg.gameObject.SetActive(selected);
     }
 
-    private void onBgClick(string str)
+    private void onBgClick(string btnName)
     {   
         if (_isTplPage)
         {
