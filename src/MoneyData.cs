@@ -230,16 +230,7 @@ public struct MoneyData
 
     public static MoneyData operator *(float b, MoneyData a)//防止float转char[],丢失精确度
     {
-        string scaledText = (b * 1000000f).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
-        int index = scaledText.IndexOf(".");
-        if (index != -1)
-            scaledText = scaledText.Substring(0, index);
-        MoneyData aa = scaledText;
-        MoneyData product = a * aa;
-        string digits = product.Value;
-        aa = digits.Length > 6 ? digits.Substring(0, digits.Length - 6) : "0";
-        aa.isnegative = product.isnegative && aa.Value != "0";
-        return aa;
+        return a * b;
     }
     #endregion
 
